@@ -1,0 +1,2 @@
+using System.Web.Script.Serialization;
+using static System.Net.Mime.MediaTypeNames;
