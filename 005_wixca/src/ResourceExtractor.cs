@@ -20,9 +20,8 @@ public static class ResourceExtractor
         // Keeps the last two dot-separated segments, so "wixca.MMDeviceNative.dll" becomes
         // "MMDeviceNative.dll"; this overrides the single-segment result above.
         int lastDot = resourceName.LastIndexOf('.');
-        // With no dot, lastDot is -1 and the start index becomes -2, which makes LastIndexOf
-        // throw.
-        int secondLastDot = resourceName.LastIndexOf('.', lastDot - 1);
+        // The > 0 check keeps the backward search from starting at a negative index.
+        int secondLastDot = lastDot > 0 ? resourceName.LastIndexOf('.', lastDot - 1) : -1;
 
         if (secondLastDot >= 0)
             fileName = resourceName.Substring(secondLastDot + 1);

@@ -1,0 +1,7 @@
+namespace wixca
+{
+	public enum AudioSrvMode
+	{
+		StopStartBeginEnd,
+	}
+}
