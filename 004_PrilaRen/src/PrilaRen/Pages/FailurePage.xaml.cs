@@ -32,7 +32,7 @@ namespace PrilaRen.Pages
 
             WizardShell.SetText("CloseButton", LocalizationManager.Get("Close") ?? "");
 
-            WizardShell.SetText("FailureTitle", LocalizationManager.Get("FailureTitle") ?? "");
+            FailureTitle.Text = LocalizationManager.Get("FailureTitle") ?? "";
             WizardShell.SetText("FailureMessage", LocalizationManager.Get("FailureMessage") ?? "");
             // Each known code picks its reason text, always followed by the log-info text. The
             // restart line is hidden in every branch.
