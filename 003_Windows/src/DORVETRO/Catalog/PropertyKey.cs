@@ -35,11 +35,11 @@ namespace DORVETRO.Catalog
             Factory = DefaultFactory;
             Type[] types =
             [
-                typeof(DevicePropertyKey),
+                typeof(DEVPROPKEY),
                 typeof(Windows.Win32.UI.Shell.PropertiesSystem.PROPERTYKEY),
             ];
 
-            // Every field of SecurityNativeMethods whose type is DevicePropertyKey or PROPERTYKEY
+            // Every field of SecurityNativeMethods whose type is DEVPROPKEY or PROPERTYKEY
             // is registered under its own field name.
             foreach (var item in typeof(SecurityNativeMethods).GetFields(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => types.Contains(f.FieldType)))
             {
@@ -50,9 +50,9 @@ namespace DORVETRO.Catalog
                     string m_Name = item.Name;
                     switch (item.FieldType)
                     {
-                        case var _ when item.FieldType == typeof(DevicePropertyKey):
+                        case var _ when item.FieldType == typeof(DEVPROPKEY):
                             {
-                                var val = (DevicePropertyKey)item.GetValue(null);
+                                var val = (DEVPROPKEY)item.GetValue(null);
                                 var key = From(val, "fmtid", "pid");
                                 // Duplicate values overwrite: the key keeps the last field name
                                 // seen, while every field name still maps to the key.
@@ -334,11 +334,11 @@ namespace DORVETRO.Catalog
             }
             else if (obj is PROPERTYKEY pk1)
             {
-                // PROPERTYKEY and DevicePropertyKey compare by value on fmtid and pid.
+                // PROPERTYKEY and DEVPROPKEY compare by value on fmtid and pid.
                 return this.fmtid == pk1.fmtid
                     && this.PropertyId == pk1.pid;
             }
-            else if (obj is DevicePropertyKey pk2)
+            else if (obj is DEVPROPKEY pk2)
             {
                 return this.fmtid == pk2.fmtid
                     && this.PropertyId == pk2.pid;

@@ -25,7 +25,7 @@ namespace Windows.Win32
         /// As with GetManagedApplications, prgLocalApps points to native memory holding pdwApps
         /// entries, and it is not released here.
         /// </summary>
-        internal static unsafe uint GetLocalManagedApplications(Windows.Win32.Foundation.Win32Bool bUserApps, out uint pdwApps, out Windows.Win32.System.GroupPolicy.LOCALMANAGEDAPPLICATION* prgLocalApps)
+        internal static unsafe uint GetLocalManagedApplications(Windows.Win32.Foundation.BOOL bUserApps, out uint pdwApps, out Windows.Win32.System.GroupPolicy.LOCALMANAGEDAPPLICATION* prgLocalApps)
         {
             fixed (Windows.Win32.System.GroupPolicy.LOCALMANAGEDAPPLICATION** p4 = &prgLocalApps)
             {
@@ -41,11 +41,11 @@ namespace Windows.Win32
         /// This call returns nothing, so any failure is not reported here; DisplayName and
         /// SupportUrl are whatever the native side writes into them.
         /// </summary>
-        internal static unsafe void GetLocalManagedApplicationData(Windows.Win32.Foundation.PWSTR2 ProductCode, out Windows.Win32.Foundation.PWSTR2 DisplayName, out Windows.Win32.Foundation.PWSTR2 SupportUrl)
+        internal static unsafe void GetLocalManagedApplicationData(Windows.Win32.Foundation.PWSTR ProductCode, out Windows.Win32.Foundation.PWSTR DisplayName, out Windows.Win32.Foundation.PWSTR SupportUrl)
         {
-            fixed (Windows.Win32.Foundation.PWSTR2* p4 = &SupportUrl)
+            fixed (Windows.Win32.Foundation.PWSTR* p4 = &SupportUrl)
             {
-                fixed (Windows.Win32.Foundation.PWSTR2* p3 = &DisplayName)
+                fixed (Windows.Win32.Foundation.PWSTR* p3 = &DisplayName)
                 {
                     GetLocalManagedApplicationData(ProductCode, p3, p4);
                     return;
@@ -67,7 +67,7 @@ namespace Windows.Win32
         {
             fixed (global::System.Guid* p3 = &ProviderGuid)
             {
-              Windows.Win32.Foundation.NativeHandle __phProvider_native;
+              Windows.Win32.Foundation.HANDLE __phProvider_native;
                         uint ret = PerfStartProvider(p3, ControlCallback, &__phProvider_native);
               // The returned handle is wrapped with ownsHandle true even when the call fails, so
               // the safe handle may hold an invalid or zero value; check the returned status
@@ -87,14 +87,14 @@ namespace Windows.Win32
             bool providerHandleAddRefd = false;
             try
             {
-                Windows.Win32.Foundation.NativeHandle __ProviderHandle_local;
+                Windows.Win32.Foundation.HANDLE __ProviderHandle_local;
                 // The null check sits inside try so that the finally block still runs. It releases
                 // nothing, because the add-ref flag is still false.
                 if (ProviderHandle is null)
                     throw new global::System.ArgumentNullException(paramName: nameof(ProviderHandle));
                 else
                     ProviderHandle.DangerousAddRef(ref providerHandleAddRefd);
-                __ProviderHandle_local = (Windows.Win32.Foundation.NativeHandle)ProviderHandle.DangerousGetHandle();
+                __ProviderHandle_local = (Windows.Win32.Foundation.HANDLE)ProviderHandle.DangerousGetHandle();
                 uint ret = PerfStopProvider(__ProviderHandle_local);
                 return ret;
             }
@@ -117,7 +117,7 @@ namespace Windows.Win32
               // native side applies its own defaults.
               Windows.Win32.System.Performance.PERF_PROVIDER_CONTEXT __p2 = ProviderContext.GetValueOrDefault();
                             global::System.Guid* providerGuidPtr = pProviderGuid;
-              Windows.Win32.Foundation.NativeHandle __Provider_native;
+              Windows.Win32.Foundation.HANDLE __Provider_native;
               uint ret = PerfStartProviderEx(providerGuidPtr, ProviderContext.HasValue ? &__p2 : (Windows.Win32.System.Performance.PERF_PROVIDER_CONTEXT*)null, &__Provider_native);
               // The safe handle is built whatever the status code was. Disposing it later stops
               // the provider, so only a successful return should be treated as a live provider.
@@ -133,12 +133,12 @@ namespace Windows.Win32
             {
                 fixed (Windows.Win32.System.Performance.PERF_COUNTERSET_INFO* TemplatePtr = &Template)
                 {
-                  Windows.Win32.Foundation.NativeHandle __ProviderHandle_local;
+                  Windows.Win32.Foundation.HANDLE __ProviderHandle_local;
                   if (ProviderHandle is null)
                                 throw new global::System.ArgumentNullException(paramName: nameof(ProviderHandle));
                             else
                       ProviderHandle.DangerousAddRef(ref providerHandleAddRefd);
-                  __ProviderHandle_local = (Windows.Win32.Foundation.NativeHandle)ProviderHandle.DangerousGetHandle();
+                  __ProviderHandle_local = (Windows.Win32.Foundation.HANDLE)ProviderHandle.DangerousGetHandle();
                   uint ret = PerfSetCounterSetInfo(__ProviderHandle_local, TemplatePtr, TemplateSize);
                   return ret;
                 }
@@ -161,16 +161,16 @@ namespace Windows.Win32
                 {
                     fixed (global::System.Guid* pCounterSetGuid = &CounterSetGuid)
                     {
-                    Windows.Win32.Foundation.NativeHandle __ProviderHandle_local;
+                    Windows.Win32.Foundation.HANDLE __ProviderHandle_local;
                     if (ProviderHandle is null)
                                   throw new global::System.ArgumentNullException(paramName: nameof(ProviderHandle));
                               else
                         ProviderHandle.DangerousAddRef(ref providerHandleAddRefd);
-                    __ProviderHandle_local = (Windows.Win32.Foundation.NativeHandle)ProviderHandle.DangerousGetHandle();
+                    __ProviderHandle_local = (Windows.Win32.Foundation.HANDLE)ProviderHandle.DangerousGetHandle();
                     // The returned instance pointer refers to native memory owned by the provider;
                     // it stays valid only while the provider is alive, not for the lifetime of
                     // pName, which is unpinned on return.
-                    Windows.Win32.System.Performance.PERF_COUNTERSET_INSTANCE* ret = PerfCreateInstance(__ProviderHandle_local, pCounterSetGuid, (Windows.Win32.Foundation.CharPointer)pName, Id);
+                    Windows.Win32.System.Performance.PERF_COUNTERSET_INSTANCE* ret = PerfCreateInstance(__ProviderHandle_local, pCounterSetGuid, (Windows.Win32.Foundation.PCWSTR)pName, Id);
                     return ret;
                     }
                 }
@@ -189,12 +189,12 @@ namespace Windows.Win32
             {
                 fixed (Windows.Win32.System.Performance.PERF_COUNTERSET_INSTANCE* pInstanceBlock = &InstanceBlock)
                 {
-                  Windows.Win32.Foundation.NativeHandle __Provider_local;
+                  Windows.Win32.Foundation.HANDLE __Provider_local;
                   if (Provider is null)
                                 throw new global::System.ArgumentNullException(paramName: nameof(Provider));
                             else
                       Provider.DangerousAddRef(ref providerAddRefd);
-                  __Provider_local = (Windows.Win32.Foundation.NativeHandle)Provider.DangerousGetHandle();
+                  __Provider_local = (Windows.Win32.Foundation.HANDLE)Provider.DangerousGetHandle();
                   uint ret = PerfDeleteInstance(__Provider_local, pInstanceBlock);
                   return ret;
                 }
@@ -215,13 +215,13 @@ namespace Windows.Win32
                 {
                     fixed (global::System.Guid* pCounterSetGuid = &CounterSetGuid)
                     {
-                    Windows.Win32.Foundation.NativeHandle __ProviderHandle_local;
+                    Windows.Win32.Foundation.HANDLE __ProviderHandle_local;
                     if (ProviderHandle is null)
                                   throw new global::System.ArgumentNullException(paramName: nameof(ProviderHandle));
                               else
                         ProviderHandle.DangerousAddRef(ref providerHandleAddRefd);
-                    __ProviderHandle_local = (Windows.Win32.Foundation.NativeHandle)ProviderHandle.DangerousGetHandle();
-                    Windows.Win32.System.Performance.PERF_COUNTERSET_INSTANCE* ret = PerfQueryInstance(__ProviderHandle_local, pCounterSetGuid, (Windows.Win32.Foundation.CharPointer)pName, Id);
+                    __ProviderHandle_local = (Windows.Win32.Foundation.HANDLE)ProviderHandle.DangerousGetHandle();
+                    Windows.Win32.System.Performance.PERF_COUNTERSET_INSTANCE* ret = PerfQueryInstance(__ProviderHandle_local, pCounterSetGuid, (Windows.Win32.Foundation.PCWSTR)pName, Id);
                     return ret;
                     }
                 }
@@ -245,12 +245,12 @@ namespace Windows.Win32
             {
                 fixed (Windows.Win32.System.Performance.PERF_COUNTERSET_INSTANCE* pInstance = &Instance)
                 {
-                  Windows.Win32.Foundation.NativeHandle __Provider_local;
+                  Windows.Win32.Foundation.HANDLE __Provider_local;
                   if (Provider is null)
                                 throw new global::System.ArgumentNullException(paramName: nameof(Provider));
                             else
                       Provider.DangerousAddRef(ref providerAddRefd);
-                  __Provider_local = (Windows.Win32.Foundation.NativeHandle)Provider.DangerousGetHandle();
+                  __Provider_local = (Windows.Win32.Foundation.HANDLE)Provider.DangerousGetHandle();
                   uint ret = PerfSetCounterRefValue(__Provider_local, pInstance, CounterId, Address);
                   return ret;
                 }
@@ -269,12 +269,12 @@ namespace Windows.Win32
             {
                 fixed (Windows.Win32.System.Performance.PERF_COUNTERSET_INSTANCE* pInstance = &Instance)
                 {
-                  Windows.Win32.Foundation.NativeHandle __Provider_local;
+                  Windows.Win32.Foundation.HANDLE __Provider_local;
                   if (Provider is null)
                                 throw new global::System.ArgumentNullException(paramName: nameof(Provider));
                             else
                       Provider.DangerousAddRef(ref providerAddRefd);
-                  __Provider_local = (Windows.Win32.Foundation.NativeHandle)Provider.DangerousGetHandle();
+                  __Provider_local = (Windows.Win32.Foundation.HANDLE)Provider.DangerousGetHandle();
                   uint ret = PerfSetULongCounterValue(__Provider_local, pInstance, CounterId, Value);
                   return ret;
                 }
@@ -293,12 +293,12 @@ namespace Windows.Win32
             {
                 fixed (Windows.Win32.System.Performance.PERF_COUNTERSET_INSTANCE* pInstance = &Instance)
                 {
-                  Windows.Win32.Foundation.NativeHandle __Provider_local;
+                  Windows.Win32.Foundation.HANDLE __Provider_local;
                   if (Provider is null)
                                 throw new global::System.ArgumentNullException(paramName: nameof(Provider));
                             else
                       Provider.DangerousAddRef(ref providerAddRefd);
-                  __Provider_local = (Windows.Win32.Foundation.NativeHandle)Provider.DangerousGetHandle();
+                  __Provider_local = (Windows.Win32.Foundation.HANDLE)Provider.DangerousGetHandle();
                   uint ret = PerfSetULongLongCounterValue(__Provider_local, pInstance, CounterId, Value);
                   return ret;
                 }
@@ -317,12 +317,12 @@ namespace Windows.Win32
             {
                 fixed (Windows.Win32.System.Performance.PERF_COUNTERSET_INSTANCE* pInstance = &Instance)
                 {
-                  Windows.Win32.Foundation.NativeHandle __Provider_local;
+                  Windows.Win32.Foundation.HANDLE __Provider_local;
                   if (Provider is null)
                                 throw new global::System.ArgumentNullException(paramName: nameof(Provider));
                             else
                       Provider.DangerousAddRef(ref providerAddRefd);
-                  __Provider_local = (Windows.Win32.Foundation.NativeHandle)Provider.DangerousGetHandle();
+                  __Provider_local = (Windows.Win32.Foundation.HANDLE)Provider.DangerousGetHandle();
                   uint ret = PerfIncrementULongCounterValue(__Provider_local, pInstance, CounterId, Value);
                   return ret;
                 }
@@ -341,12 +341,12 @@ namespace Windows.Win32
             {
                 fixed (Windows.Win32.System.Performance.PERF_COUNTERSET_INSTANCE* pInstance = &Instance)
                 {
-                  Windows.Win32.Foundation.NativeHandle __Provider_local;
+                  Windows.Win32.Foundation.HANDLE __Provider_local;
                   if (Provider is null)
                                 throw new global::System.ArgumentNullException(paramName: nameof(Provider));
                             else
                       Provider.DangerousAddRef(ref providerAddRefd);
-                  __Provider_local = (Windows.Win32.Foundation.NativeHandle)Provider.DangerousGetHandle();
+                  __Provider_local = (Windows.Win32.Foundation.HANDLE)Provider.DangerousGetHandle();
                   uint ret = PerfIncrementULongLongCounterValue(__Provider_local, pInstance, CounterId, Value);
                   return ret;
                 }
@@ -365,12 +365,12 @@ namespace Windows.Win32
             {
                 fixed (Windows.Win32.System.Performance.PERF_COUNTERSET_INSTANCE* pInstance = &Instance)
                 {
-                  Windows.Win32.Foundation.NativeHandle __Provider_local;
+                  Windows.Win32.Foundation.HANDLE __Provider_local;
                   if (Provider is null)
                                 throw new global::System.ArgumentNullException(paramName: nameof(Provider));
                             else
                       Provider.DangerousAddRef(ref providerAddRefd);
-                  __Provider_local = (Windows.Win32.Foundation.NativeHandle)Provider.DangerousGetHandle();
+                  __Provider_local = (Windows.Win32.Foundation.HANDLE)Provider.DangerousGetHandle();
                   uint ret = PerfDecrementULongCounterValue(__Provider_local, pInstance, CounterId, Value);
                   return ret;
                 }
@@ -389,12 +389,12 @@ namespace Windows.Win32
             {
                 fixed (Windows.Win32.System.Performance.PERF_COUNTERSET_INSTANCE* pInstance = &Instance)
                 {
-                  Windows.Win32.Foundation.NativeHandle __Provider_local;
+                  Windows.Win32.Foundation.HANDLE __Provider_local;
                   if (Provider is null)
                                 throw new global::System.ArgumentNullException(paramName: nameof(Provider));
                             else
                       Provider.DangerousAddRef(ref providerAddRefd);
-                  __Provider_local = (Windows.Win32.Foundation.NativeHandle)Provider.DangerousGetHandle();
+                  __Provider_local = (Windows.Win32.Foundation.HANDLE)Provider.DangerousGetHandle();
                   uint ret = PerfDecrementULongLongCounterValue(__Provider_local, pInstance, CounterId, Value);
                   return ret;
                 }
@@ -419,7 +419,7 @@ namespace Windows.Win32
                     {
                         // The capacity passed is the number of Guid elements in the span, not a
                         // byte count.
-                        uint ret = PerfEnumerateCounterSet((Windows.Win32.Foundation.CharPointer)pszMachine, _pCounterSetIds, (uint)pCounterSetIds.Length, p9);
+                        uint ret = PerfEnumerateCounterSet((Windows.Win32.Foundation.PCWSTR)pszMachine, _pCounterSetIds, (uint)pCounterSetIds.Length, p9);
                         return ret;
                     }
                 }
@@ -438,7 +438,7 @@ namespace Windows.Win32
                 {
                     fixed (char* pszMachine = szMachine)
                     {
-                        uint ret = PerfEnumerateCounterSetInstances((Windows.Win32.Foundation.CharPointer)pszMachine, pCounterSetIdPtr, pInstances, cbInstances, p12);
+                        uint ret = PerfEnumerateCounterSetInstances((Windows.Win32.Foundation.PCWSTR)pszMachine, pCounterSetIdPtr, pInstances, cbInstances, p12);
                         return ret;
                     }
                 }
@@ -457,7 +457,7 @@ namespace Windows.Win32
                     {
                         fixed (char* pszMachine = szMachine)
                         {
-                            uint ret = PerfQueryCounterSetRegistrationInfo((Windows.Win32.Foundation.CharPointer)pszMachine, pCounterSetIdPtr, requestCode, requestLangId, _pbRegInfo, (uint)pbRegInfo.Length, p16);
+                            uint ret = PerfQueryCounterSetRegistrationInfo((Windows.Win32.Foundation.PCWSTR)pszMachine, pCounterSetIdPtr, requestCode, requestLangId, _pbRegInfo, (uint)pbRegInfo.Length, p16);
                             return ret;
                         }
                     }
@@ -469,8 +469,8 @@ namespace Windows.Win32
         {
             fixed (char* pszMachine = szMachine)
             {
-              Windows.Win32.Foundation.NativeHandle __phQuery_native;
-              uint ret = PerfOpenQueryHandle((Windows.Win32.Foundation.CharPointer)pszMachine, &__phQuery_native);
+              Windows.Win32.Foundation.HANDLE __phQuery_native;
+              uint ret = PerfOpenQueryHandle((Windows.Win32.Foundation.PCWSTR)pszMachine, &__phQuery_native);
               // Wrapped with ownsHandle true regardless of the status; on failure the handle value
               // should not be relied on, and disposing it closes the query.
               phQuery = new PerfCloseQueryHandleSafeHandle((nint)__phQuery_native, true);
@@ -483,12 +483,12 @@ namespace Windows.Win32
             bool hQueryAddRefd = false;
             try
             {
-              Windows.Win32.Foundation.NativeHandle __hQuery_local;
+              Windows.Win32.Foundation.HANDLE __hQuery_local;
               if (hQuery is null)
                         throw new global::System.ArgumentNullException(paramName: nameof(hQuery));
                     else
                 hQuery.DangerousAddRef(ref hQueryAddRefd);
-              __hQuery_local = (Windows.Win32.Foundation.NativeHandle)hQuery.DangerousGetHandle();
+              __hQuery_local = (Windows.Win32.Foundation.HANDLE)hQuery.DangerousGetHandle();
               uint ret = PerfCloseQueryHandle(__hQuery_local);
               return ret;
             }
@@ -510,12 +510,12 @@ namespace Windows.Win32
             {
                 fixed (uint* p34 = &pcbCountersActual)
                 {
-                  Windows.Win32.Foundation.NativeHandle __hQuery_local;
+                  Windows.Win32.Foundation.HANDLE __hQuery_local;
                   if (hQuery is null)
                                 throw new global::System.ArgumentNullException(paramName: nameof(hQuery));
                             else
                       hQuery.DangerousAddRef(ref hQueryAddRefd);
-                  __hQuery_local = (Windows.Win32.Foundation.NativeHandle)hQuery.DangerousGetHandle();
+                  __hQuery_local = (Windows.Win32.Foundation.HANDLE)hQuery.DangerousGetHandle();
                   uint ret = PerfQueryCounterInfo(__hQuery_local, pCounters, cbCounters, p34);
                   return ret;
                 }
@@ -534,12 +534,12 @@ namespace Windows.Win32
             {
                 fixed (uint* p36 = &pcbCounterBlockActual)
                 {
-                  Windows.Win32.Foundation.NativeHandle __hQuery_local;
+                  Windows.Win32.Foundation.HANDLE __hQuery_local;
                   if (hQuery is null)
                                 throw new global::System.ArgumentNullException(paramName: nameof(hQuery));
                             else
                       hQuery.DangerousAddRef(ref hQueryAddRefd);
-                  __hQuery_local = (Windows.Win32.Foundation.NativeHandle)hQuery.DangerousGetHandle();
+                  __hQuery_local = (Windows.Win32.Foundation.HANDLE)hQuery.DangerousGetHandle();
                   uint ret = PerfQueryCounterData(__hQuery_local, pCounterBlock, cbCounterBlock, p36);
                   return ret;
                 }
@@ -563,12 +563,12 @@ namespace Windows.Win32
             {
                 fixed (Windows.Win32.System.Performance.PERF_COUNTER_IDENTIFIER* pCounters_1 = &pCounters)
                 {
-                  Windows.Win32.Foundation.NativeHandle __hQuery_local;
+                  Windows.Win32.Foundation.HANDLE __hQuery_local;
                   if (hQuery is null)
                                 throw new global::System.ArgumentNullException(paramName: nameof(hQuery));
                             else
                       hQuery.DangerousAddRef(ref hQueryAddRefd);
-                  __hQuery_local = (Windows.Win32.Foundation.NativeHandle)hQuery.DangerousGetHandle();
+                  __hQuery_local = (Windows.Win32.Foundation.HANDLE)hQuery.DangerousGetHandle();
                   uint ret = PerfAddCounters(__hQuery_local, pCounters_1, cbCounters);
                   return ret;
                 }
@@ -591,12 +591,12 @@ namespace Windows.Win32
             {
                 fixed (Windows.Win32.System.Performance.PERF_COUNTER_IDENTIFIER* pCounters_1 = &pCounters)
                 {
-                    Windows.Win32.Foundation.NativeHandle __hQuery_local;
+                    Windows.Win32.Foundation.HANDLE __hQuery_local;
                     if (hQuery is null)
                         throw new global::System.ArgumentNullException(paramName: nameof(hQuery));
                     else
                         hQuery.DangerousAddRef(ref hQueryAddRefd);
-                    __hQuery_local = (Windows.Win32.Foundation.NativeHandle)hQuery.DangerousGetHandle();
+                    __hQuery_local = (Windows.Win32.Foundation.HANDLE)hQuery.DangerousGetHandle();
                     uint ret = PerfDeleteCounters(__hQuery_local, pCounters_1, cbCounters);
                     return ret;
                 }
@@ -608,18 +608,18 @@ namespace Windows.Win32
             }
         }
 
-        internal static Windows.Win32.Foundation.Win32Bool ImpersonateNamedPipeClient(global::System.Runtime.InteropServices.SafeHandle hNamedPipe)
+        internal static Windows.Win32.Foundation.BOOL ImpersonateNamedPipeClient(global::System.Runtime.InteropServices.SafeHandle hNamedPipe)
         {
             bool hNamedPipeAddRefd = false;
             try
             {
-              Windows.Win32.Foundation.NativeHandle __hNamedPipe_local;
+              Windows.Win32.Foundation.HANDLE __hNamedPipe_local;
               if (hNamedPipe is null)
                         throw new global::System.ArgumentNullException(paramName: nameof(hNamedPipe));
                     else
                 hNamedPipe.DangerousAddRef(ref hNamedPipeAddRefd);
-              __hNamedPipe_local = (Windows.Win32.Foundation.NativeHandle)hNamedPipe.DangerousGetHandle();
-              Windows.Win32.Foundation.Win32Bool ret = ImpersonateNamedPipeClient(__hNamedPipe_local);
+              __hNamedPipe_local = (Windows.Win32.Foundation.HANDLE)hNamedPipe.DangerousGetHandle();
+              Windows.Win32.Foundation.BOOL ret = ImpersonateNamedPipeClient(__hNamedPipe_local);
               return ret;
             }
             finally
@@ -642,22 +642,22 @@ namespace Windows.Win32
             }
         }
 
-        internal static unsafe Windows.Win32.Foundation.Win32Bool OpenProcessToken(global::System.Runtime.InteropServices.SafeHandle ProcessHandle, Windows.Win32.Security.TOKEN_ACCESS_MASK DesiredAccess, out Microsoft.Win32.SafeHandles.SafeFileHandle TokenHandle)
+        internal static unsafe Windows.Win32.Foundation.BOOL OpenProcessToken(global::System.Runtime.InteropServices.SafeHandle ProcessHandle, Windows.Win32.Security.TOKEN_ACCESS_MASK DesiredAccess, out Microsoft.Win32.SafeHandles.SafeFileHandle TokenHandle)
         {
             bool processHandleAddRefd = false;
             try
             {
-              Windows.Win32.Foundation.NativeHandle __ProcessHandle_local;
+              Windows.Win32.Foundation.HANDLE __ProcessHandle_local;
               if (ProcessHandle is null)
                         throw new global::System.ArgumentNullException(paramName: nameof(ProcessHandle));
                     else
                 ProcessHandle.DangerousAddRef(ref processHandleAddRefd);
-              __ProcessHandle_local = (Windows.Win32.Foundation.NativeHandle)ProcessHandle.DangerousGetHandle();
-              Windows.Win32.Foundation.NativeHandle __TokenHandle_native;
-              Windows.Win32.Foundation.Win32Bool ret = OpenProcessToken(__ProcessHandle_local, DesiredAccess, &__TokenHandle_native);
+              __ProcessHandle_local = (Windows.Win32.Foundation.HANDLE)ProcessHandle.DangerousGetHandle();
+              Windows.Win32.Foundation.HANDLE __TokenHandle_native;
+              Windows.Win32.Foundation.BOOL ret = OpenProcessToken(__ProcessHandle_local, DesiredAccess, &__TokenHandle_native);
               // The token is wrapped in a SafeFileHandle that owns it, so disposing that handle
               // closes the token. This happens even when the call reports failure, so check the
-              // Win32Bool first.
+              // BOOL first.
               TokenHandle = new Microsoft.Win32.SafeHandles.SafeFileHandle((nint)__TokenHandle_native, true);
               return ret;
             }
@@ -668,19 +668,19 @@ namespace Windows.Win32
             }
         }
 
-        internal static unsafe Windows.Win32.Foundation.Win32Bool OpenThreadToken(global::System.Runtime.InteropServices.SafeHandle ThreadHandle, Windows.Win32.Security.TOKEN_ACCESS_MASK DesiredAccess, Windows.Win32.Foundation.Win32Bool OpenAsSelf, out Microsoft.Win32.SafeHandles.SafeFileHandle TokenHandle)
+        internal static unsafe Windows.Win32.Foundation.BOOL OpenThreadToken(global::System.Runtime.InteropServices.SafeHandle ThreadHandle, Windows.Win32.Security.TOKEN_ACCESS_MASK DesiredAccess, Windows.Win32.Foundation.BOOL OpenAsSelf, out Microsoft.Win32.SafeHandles.SafeFileHandle TokenHandle)
         {
             bool threadHandleAddRefd = false;
             try
             {
-              Windows.Win32.Foundation.NativeHandle __ThreadHandle_local;
+              Windows.Win32.Foundation.HANDLE __ThreadHandle_local;
               if (ThreadHandle is null)
                         throw new global::System.ArgumentNullException(paramName: nameof(ThreadHandle));
                     else
                 ThreadHandle.DangerousAddRef(ref threadHandleAddRefd);
-              __ThreadHandle_local = (Windows.Win32.Foundation.NativeHandle)ThreadHandle.DangerousGetHandle();
-              Windows.Win32.Foundation.NativeHandle __TokenHandle_native;
-              Windows.Win32.Foundation.Win32Bool ret = OpenThreadToken(__ThreadHandle_local, DesiredAccess, OpenAsSelf, &__TokenHandle_native);
+              __ThreadHandle_local = (Windows.Win32.Foundation.HANDLE)ThreadHandle.DangerousGetHandle();
+              Windows.Win32.Foundation.HANDLE __TokenHandle_native;
+              Windows.Win32.Foundation.BOOL ret = OpenThreadToken(__ThreadHandle_local, DesiredAccess, OpenAsSelf, &__TokenHandle_native);
               // Same ownership rule as in OpenProcessToken: the caller must dispose TokenHandle,
               // and must consult the return value before trusting it.
               TokenHandle = new Microsoft.Win32.SafeHandles.SafeFileHandle((nint)__TokenHandle_native, true);
@@ -693,7 +693,7 @@ namespace Windows.Win32
             }
         }
 
-        internal static unsafe Windows.Win32.Foundation.Win32Bool CreateProcessWithLogon(string lpUsername, string lpDomain, string lpPassword, Windows.Win32.System.Threading.CREATE_PROCESS_LOGON_FLAGS dwLogonFlags, string lpApplicationName, ref global::System.Span<char> lpCommandLine, Windows.Win32.System.Threading.PROCESS_CREATION_FLAGS dwCreationFlags, void* lpEnvironment, string lpCurrentDirectory, in Windows.Win32.System.Threading.STARTUPINFOW lpStartupInfo, out Windows.Win32.System.Threading.PROCESS_INFORMATION lpProcessInformation)
+        internal static unsafe Windows.Win32.Foundation.BOOL CreateProcessWithLogon(string lpUsername, string lpDomain, string lpPassword, Windows.Win32.System.Threading.CREATE_PROCESS_LOGON_FLAGS dwLogonFlags, string lpApplicationName, ref global::System.Span<char> lpCommandLine, Windows.Win32.System.Threading.PROCESS_CREATION_FLAGS dwCreationFlags, void* lpEnvironment, string lpCurrentDirectory, in Windows.Win32.System.Threading.STARTUPINFOW lpStartupInfo, out Windows.Win32.System.Threading.PROCESS_INFORMATION lpProcessInformation)
         {
             // An empty span is let through so the native call gets a null command line; a
             // non-empty span must already hold a terminating null char, because the native side
@@ -718,11 +718,11 @@ namespace Windows.Win32
                                     {
                                         fixed (char* pUsername = lpUsername)
                                         {
-                                            // The PWSTR2 wraps the pinned command-line buffer, so
+                                            // The PWSTR wraps the pinned command-line buffer, so
                                             // its Length after the call reflects any in-place
                                             // edits made by the native side.
-                                            Windows.Win32.Foundation.PWSTR2 local_lpCommandLine = (Windows.Win32.Foundation.PWSTR2)pCommandLine;
-                                            Windows.Win32.Foundation.Win32Bool ret = CreateProcessWithLogon((Windows.Win32.Foundation.CharPointer)pUsername, (Windows.Win32.Foundation.CharPointer)pDomain, (Windows.Win32.Foundation.CharPointer)pPassword, dwLogonFlags, (Windows.Win32.Foundation.CharPointer)pApplicationName, local_lpCommandLine, dwCreationFlags, lpEnvironment, (Windows.Win32.Foundation.CharPointer)pCurrentDirectory, pStartupInfo, pProcessInformation);
+                                            Windows.Win32.Foundation.PWSTR local_lpCommandLine = (Windows.Win32.Foundation.PWSTR)pCommandLine;
+                                            Windows.Win32.Foundation.BOOL ret = CreateProcessWithLogon((Windows.Win32.Foundation.PCWSTR)pUsername, (Windows.Win32.Foundation.PCWSTR)pDomain, (Windows.Win32.Foundation.PCWSTR)pPassword, dwLogonFlags, (Windows.Win32.Foundation.PCWSTR)pApplicationName, local_lpCommandLine, dwCreationFlags, lpEnvironment, (Windows.Win32.Foundation.PCWSTR)pCurrentDirectory, pStartupInfo, pProcessInformation);
                                             // The native side may edit the command line in place.
                                             // The span is cut back to the length of the
                                             // null-terminated text now in the buffer, so callers
@@ -740,7 +740,7 @@ namespace Windows.Win32
             }
         }
 
-        internal static unsafe Windows.Win32.Foundation.Win32Bool CreateProcessWithToken(global::System.Runtime.InteropServices.SafeHandle hToken, Windows.Win32.System.Threading.CREATE_PROCESS_LOGON_FLAGS dwLogonFlags, string lpApplicationName, ref global::System.Span<char> lpCommandLine, Windows.Win32.System.Threading.PROCESS_CREATION_FLAGS dwCreationFlags, void* lpEnvironment, string lpCurrentDirectory, in Windows.Win32.System.Threading.STARTUPINFOW lpStartupInfo, out Windows.Win32.System.Threading.PROCESS_INFORMATION lpProcessInformation)
+        internal static unsafe Windows.Win32.Foundation.BOOL CreateProcessWithToken(global::System.Runtime.InteropServices.SafeHandle hToken, Windows.Win32.System.Threading.CREATE_PROCESS_LOGON_FLAGS dwLogonFlags, string lpApplicationName, ref global::System.Span<char> lpCommandLine, Windows.Win32.System.Threading.PROCESS_CREATION_FLAGS dwCreationFlags, void* lpEnvironment, string lpCurrentDirectory, in Windows.Win32.System.Threading.STARTUPINFOW lpStartupInfo, out Windows.Win32.System.Threading.PROCESS_INFORMATION lpProcessInformation)
         {
             bool hTokenAddRefd = false;
             // The terminator check runs before the try block, so a bad command line throws before
@@ -759,14 +759,14 @@ namespace Windows.Win32
                             {
                                 fixed (char* pApplicationName = lpApplicationName)
                                 {
-                                    Windows.Win32.Foundation.NativeHandle __hToken_local;
+                                    Windows.Win32.Foundation.HANDLE __hToken_local;
                                     if (hToken is null)
                                         throw new global::System.ArgumentNullException(paramName: nameof(hToken));
                                     else
                                         hToken.DangerousAddRef(ref hTokenAddRefd);
-                                    __hToken_local = (Windows.Win32.Foundation.NativeHandle)hToken.DangerousGetHandle();
-                                    Windows.Win32.Foundation.PWSTR2 local_lpCommandLine = (Windows.Win32.Foundation.PWSTR2)pCommandLine;
-                                    Windows.Win32.Foundation.Win32Bool ret = CreateProcessWithToken(__hToken_local, dwLogonFlags, (Windows.Win32.Foundation.CharPointer)pApplicationName, local_lpCommandLine, dwCreationFlags, lpEnvironment, (Windows.Win32.Foundation.CharPointer)pCurrentDirectory, pStartupInfo, pProcessInformation);
+                                    __hToken_local = (Windows.Win32.Foundation.HANDLE)hToken.DangerousGetHandle();
+                                    Windows.Win32.Foundation.PWSTR local_lpCommandLine = (Windows.Win32.Foundation.PWSTR)pCommandLine;
+                                    Windows.Win32.Foundation.BOOL ret = CreateProcessWithToken(__hToken_local, dwLogonFlags, (Windows.Win32.Foundation.PCWSTR)pApplicationName, local_lpCommandLine, dwCreationFlags, lpEnvironment, (Windows.Win32.Foundation.PCWSTR)pCurrentDirectory, pStartupInfo, pProcessInformation);
                                     // The span is trimmed to the text length found at the
                                     // terminator, which drops any capacity past it; callers that
                                     // reuse the buffer must keep the original span if they need
@@ -790,27 +790,27 @@ namespace Windows.Win32
         /// pcbBuffer is both input and output: it goes in as the buffer capacity and comes back as
         /// the length written or required, so it must be reset before the buffer is reused.
         /// </summary>
-        internal static unsafe Windows.Win32.Foundation.Win32Bool GetUserName(Windows.Win32.Foundation.PWSTR2 lpBuffer, ref uint pcbBuffer)
+        internal static unsafe Windows.Win32.Foundation.BOOL GetUserName(Windows.Win32.Foundation.PWSTR lpBuffer, ref uint pcbBuffer)
         {
             fixed (uint* pcbBuffer1 = &pcbBuffer)
             {
-                Windows.Win32.Foundation.Win32Bool ret = GetUserName(lpBuffer, pcbBuffer1);
+                Windows.Win32.Foundation.BOOL ret = GetUserName(lpBuffer, pcbBuffer1);
                 return ret;
             }
         }
 
-        internal static unsafe Windows.Win32.Foundation.Win32Bool IsTokenUntrusted(global::System.Runtime.InteropServices.SafeHandle TokenHandle)
+        internal static unsafe Windows.Win32.Foundation.BOOL IsTokenUntrusted(global::System.Runtime.InteropServices.SafeHandle TokenHandle)
         {
             bool tokenHandleAddRefd = false;
             try
             {
-              Windows.Win32.Foundation.NativeHandle __TokenHandle_local;
+              Windows.Win32.Foundation.HANDLE __TokenHandle_local;
               if (TokenHandle is null)
                         throw new global::System.ArgumentNullException(paramName: nameof(TokenHandle));
                     else
                 TokenHandle.DangerousAddRef(ref tokenHandleAddRefd);
-              __TokenHandle_local = (Windows.Win32.Foundation.NativeHandle)TokenHandle.DangerousGetHandle();
-              Windows.Win32.Foundation.Win32Bool ret = IsTokenUntrusted(__TokenHandle_local);
+              __TokenHandle_local = (Windows.Win32.Foundation.HANDLE)TokenHandle.DangerousGetHandle();
+              Windows.Win32.Foundation.BOOL ret = IsTokenUntrusted(__TokenHandle_local);
               return ret;
             }
             finally
@@ -820,11 +820,11 @@ namespace Windows.Win32
             }
         }
 
-        internal static unsafe Windows.Win32.Foundation.Win32Bool GetCurrentHwProfile(out Windows.Win32.System.WindowsProgramming.HW_PROFILE_INFOW lpHwProfileInfo)
+        internal static unsafe Windows.Win32.Foundation.BOOL GetCurrentHwProfile(out Windows.Win32.System.WindowsProgramming.HW_PROFILE_INFOW lpHwProfileInfo)
         {
             fixed (Windows.Win32.System.WindowsProgramming.HW_PROFILE_INFOW* lpHwProfileInfo1 = &lpHwProfileInfo)
             {
-                Windows.Win32.Foundation.Win32Bool ret = GetCurrentHwProfile(lpHwProfileInfo1);
+                Windows.Win32.Foundation.BOOL ret = GetCurrentHwProfile(lpHwProfileInfo1);
                 return ret;
             }
         }
@@ -864,7 +864,7 @@ namespace Windows.Win32
         /// The four password blocks are passed by readonly reference and pinned only for the call;
         /// the native side is not handed anything that outlives it.
         /// </summary>
-        internal static unsafe uint MSChapSrvChangePassword(Windows.Win32.Foundation.PWSTR2 ServerName, Windows.Win32.Foundation.PWSTR2 UserName, Windows.Win32.Foundation.BOOLEAN LmOldPresent, in Windows.Win32.System.PasswordManagement.LM_OWF_PASSWORD LmOldOwfPassword, in Windows.Win32.System.PasswordManagement.LM_OWF_PASSWORD LmNewOwfPassword, in Windows.Win32.System.PasswordManagement.LM_OWF_PASSWORD NtOldOwfPassword, in Windows.Win32.System.PasswordManagement.LM_OWF_PASSWORD NtNewOwfPassword)
+        internal static unsafe uint MSChapSrvChangePassword(Windows.Win32.Foundation.PWSTR ServerName, Windows.Win32.Foundation.PWSTR UserName, Windows.Win32.Foundation.BOOLEAN LmOldPresent, in Windows.Win32.System.PasswordManagement.LM_OWF_PASSWORD LmOldOwfPassword, in Windows.Win32.System.PasswordManagement.LM_OWF_PASSWORD LmNewOwfPassword, in Windows.Win32.System.PasswordManagement.LM_OWF_PASSWORD NtOldOwfPassword, in Windows.Win32.System.PasswordManagement.LM_OWF_PASSWORD NtNewOwfPassword)
         {
             fixed (Windows.Win32.System.PasswordManagement.LM_OWF_PASSWORD* NtNewOwfPassword1 = &NtNewOwfPassword)
             {

@@ -14,7 +14,7 @@ namespace Windows.Win32
         /// The by-reference arguments are pinned so the native call receives stable addresses.
         /// Their values are passed through unchanged.
         /// </summary>
-        internal static unsafe uint MSChapSrvChangePassword2(PWSTR2 ServerName, PWSTR2 UserName, in SAMPR_ENCRYPTED_USER_PASSWORD NewPasswordEncryptedWithOldNt, in ENCRYPTED_LM_OWF_PASSWORD OldNtOwfPasswordEncryptedWithNewNt, BOOLEAN LmPresent, in SAMPR_ENCRYPTED_USER_PASSWORD NewPasswordEncryptedWithOldLm, in ENCRYPTED_LM_OWF_PASSWORD OldLmOwfPasswordEncryptedWithNewLmOrNt)
+        internal static unsafe uint MSChapSrvChangePassword2(PWSTR ServerName, PWSTR UserName, in SAMPR_ENCRYPTED_USER_PASSWORD NewPasswordEncryptedWithOldNt, in ENCRYPTED_LM_OWF_PASSWORD OldNtOwfPasswordEncryptedWithNewNt, BOOLEAN LmPresent, in SAMPR_ENCRYPTED_USER_PASSWORD NewPasswordEncryptedWithOldLm, in ENCRYPTED_LM_OWF_PASSWORD OldLmOwfPasswordEncryptedWithNewLmOrNt)
         {
             // Pinning an `in` parameter takes the address of the caller's own variable, so no copy
             // is made.
@@ -40,7 +40,7 @@ namespace Windows.Win32
             fixed (char* lpFileNameLocal = lpFileName)
             {
                 // A null lpFileName pins to a null pointer and reaches the native call as null.
-                var __result = QueryUsersOnEncryptedFile((CharPointer)lpFileNameLocal, pUsersLocal);
+                var __result = QueryUsersOnEncryptedFile((PCWSTR)lpFileNameLocal, pUsersLocal);
                 return __result;
             }
         }
@@ -53,7 +53,7 @@ namespace Windows.Win32
             fixed (ENCRYPTION_CERTIFICATE_HASH_LIST** pRecoveryAgentsLocal = &pRecoveryAgents)
             fixed (char* lpFileNameLocal = lpFileName)
             {
-                var __result = QueryRecoveryAgentsOnEncryptedFile((CharPointer)lpFileNameLocal, pRecoveryAgentsLocal);
+                var __result = QueryRecoveryAgentsOnEncryptedFile((PCWSTR)lpFileNameLocal, pRecoveryAgentsLocal);
                 return __result;
             }
         }
@@ -63,7 +63,7 @@ namespace Windows.Win32
             fixed (ENCRYPTION_CERTIFICATE_HASH_LIST* pHashesLocal = &pHashes)
             fixed (char* lpFileNameLocal = lpFileName)
             {
-                var __result = RemoveUsersFromEncryptedFile((CharPointer)lpFileNameLocal, pHashesLocal);
+                var __result = RemoveUsersFromEncryptedFile((PCWSTR)lpFileNameLocal, pHashesLocal);
                 return __result;
             }
         }
@@ -73,7 +73,7 @@ namespace Windows.Win32
             fixed (ENCRYPTION_CERTIFICATE_LIST* pEncryptionCertificatesLocal = &pEncryptionCertificates)
             fixed (char* lpFileNameLocal = lpFileName)
             {
-                var __result = AddUsersToEncryptedFile((CharPointer)lpFileNameLocal, pEncryptionCertificatesLocal);
+                var __result = AddUsersToEncryptedFile((PCWSTR)lpFileNameLocal, pEncryptionCertificatesLocal);
                 return __result;
             }
         }
@@ -91,11 +91,11 @@ namespace Windows.Win32
             }
         }
 
-        internal static unsafe Win32Bool EncryptionDisable(string DirPath, Win32Bool Disable)
+        internal static unsafe BOOL EncryptionDisable(string DirPath, BOOL Disable)
         {
             fixed (char* DirPathLocal = DirPath)
             {
-                var __result = EncryptionDisable((CharPointer)DirPathLocal, Disable);
+                var __result = EncryptionDisable((PCWSTR)DirPathLocal, Disable);
                 return __result;
             }
         }
@@ -110,7 +110,7 @@ namespace Windows.Win32
             fixed (uint* pcbMetadataLocal = &pcbMetadata)
             fixed (char* lpFileNameLocal = lpFileName)
             {
-                var __result = GetEncryptedFileMetadata((CharPointer)lpFileNameLocal, pcbMetadataLocal, ppbMetadataLocal);
+                var __result = GetEncryptedFileMetadata((PCWSTR)lpFileNameLocal, pcbMetadataLocal, ppbMetadataLocal);
                 return __result;
             }
         }
@@ -128,22 +128,22 @@ namespace Windows.Win32
             }
         }
 
-        internal static unsafe Win32Bool EncryptFile(string lpFileName)
+        internal static unsafe BOOL EncryptFile(string lpFileName)
         {
             fixed (char* lpFileNameLocal = lpFileName)
             {
-                var __result = EncryptFile((CharPointer)lpFileNameLocal);
+                var __result = EncryptFile((PCWSTR)lpFileNameLocal);
                 return __result;
             }
         }
 
-        internal static unsafe Win32Bool DecryptFile(string lpFileName)
+        internal static unsafe BOOL DecryptFile(string lpFileName)
         {
             fixed (char* lpFileNameLocal = lpFileName)
             {
                 // DecryptFile takes a reserved parameter that must be zero, so it is fixed at 0
                 // here.
-                var __result = DecryptFile((CharPointer)lpFileNameLocal, (uint)0);
+                var __result = DecryptFile((PCWSTR)lpFileNameLocal, (uint)0);
                 return __result;
             }
         }
@@ -152,12 +152,12 @@ namespace Windows.Win32
         /// lpStatus is written by the native call. Read it only when the returned value reports
         /// success.
         /// </summary>
-        internal static unsafe Win32Bool FileEncryptionStatus(string lpFileName, out uint lpStatus)
+        internal static unsafe BOOL FileEncryptionStatus(string lpFileName, out uint lpStatus)
         {
             fixed (uint* lpStatusLocal = &lpStatus)
             fixed (char* lpFileNameLocal = lpFileName)
             {
-                var __result = FileEncryptionStatus((CharPointer)lpFileNameLocal, lpStatusLocal);
+                var __result = FileEncryptionStatus((PCWSTR)lpFileNameLocal, lpStatusLocal);
                 return __result;
             }
         }
@@ -171,7 +171,7 @@ namespace Windows.Win32
             fixed (void** pvContextLocal = &pvContext)
             fixed (char* lpFileNameLocal = lpFileName)
             {
-                var __result = OpenEncryptedFileRaw((CharPointer)lpFileNameLocal, ulFlags, pvContextLocal);
+                var __result = OpenEncryptedFileRaw((PCWSTR)lpFileNameLocal, ulFlags, pvContextLocal);
                 return __result;
             }
         }
@@ -179,7 +179,7 @@ namespace Windows.Win32
         /// <summary>
         /// The parameter block is pinned only for the duration of the call.
         /// </summary>
-        internal static unsafe Win32Bool OperationStart(in OPERATION_START_PARAMETERS OperationStartParams)
+        internal static unsafe BOOL OperationStart(in OPERATION_START_PARAMETERS OperationStartParams)
         {
             fixed (OPERATION_START_PARAMETERS* OperationStartParamsLocal = &OperationStartParams)
             {
@@ -188,7 +188,7 @@ namespace Windows.Win32
             }
         }
 
-        internal static unsafe Win32Bool OperationEnd(in OPERATION_END_PARAMETERS OperationEndParams)
+        internal static unsafe BOOL OperationEnd(in OPERATION_END_PARAMETERS OperationEndParams)
         {
             fixed (OPERATION_END_PARAMETERS* OperationEndParamsLocal = &OperationEndParams)
             {
@@ -201,7 +201,7 @@ namespace Windows.Win32
         /// PrivilegeSetLength is passed by reference so the native call can both read the buffer
         /// size and report back the size it needed.
         /// </summary>
-        internal static unsafe Win32Bool AccessCheck(PSECURITY_DESCRIPTOR pSecurityDescriptor, SafeHandle ClientToken, uint DesiredAccess, in GENERIC_MAPPING GenericMapping, PRIVILEGE_SET* PrivilegeSet, ref uint PrivilegeSetLength, out uint GrantedAccess, out Win32Bool AccessStatus)
+        internal static unsafe BOOL AccessCheck(PSECURITY_DESCRIPTOR pSecurityDescriptor, SafeHandle ClientToken, uint DesiredAccess, in GENERIC_MAPPING GenericMapping, PRIVILEGE_SET* PrivilegeSet, ref uint PrivilegeSetLength, out uint GrantedAccess, out BOOL AccessStatus)
         {
             // This flag records whether DangerousAddRef actually took a reference. The finally
             // block releases only in that case. If DangerousAddRef throws, for example on a handle
@@ -209,19 +209,19 @@ namespace Windows.Win32
             bool ClientTokenAddRef = false;
             try
             {
-                fixed (Win32Bool* pAccessStatusLocal = &AccessStatus)
+                fixed (BOOL* pAccessStatusLocal = &AccessStatus)
                 fixed (uint* pGrantedAccessLocal = &GrantedAccess)
                 fixed (uint* pPrivilegeSetLengthLocal = &PrivilegeSetLength)
                 fixed (GENERIC_MAPPING* GenericMappingLocal = &GenericMapping)
                 {
-                    NativeHandle __ClientToken;
+                    HANDLE __ClientToken;
                     if (ClientToken != null)
                     {
                         (ClientToken).DangerousAddRef(ref ClientTokenAddRef);
                         // The raw handle value stays usable only while the reference taken above
                         // is held. That reference is held until the finally block runs, after the
                         // native call has returned.
-                        __ClientToken = new NativeHandle(ClientToken.DangerousGetHandle());
+                        __ClientToken = new HANDLE(ClientToken.DangerousGetHandle());
                     }
                     else
                     {
@@ -245,26 +245,26 @@ namespace Windows.Win32
         /// Unlike the token-based checks, this overload takes no SafeHandle, so no reference
         /// counting is needed. Only the out values and the subsystem name are pinned.
         /// </summary>
-        internal static unsafe Win32Bool AccessCheckAndAuditAlarm(string SubsystemName, void* HandleId, PWSTR2 ObjectTypeName, PWSTR2 ObjectName, PSECURITY_DESCRIPTOR SecurityDescriptor, uint DesiredAccess, in GENERIC_MAPPING GenericMapping, Win32Bool ObjectCreation, out uint GrantedAccess, out Win32Bool AccessStatus, out Win32Bool pfGenerateOnClose)
+        internal static unsafe BOOL AccessCheckAndAuditAlarm(string SubsystemName, void* HandleId, PWSTR ObjectTypeName, PWSTR ObjectName, PSECURITY_DESCRIPTOR SecurityDescriptor, uint DesiredAccess, in GENERIC_MAPPING GenericMapping, BOOL ObjectCreation, out uint GrantedAccess, out BOOL AccessStatus, out BOOL pfGenerateOnClose)
         {
-            fixed (Win32Bool* pfGenerateOnCloseLocal = &pfGenerateOnClose)
-            fixed (Win32Bool* pAccessStatusLocal = &AccessStatus)
+            fixed (BOOL* pfGenerateOnCloseLocal = &pfGenerateOnClose)
+            fixed (BOOL* pAccessStatusLocal = &AccessStatus)
             fixed (uint* pGrantedAccessLocal = &GrantedAccess)
             fixed (GENERIC_MAPPING* GenericMappingLocal = &GenericMapping)
             fixed (char* SubsystemNameLocal = SubsystemName)
             {
-                var __result = AccessCheckAndAuditAlarm((CharPointer)SubsystemNameLocal, HandleId, ObjectTypeName, ObjectName, SecurityDescriptor, DesiredAccess, GenericMappingLocal, ObjectCreation, pGrantedAccessLocal, pAccessStatusLocal, pfGenerateOnCloseLocal);
+                var __result = AccessCheckAndAuditAlarm((PCWSTR)SubsystemNameLocal, HandleId, ObjectTypeName, ObjectName, SecurityDescriptor, DesiredAccess, GenericMappingLocal, ObjectCreation, pGrantedAccessLocal, pAccessStatusLocal, pfGenerateOnCloseLocal);
                 return __result;
             }
         }
 
-        internal static unsafe Win32Bool AccessCheckByType(PSECURITY_DESCRIPTOR pSecurityDescriptor, SafeHandle PrincipalSelfSid, SafeHandle ClientToken, uint DesiredAccess, Span<OBJECT_TYPE_LIST> ObjectTypeList, in GENERIC_MAPPING GenericMapping, PRIVILEGE_SET* PrivilegeSet, ref uint PrivilegeSetLength, out uint GrantedAccess, out Win32Bool AccessStatus)
+        internal static unsafe BOOL AccessCheckByType(PSECURITY_DESCRIPTOR pSecurityDescriptor, SafeHandle PrincipalSelfSid, SafeHandle ClientToken, uint DesiredAccess, Span<OBJECT_TYPE_LIST> ObjectTypeList, in GENERIC_MAPPING GenericMapping, PRIVILEGE_SET* PrivilegeSet, ref uint PrivilegeSetLength, out uint GrantedAccess, out BOOL AccessStatus)
         {
             bool PrincipalSelfSidAddRef = false;
             bool ClientTokenAddRef = false;
             try
             {
-                fixed (Win32Bool* pAccessStatusLocal = &AccessStatus)
+                fixed (BOOL* pAccessStatusLocal = &AccessStatus)
                 fixed (uint* pGrantedAccessLocal = &GrantedAccess)
                 fixed (uint* pPrivilegeSetLengthLocal = &PrivilegeSetLength)
                 fixed (GENERIC_MAPPING* GenericMappingLocal = &GenericMapping)
@@ -285,11 +285,11 @@ namespace Windows.Win32
 
                     // The SID reference is taken before the token reference. If the token is null,
                     // the SID reference is already held, and the finally block must release it.
-                    NativeHandle __ClientToken;
+                    HANDLE __ClientToken;
                     if (ClientToken != null)
                     {
                         (ClientToken).DangerousAddRef(ref ClientTokenAddRef);
-                        __ClientToken = new NativeHandle(ClientToken.DangerousGetHandle());
+                        __ClientToken = new HANDLE(ClientToken.DangerousGetHandle());
                     }
                     else
                     {
@@ -317,7 +317,7 @@ namespace Windows.Win32
         /// Results are returned per entry of ObjectTypeList. Each result span needs one slot for
         /// each object type.
         /// </summary>
-        internal static unsafe Win32Bool AccessCheckByTypeResultList(PSECURITY_DESCRIPTOR pSecurityDescriptor, SafeHandle PrincipalSelfSid, SafeHandle ClientToken, uint DesiredAccess, Span<OBJECT_TYPE_LIST> ObjectTypeList, in GENERIC_MAPPING GenericMapping, PRIVILEGE_SET* PrivilegeSet, ref uint PrivilegeSetLength, Span<uint> GrantedAccessList, Span<uint> AccessStatusList)
+        internal static unsafe BOOL AccessCheckByTypeResultList(PSECURITY_DESCRIPTOR pSecurityDescriptor, SafeHandle PrincipalSelfSid, SafeHandle ClientToken, uint DesiredAccess, Span<OBJECT_TYPE_LIST> ObjectTypeList, in GENERIC_MAPPING GenericMapping, PRIVILEGE_SET* PrivilegeSet, ref uint PrivilegeSetLength, Span<uint> GrantedAccessList, Span<uint> AccessStatusList)
         {
             bool PrincipalSelfSidAddRef = false;
             bool ClientTokenAddRef = false;
@@ -340,11 +340,11 @@ namespace Windows.Win32
                         throw new global::System.ArgumentNullException(paramName: "PrincipalSelfSid");
                     }
 
-                    NativeHandle __ClientToken;
+                    HANDLE __ClientToken;
                     if (ClientToken != null)
                     {
                         (ClientToken).DangerousAddRef(ref ClientTokenAddRef);
-                        __ClientToken = new NativeHandle(ClientToken.DangerousGetHandle());
+                        __ClientToken = new HANDLE(ClientToken.DangerousGetHandle());
                     }
                     else
                     {
@@ -373,15 +373,15 @@ namespace Windows.Win32
             }
         }
 
-        internal static unsafe Win32Bool AccessCheckByTypeAndAuditAlarm(string SubsystemName, void* HandleId, string ObjectTypeName, string ObjectName, PSECURITY_DESCRIPTOR SecurityDescriptor, SafeHandle PrincipalSelfSid, uint DesiredAccess, AUDIT_EVENT_TYPE AuditType, uint Flags, Span<OBJECT_TYPE_LIST> ObjectTypeList, in GENERIC_MAPPING GenericMapping, Win32Bool ObjectCreation, out uint GrantedAccess, out Win32Bool AccessStatus, out Win32Bool pfGenerateOnClose)
+        internal static unsafe BOOL AccessCheckByTypeAndAuditAlarm(string SubsystemName, void* HandleId, string ObjectTypeName, string ObjectName, PSECURITY_DESCRIPTOR SecurityDescriptor, SafeHandle PrincipalSelfSid, uint DesiredAccess, AUDIT_EVENT_TYPE AuditType, uint Flags, Span<OBJECT_TYPE_LIST> ObjectTypeList, in GENERIC_MAPPING GenericMapping, BOOL ObjectCreation, out uint GrantedAccess, out BOOL AccessStatus, out BOOL pfGenerateOnClose)
         {
             // Only the SID needs reference counting in this overload. There is no token handle,
             // and the strings are simply pinned.
             bool PrincipalSelfSidAddRef = false;
             try
             {
-                fixed (Win32Bool* pfGenerateOnCloseLocal = &pfGenerateOnClose)
-                fixed (Win32Bool* pAccessStatusLocal = &AccessStatus)
+                fixed (BOOL* pfGenerateOnCloseLocal = &pfGenerateOnClose)
+                fixed (BOOL* pAccessStatusLocal = &AccessStatus)
                 fixed (uint* pGrantedAccessLocal = &GrantedAccess)
                 fixed (GENERIC_MAPPING* GenericMappingLocal = &GenericMapping)
                 fixed (OBJECT_TYPE_LIST* pObjectTypeListLocal = &ObjectTypeList.GetPinnableReference())
@@ -400,7 +400,7 @@ namespace Windows.Win32
                         throw new global::System.ArgumentNullException(paramName: "PrincipalSelfSid");
                     }
 
-                    var __result = AccessCheckByTypeAndAuditAlarm((CharPointer)SubsystemNameLocal, HandleId, (CharPointer)ObjectTypeNameLocal, (CharPointer)ObjectNameLocal, SecurityDescriptor, __PrincipalSelfSid, DesiredAccess, AuditType, Flags, pObjectTypeListLocal, unchecked((uint)ObjectTypeList.Length), GenericMappingLocal, ObjectCreation, pGrantedAccessLocal, pAccessStatusLocal, pfGenerateOnCloseLocal);
+                    var __result = AccessCheckByTypeAndAuditAlarm((PCWSTR)SubsystemNameLocal, HandleId, (PCWSTR)ObjectTypeNameLocal, (PCWSTR)ObjectNameLocal, SecurityDescriptor, __PrincipalSelfSid, DesiredAccess, AuditType, Flags, pObjectTypeListLocal, unchecked((uint)ObjectTypeList.Length), GenericMappingLocal, ObjectCreation, pGrantedAccessLocal, pAccessStatusLocal, pfGenerateOnCloseLocal);
                     return __result;
                 }
             }
@@ -415,12 +415,12 @@ namespace Windows.Win32
         /// This is an audited variant of the per-entry result check. The result spans follow the
         /// same length rule as above.
         /// </summary>
-        internal static unsafe Win32Bool AccessCheckByTypeResultListAndAuditAlarm(string SubsystemName, void* HandleId, string ObjectTypeName, string ObjectName, PSECURITY_DESCRIPTOR SecurityDescriptor, SafeHandle PrincipalSelfSid, uint DesiredAccess, AUDIT_EVENT_TYPE AuditType, uint Flags, Span<OBJECT_TYPE_LIST> ObjectTypeList, in GENERIC_MAPPING GenericMapping, Win32Bool ObjectCreation, Span<uint> GrantedAccessList, Span<uint> AccessStatusList, out Win32Bool pfGenerateOnClose)
+        internal static unsafe BOOL AccessCheckByTypeResultListAndAuditAlarm(string SubsystemName, void* HandleId, string ObjectTypeName, string ObjectName, PSECURITY_DESCRIPTOR SecurityDescriptor, SafeHandle PrincipalSelfSid, uint DesiredAccess, AUDIT_EVENT_TYPE AuditType, uint Flags, Span<OBJECT_TYPE_LIST> ObjectTypeList, in GENERIC_MAPPING GenericMapping, BOOL ObjectCreation, Span<uint> GrantedAccessList, Span<uint> AccessStatusList, out BOOL pfGenerateOnClose)
         {
             bool PrincipalSelfSidAddRef = false;
             try
             {
-                fixed (Win32Bool* pfGenerateOnCloseLocal = &pfGenerateOnClose)
+                fixed (BOOL* pfGenerateOnCloseLocal = &pfGenerateOnClose)
                 fixed (uint* pAccessStatusListLocal = &AccessStatusList.GetPinnableReference())
                 fixed (uint* pGrantedAccessListLocal = &GrantedAccessList.GetPinnableReference())
                 fixed (GENERIC_MAPPING* GenericMappingLocal = &GenericMapping)
@@ -445,7 +445,7 @@ namespace Windows.Win32
                     // The same rule applies here: ObjectTypeList, GrantedAccessList and
                     // AccessStatusList are forced to equal length first, so one length can
                     // describe all three buffers.
-                    var __result = AccessCheckByTypeResultListAndAuditAlarm((CharPointer)SubsystemNameLocal, HandleId, (CharPointer)ObjectTypeNameLocal, (CharPointer)ObjectNameLocal, SecurityDescriptor, __PrincipalSelfSid, DesiredAccess, AuditType, Flags, pObjectTypeListLocal, unchecked((uint)AccessStatusList.Length), GenericMappingLocal, ObjectCreation, pGrantedAccessListLocal, pAccessStatusListLocal, pfGenerateOnCloseLocal);
+                    var __result = AccessCheckByTypeResultListAndAuditAlarm((PCWSTR)SubsystemNameLocal, HandleId, (PCWSTR)ObjectTypeNameLocal, (PCWSTR)ObjectNameLocal, SecurityDescriptor, __PrincipalSelfSid, DesiredAccess, AuditType, Flags, pObjectTypeListLocal, unchecked((uint)AccessStatusList.Length), GenericMappingLocal, ObjectCreation, pGrantedAccessListLocal, pAccessStatusListLocal, pfGenerateOnCloseLocal);
                     return __result;
                 }
             }
@@ -460,13 +460,13 @@ namespace Windows.Win32
         /// The token reference is taken before the SID reference, and the finally block releases
         /// only the references actually taken.
         /// </summary>
-        internal static unsafe Win32Bool AccessCheckByTypeResultListAndAuditAlarmByHandle(string SubsystemName, void* HandleId, SafeHandle ClientToken, string ObjectTypeName, string ObjectName, PSECURITY_DESCRIPTOR SecurityDescriptor, SafeHandle PrincipalSelfSid, uint DesiredAccess, AUDIT_EVENT_TYPE AuditType, uint Flags, Span<OBJECT_TYPE_LIST> ObjectTypeList, in GENERIC_MAPPING GenericMapping, Win32Bool ObjectCreation, Span<uint> GrantedAccessList, Span<uint> AccessStatusList, out Win32Bool pfGenerateOnClose)
+        internal static unsafe BOOL AccessCheckByTypeResultListAndAuditAlarmByHandle(string SubsystemName, void* HandleId, SafeHandle ClientToken, string ObjectTypeName, string ObjectName, PSECURITY_DESCRIPTOR SecurityDescriptor, SafeHandle PrincipalSelfSid, uint DesiredAccess, AUDIT_EVENT_TYPE AuditType, uint Flags, Span<OBJECT_TYPE_LIST> ObjectTypeList, in GENERIC_MAPPING GenericMapping, BOOL ObjectCreation, Span<uint> GrantedAccessList, Span<uint> AccessStatusList, out BOOL pfGenerateOnClose)
         {
             bool ClientTokenAddRef = false;
             bool PrincipalSelfSidAddRef = false;
             try
             {
-                fixed (Win32Bool* pfGenerateOnCloseLocal = &pfGenerateOnClose)
+                fixed (BOOL* pfGenerateOnCloseLocal = &pfGenerateOnClose)
                 fixed (uint* pAccessStatusListLocal = &AccessStatusList.GetPinnableReference())
                 fixed (uint* pGrantedAccessListLocal = &GrantedAccessList.GetPinnableReference())
                 fixed (GENERIC_MAPPING* GenericMappingLocal = &GenericMapping)
@@ -475,11 +475,11 @@ namespace Windows.Win32
                 fixed (char* ObjectTypeNameLocal = ObjectTypeName)
                 fixed (char* SubsystemNameLocal = SubsystemName)
                 {
-                    NativeHandle __ClientToken;
+                    HANDLE __ClientToken;
                     if (ClientToken != null)
                     {
                         (ClientToken).DangerousAddRef(ref ClientTokenAddRef);
-                        __ClientToken = new NativeHandle(ClientToken.DangerousGetHandle());
+                        __ClientToken = new HANDLE(ClientToken.DangerousGetHandle());
                     }
                     else
                     {
@@ -501,7 +501,7 @@ namespace Windows.Win32
                     if (ObjectTypeList.Length != AccessStatusList.Length) throw new ArgumentException();
                     // One shared length is passed for the type list and both result lists. This
                     // relies on the equality checks just above.
-                    var __result = AccessCheckByTypeResultListAndAuditAlarmByHandle((CharPointer)SubsystemNameLocal, HandleId, __ClientToken, (CharPointer)ObjectTypeNameLocal, (CharPointer)ObjectNameLocal, SecurityDescriptor, __PrincipalSelfSid, DesiredAccess, AuditType, Flags, pObjectTypeListLocal, unchecked((uint)AccessStatusList.Length), GenericMappingLocal, ObjectCreation, pGrantedAccessListLocal, pAccessStatusListLocal, pfGenerateOnCloseLocal);
+                    var __result = AccessCheckByTypeResultListAndAuditAlarmByHandle((PCWSTR)SubsystemNameLocal, HandleId, __ClientToken, (PCWSTR)ObjectTypeNameLocal, (PCWSTR)ObjectNameLocal, SecurityDescriptor, __PrincipalSelfSid, DesiredAccess, AuditType, Flags, pObjectTypeListLocal, unchecked((uint)AccessStatusList.Length), GenericMappingLocal, ObjectCreation, pGrantedAccessListLocal, pAccessStatusListLocal, pfGenerateOnCloseLocal);
                     return __result;
                 }
             }
@@ -521,7 +521,7 @@ namespace Windows.Win32
         /// writes past the header into that buffer, which is why the ACL is pinned by reference and
         /// not copied.
         /// </summary>
-        internal static unsafe Win32Bool AddAccessAllowedAce(ref ACL pAcl, ACE_REVISION dwAceRevision, uint AccessMask, SafeHandle pSid)
+        internal static unsafe BOOL AddAccessAllowedAce(ref ACL pAcl, ACE_REVISION dwAceRevision, uint AccessMask, SafeHandle pSid)
         {
             bool pSidAddRef = false;
             try
@@ -558,7 +558,7 @@ namespace Windows.Win32
         /// This is the same as AddAccessAllowedAce, with AceFlags added. The same rules apply to
         /// the buffer size and the SID reference.
         /// </summary>
-        internal static unsafe Win32Bool AddAccessAllowedAceEx(ref ACL pAcl, ACE_REVISION dwAceRevision, ACE_FLAGS AceFlags, uint AccessMask, SafeHandle pSid)
+        internal static unsafe BOOL AddAccessAllowedAceEx(ref ACL pAcl, ACE_REVISION dwAceRevision, ACE_FLAGS AceFlags, uint AccessMask, SafeHandle pSid)
         {
             bool pSidAddRef = false;
             try
@@ -591,7 +591,7 @@ namespace Windows.Win32
         /// Entries are added to the end of the ACL. The order of allow and deny entries is left
         /// entirely to the caller.
         /// </summary>
-        internal static unsafe Win32Bool AddAccessDeniedAce(ref ACL pAcl, ACE_REVISION dwAceRevision, uint AccessMask, SafeHandle pSid)
+        internal static unsafe BOOL AddAccessDeniedAce(ref ACL pAcl, ACE_REVISION dwAceRevision, uint AccessMask, SafeHandle pSid)
         {
             bool pSidAddRef = false;
             try
@@ -620,7 +620,7 @@ namespace Windows.Win32
             }
         }
 
-        internal static unsafe Win32Bool AddAccessDeniedAceEx(ref ACL pAcl, ACE_REVISION dwAceRevision, ACE_FLAGS AceFlags, uint AccessMask, SafeHandle pSid)
+        internal static unsafe BOOL AddAccessDeniedAceEx(ref ACL pAcl, ACE_REVISION dwAceRevision, ACE_FLAGS AceFlags, uint AccessMask, SafeHandle pSid)
         {
             bool pSidAddRef = false;
             try
@@ -653,7 +653,7 @@ namespace Windows.Win32
         /// pAceList and nAceListLength are passed through unpinned. The caller must keep that
         /// memory fixed for the duration of the call.
         /// </summary>
-        internal static unsafe Win32Bool AddAce(ref ACL pAcl, ACE_REVISION dwAceRevision, uint dwStartingAceIndex, void* pAceList, uint nAceListLength)
+        internal static unsafe BOOL AddAce(ref ACL pAcl, ACE_REVISION dwAceRevision, uint dwStartingAceIndex, void* pAceList, uint nAceListLength)
         {
             fixed (ACL* pAclLocal = &pAcl)
             {
@@ -666,7 +666,7 @@ namespace Windows.Win32
         /// The two audit flags are passed through unchanged to choose whether success, failure or
         /// both are audited.
         /// </summary>
-        internal static unsafe Win32Bool AddAuditAccessAce(ref ACL pAcl, ACE_REVISION dwAceRevision, uint dwAccessMask, SafeHandle pSid, Win32Bool bAuditSuccess, Win32Bool bAuditFailure)
+        internal static unsafe BOOL AddAuditAccessAce(ref ACL pAcl, ACE_REVISION dwAceRevision, uint dwAccessMask, SafeHandle pSid, BOOL bAuditSuccess, BOOL bAuditFailure)
         {
             bool pSidAddRef = false;
             try
@@ -695,7 +695,7 @@ namespace Windows.Win32
             }
         }
 
-        internal static unsafe Win32Bool AddAuditAccessAceEx(ref ACL pAcl, ACE_REVISION dwAceRevision, ACE_FLAGS AceFlags, uint dwAccessMask, SafeHandle pSid, Win32Bool bAuditSuccess, Win32Bool bAuditFailure)
+        internal static unsafe BOOL AddAuditAccessAceEx(ref ACL pAcl, ACE_REVISION dwAceRevision, ACE_FLAGS AceFlags, uint dwAccessMask, SafeHandle pSid, BOOL bAuditSuccess, BOOL bAuditFailure)
         {
             bool pSidAddRef = false;
             try
@@ -728,7 +728,7 @@ namespace Windows.Win32
         /// pLabelSid follows the same reference-count rule as the other SIDs: it is released only
         /// if it was acquired.
         /// </summary>
-        internal static unsafe Win32Bool AddMandatoryAce(ref ACL pAcl, ACE_REVISION dwAceRevision, ACE_FLAGS AceFlags, uint MandatoryPolicy, SafeHandle pLabelSid)
+        internal static unsafe BOOL AddMandatoryAce(ref ACL pAcl, ACE_REVISION dwAceRevision, ACE_FLAGS AceFlags, uint MandatoryPolicy, SafeHandle pLabelSid)
         {
             bool pLabelSidAddRef = false;
             try
@@ -761,18 +761,18 @@ namespace Windows.Win32
         /// NewState, PreviousState and ReturnLength are raw pointers that are not pinned here. The
         /// caller owns them and must keep them valid for the whole call.
         /// </summary>
-        internal static unsafe Win32Bool AdjustTokenGroups(SafeHandle TokenHandle, Win32Bool ResetToDefault, TOKEN_GROUPS* NewState, uint BufferLength, TOKEN_GROUPS* PreviousState, uint* ReturnLength)
+        internal static unsafe BOOL AdjustTokenGroups(SafeHandle TokenHandle, BOOL ResetToDefault, TOKEN_GROUPS* NewState, uint BufferLength, TOKEN_GROUPS* PreviousState, uint* ReturnLength)
         {
             bool TokenHandleAddRef = false;
             try
             {
                 // There is no fixed block in this method, so the handle reference is the only
                 // resource the finally block has to undo.
-                NativeHandle __TokenHandle;
+                HANDLE __TokenHandle;
                 if (TokenHandle != null)
                 {
                     (TokenHandle).DangerousAddRef(ref TokenHandleAddRef);
-                    __TokenHandle = new NativeHandle(TokenHandle.DangerousGetHandle());
+                    __TokenHandle = new HANDLE(TokenHandle.DangerousGetHandle());
                 }
                 else
                 {

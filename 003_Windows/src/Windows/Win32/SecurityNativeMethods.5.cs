@@ -249,13 +249,13 @@ internal static partial class SecurityNativeMethods
             fixed (global::Windows.Win32.Security.Authentication.Identity.AUDIT_POLICY_INFORMATION** local_ppAuditPolicy = &ppAuditPolicy)
             fixed (global::System.Guid* local_pSubCategoryGuids = &pSubCategoryGuids.GetPinnableReference())
             {
-                // The token is passed as a plain NativeHandle value. The added reference is what
+                // The token is passed as a plain HANDLE value. The added reference is what
                 // keeps the underlying token open during the call.
-                global::Windows.Win32.Foundation.NativeHandle __hTokenHandle;
+                global::Windows.Win32.Foundation.HANDLE __hTokenHandle;
                 if (hTokenHandle is object)
                 {
                     hTokenHandle.DangerousAddRef(ref hTokenHandle_gotRef);
-                    __hTokenHandle = (global::Windows.Win32.Foundation.NativeHandle)hTokenHandle.DangerousGetHandle();
+                    __hTokenHandle = (global::Windows.Win32.Foundation.HANDLE)hTokenHandle.DangerousGetHandle();
                 }
                 else
                 {
@@ -285,11 +285,11 @@ internal static partial class SecurityNativeMethods
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.BOOLEAN AuditLookupCategoryName(in global::System.Guid pAuditCategoryGuid, out global::Windows.Win32.Foundation.PWSTR2 ppszCategoryName)
+    internal static unsafe global::Windows.Win32.Foundation.BOOLEAN AuditLookupCategoryName(in global::System.Guid pAuditCategoryGuid, out global::Windows.Win32.Foundation.PWSTR ppszCategoryName)
     {
         // The category name comes back as a native string pointer. This wrapper neither copies nor
         // frees it.
-        fixed (global::Windows.Win32.Foundation.PWSTR2* local_ppszCategoryName = &ppszCategoryName)
+        fixed (global::Windows.Win32.Foundation.PWSTR* local_ppszCategoryName = &ppszCategoryName)
         fixed (global::System.Guid* local_pAuditCategoryGuid = &pAuditCategoryGuid)
         {
             global::Windows.Win32.Foundation.BOOLEAN __result = AuditLookupCategoryName(local_pAuditCategoryGuid, local_ppszCategoryName);
@@ -297,9 +297,9 @@ internal static partial class SecurityNativeMethods
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.BOOLEAN AuditLookupSubCategoryName(in global::System.Guid pAuditSubCategoryGuid, out global::Windows.Win32.Foundation.PWSTR2 ppszSubCategoryName)
+    internal static unsafe global::Windows.Win32.Foundation.BOOLEAN AuditLookupSubCategoryName(in global::System.Guid pAuditSubCategoryGuid, out global::Windows.Win32.Foundation.PWSTR ppszSubCategoryName)
     {
-        fixed (global::Windows.Win32.Foundation.PWSTR2* local_ppszSubCategoryName = &ppszSubCategoryName)
+        fixed (global::Windows.Win32.Foundation.PWSTR* local_ppszSubCategoryName = &ppszSubCategoryName)
         fixed (global::System.Guid* local_pAuditSubCategoryGuid = &pAuditSubCategoryGuid)
         {
             global::Windows.Win32.Foundation.BOOLEAN __result = AuditLookupSubCategoryName(local_pAuditSubCategoryGuid, local_ppszSubCategoryName);
@@ -349,37 +349,37 @@ internal static partial class SecurityNativeMethods
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.Win32Bool SaferGetPolicyInformation(uint dwScopeId, global::Windows.Win32.Security.AppLocker.SAFER_POLICY_INFO_CLASS SaferPolicyInfoClass, uint InfoBufferSize, void* InfoBuffer, out uint InfoBufferRetSize)
+    internal static unsafe global::Windows.Win32.Foundation.BOOL SaferGetPolicyInformation(uint dwScopeId, global::Windows.Win32.Security.AppLocker.SAFER_POLICY_INFO_CLASS SaferPolicyInfoClass, uint InfoBufferSize, void* InfoBuffer, out uint InfoBufferRetSize)
     {
         fixed (uint* local_InfoBufferRetSize = &InfoBufferRetSize)
         {
             // The trailing reserved argument is always null in this wrapper, so callers cannot
             // supply it.
-            global::Windows.Win32.Foundation.Win32Bool __result = SaferGetPolicyInformation(dwScopeId, SaferPolicyInfoClass, InfoBufferSize, InfoBuffer, local_InfoBufferRetSize, null);
+            global::Windows.Win32.Foundation.BOOL __result = SaferGetPolicyInformation(dwScopeId, SaferPolicyInfoClass, InfoBufferSize, InfoBuffer, local_InfoBufferRetSize, null);
             return __result;
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.Win32Bool SaferSetPolicyInformation(uint dwScopeId, global::Windows.Win32.Security.AppLocker.SAFER_POLICY_INFO_CLASS SaferPolicyInfoClass, uint InfoBufferSize, void* InfoBuffer)
+    internal static unsafe global::Windows.Win32.Foundation.BOOL SaferSetPolicyInformation(uint dwScopeId, global::Windows.Win32.Security.AppLocker.SAFER_POLICY_INFO_CLASS SaferPolicyInfoClass, uint InfoBufferSize, void* InfoBuffer)
     {
         // Only the reserved argument differs from the full native signature, and it is always
         // null.
-        global::Windows.Win32.Foundation.Win32Bool __result = SaferSetPolicyInformation(dwScopeId, SaferPolicyInfoClass, InfoBufferSize, InfoBuffer, null);
+        global::Windows.Win32.Foundation.BOOL __result = SaferSetPolicyInformation(dwScopeId, SaferPolicyInfoClass, InfoBufferSize, InfoBuffer, null);
         return __result;
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.Win32Bool SaferCreateLevel(uint dwScopeId, uint dwLevelId, uint OpenFlags, out global::Windows.Win32.Security.SAFER_LEVEL_HANDLE pLevelHandle)
+    internal static unsafe global::Windows.Win32.Foundation.BOOL SaferCreateLevel(uint dwScopeId, uint dwLevelId, uint OpenFlags, out global::Windows.Win32.Security.SAFER_LEVEL_HANDLE pLevelHandle)
     {
         fixed (global::Windows.Win32.Security.SAFER_LEVEL_HANDLE* local_pLevelHandle = &pLevelHandle)
         {
             // The new level handle is returned as a raw SAFER_LEVEL_HANDLE, with no safe-handle
             // wrapper. Closing it is up to the caller.
-            global::Windows.Win32.Foundation.Win32Bool __result = SaferCreateLevel(dwScopeId, dwLevelId, OpenFlags, local_pLevelHandle, null);
+            global::Windows.Win32.Foundation.BOOL __result = SaferCreateLevel(dwScopeId, dwLevelId, OpenFlags, local_pLevelHandle, null);
             return __result;
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.Win32Bool SaferIdentifyLevel(global::System.Span<global::Windows.Win32.Security.AppLocker.SAFER_CODE_PROPERTIES_V2> pCodeProperties, out global::Windows.Win32.Security.SAFER_LEVEL_HANDLE pLevelHandle, void* lpReserved)
+    internal static unsafe global::Windows.Win32.Foundation.BOOL SaferIdentifyLevel(global::System.Span<global::Windows.Win32.Security.AppLocker.SAFER_CODE_PROPERTIES_V2> pCodeProperties, out global::Windows.Win32.Security.SAFER_LEVEL_HANDLE pLevelHandle, void* lpReserved)
     {
         fixed (global::Windows.Win32.Security.SAFER_LEVEL_HANDLE* local_pLevelHandle = &pLevelHandle)
         fixed (global::Windows.Win32.Security.AppLocker.SAFER_CODE_PROPERTIES_V2* local_pCodeProperties = &pCodeProperties.GetPinnableReference())
@@ -387,33 +387,33 @@ internal static partial class SecurityNativeMethods
             // The code-properties count comes first in the native argument order even though the
             // span is the first parameter here. Both the count and the pointer come from the same
             // span.
-            global::Windows.Win32.Foundation.Win32Bool __result = SaferIdentifyLevel((uint)pCodeProperties.Length, local_pCodeProperties, local_pLevelHandle, lpReserved);
+            global::Windows.Win32.Foundation.BOOL __result = SaferIdentifyLevel((uint)pCodeProperties.Length, local_pCodeProperties, local_pLevelHandle, lpReserved);
             return __result;
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.Win32Bool SaferComputeTokenFromLevel(global::Windows.Win32.Security.SAFER_LEVEL_HANDLE LevelHandle, global::System.Runtime.InteropServices.SafeHandle InAccessToken, out global::Microsoft.Win32.SafeHandles.SafeFileHandle OutAccessToken, global::Windows.Win32.Security.AppLocker.SAFER_COMPUTE_TOKEN_FROM_LEVEL_FLAGS dwFlags, void* lpReserved)
+    internal static unsafe global::Windows.Win32.Foundation.BOOL SaferComputeTokenFromLevel(global::Windows.Win32.Security.SAFER_LEVEL_HANDLE LevelHandle, global::System.Runtime.InteropServices.SafeHandle InAccessToken, out global::Microsoft.Win32.SafeHandles.SafeFileHandle OutAccessToken, global::Windows.Win32.Security.AppLocker.SAFER_COMPUTE_TOKEN_FROM_LEVEL_FLAGS dwFlags, void* lpReserved)
     {
         bool InAccessToken_gotRef = false;
         try
         {
-            global::Windows.Win32.Foundation.NativeHandle __InAccessToken;
+            global::Windows.Win32.Foundation.HANDLE __InAccessToken;
             // A null input token is allowed and goes through as a default (zero) handle. Only a
             // non-null token gets a reference.
             if (InAccessToken is null)
             {
-                __InAccessToken = default(global::Windows.Win32.Foundation.NativeHandle);
+                __InAccessToken = default(global::Windows.Win32.Foundation.HANDLE);
             }
             else
             {
                 InAccessToken.DangerousAddRef(ref InAccessToken_gotRef);
-                __InAccessToken = (global::Windows.Win32.Foundation.NativeHandle)InAccessToken.DangerousGetHandle();
+                __InAccessToken = (global::Windows.Win32.Foundation.HANDLE)InAccessToken.DangerousGetHandle();
             }
 
-            global::Windows.Win32.Foundation.NativeHandle __OutAccessToken;
+            global::Windows.Win32.Foundation.HANDLE __OutAccessToken;
             // The native call writes the new token into a local, which is wrapped afterwards. The
             // SafeHandle is therefore built only after the call has returned.
-            global::Windows.Win32.Foundation.Win32Bool __result = SaferComputeTokenFromLevel(LevelHandle, __InAccessToken, &__OutAccessToken, dwFlags, lpReserved);
+            global::Windows.Win32.Foundation.BOOL __result = SaferComputeTokenFromLevel(LevelHandle, __InAccessToken, &__OutAccessToken, dwFlags, lpReserved);
             // The result is wrapped with ownsHandle true whatever __result says, so disposing
             // OutAccessToken closes the value the native call left. Check __result before using
             // the token.
@@ -427,38 +427,38 @@ internal static partial class SecurityNativeMethods
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.Win32Bool SaferGetLevelInformation(global::Windows.Win32.Security.SAFER_LEVEL_HANDLE LevelHandle, global::Windows.Win32.Security.AppLocker.SAFER_OBJECT_INFO_CLASS dwInfoType, void* lpQueryBuffer, uint dwInBufferSize, out uint lpdwOutBufferSize)
+    internal static unsafe global::Windows.Win32.Foundation.BOOL SaferGetLevelInformation(global::Windows.Win32.Security.SAFER_LEVEL_HANDLE LevelHandle, global::Windows.Win32.Security.AppLocker.SAFER_OBJECT_INFO_CLASS dwInfoType, void* lpQueryBuffer, uint dwInBufferSize, out uint lpdwOutBufferSize)
     {
         fixed (uint* local_lpdwOutBufferSize = &lpdwOutBufferSize)
         {
-            global::Windows.Win32.Foundation.Win32Bool __result = SaferGetLevelInformation(LevelHandle, dwInfoType, lpQueryBuffer, dwInBufferSize, local_lpdwOutBufferSize);
+            global::Windows.Win32.Foundation.BOOL __result = SaferGetLevelInformation(LevelHandle, dwInfoType, lpQueryBuffer, dwInBufferSize, local_lpdwOutBufferSize);
             return __result;
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.Win32Bool SaferRecordEventLogEntry(global::Windows.Win32.Security.SAFER_LEVEL_HANDLE hLevel, string szTargetPath)
+    internal static unsafe global::Windows.Win32.Foundation.BOOL SaferRecordEventLogEntry(global::Windows.Win32.Security.SAFER_LEVEL_HANDLE hLevel, string szTargetPath)
     {
         fixed (char* local_szTargetPath = szTargetPath)
         {
             // The reserved argument is always null. szTargetPath is pinned only for the duration
             // of the call.
-            global::Windows.Win32.Foundation.Win32Bool __result = SaferRecordEventLogEntry(hLevel, local_szTargetPath, null);
+            global::Windows.Win32.Foundation.BOOL __result = SaferRecordEventLogEntry(hLevel, local_szTargetPath, null);
             return __result;
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.Win32Bool SaferiIsExecutableFileType(string szFullPathname, global::Windows.Win32.Foundation.BOOLEAN bFromShellExecute)
+    internal static unsafe global::Windows.Win32.Foundation.BOOL SaferiIsExecutableFileType(string szFullPathname, global::Windows.Win32.Foundation.BOOLEAN bFromShellExecute)
     {
         // The full path is pinned for the call and passed together with bFromShellExecute,
         // unchanged.
         fixed (char* local_szFullPathname = szFullPathname)
         {
-            global::Windows.Win32.Foundation.Win32Bool __result = SaferiIsExecutableFileType(local_szFullPathname, bFromShellExecute);
+            global::Windows.Win32.Foundation.BOOL __result = SaferiIsExecutableFileType(local_szFullPathname, bFromShellExecute);
             return __result;
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.WIN32_ERROR2 GetExplicitEntriesFromAcl(in global::Windows.Win32.Security.ACL pacl, out uint pcCountOfExplicitEntries, out global::Windows.Win32.Security.Authorization.EXPLICIT_ACCESS_W* pListOfExplicitEntries)
+    internal static unsafe global::Windows.Win32.Foundation.WIN32_ERROR GetExplicitEntriesFromAcl(in global::Windows.Win32.Security.ACL pacl, out uint pcCountOfExplicitEntries, out global::Windows.Win32.Security.Authorization.EXPLICIT_ACCESS_W* pListOfExplicitEntries)
     {
         // The ACL, the count and the list pointer are all pinned for the call. The list is
         // allocated on the native side, and this wrapper does not free it.
@@ -468,12 +468,12 @@ internal static partial class SecurityNativeMethods
         {
             // The native error code is returned, not thrown. A zero count or list is meaningful
             // only when the result shows success.
-            global::Windows.Win32.Foundation.WIN32_ERROR2 __result = GetExplicitEntriesFromAcl(local_pacl, local_pcCountOfExplicitEntries, local_pListOfExplicitEntries);
+            global::Windows.Win32.Foundation.WIN32_ERROR __result = GetExplicitEntriesFromAcl(local_pacl, local_pcCountOfExplicitEntries, local_pListOfExplicitEntries);
             return __result;
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.WIN32_ERROR2 GetEffectiveRightsFromAcl(in global::Windows.Win32.Security.ACL pacl, in global::Windows.Win32.Security.Authorization.TRUSTEE_W pTrustee, out uint pAccessRights)
+    internal static unsafe global::Windows.Win32.Foundation.WIN32_ERROR GetEffectiveRightsFromAcl(in global::Windows.Win32.Security.ACL pacl, in global::Windows.Win32.Security.Authorization.TRUSTEE_W pTrustee, out uint pAccessRights)
     {
         // The trustee and the ACL are read-only inputs passed by `in`. Only pAccessRights is
         // written.
@@ -481,12 +481,12 @@ internal static partial class SecurityNativeMethods
         fixed (global::Windows.Win32.Security.Authorization.TRUSTEE_W* local_pTrustee = &pTrustee)
         fixed (global::Windows.Win32.Security.ACL* local_pacl = &pacl)
         {
-            global::Windows.Win32.Foundation.WIN32_ERROR2 __result = GetEffectiveRightsFromAcl(local_pacl, local_pTrustee, local_pAccessRights);
+            global::Windows.Win32.Foundation.WIN32_ERROR __result = GetEffectiveRightsFromAcl(local_pacl, local_pTrustee, local_pAccessRights);
             return __result;
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.WIN32_ERROR2 GetAuditedPermissionsFromAcl(in global::Windows.Win32.Security.ACL pacl, in global::Windows.Win32.Security.Authorization.TRUSTEE_W pTrustee, out uint pSuccessfulAuditedRights, out uint pFailedAuditRights)
+    internal static unsafe global::Windows.Win32.Foundation.WIN32_ERROR GetAuditedPermissionsFromAcl(in global::Windows.Win32.Security.ACL pacl, in global::Windows.Win32.Security.Authorization.TRUSTEE_W pTrustee, out uint pSuccessfulAuditedRights, out uint pFailedAuditRights)
     {
         // The successful and failed audit rights are separate outputs and are written together by
         // one native call.
@@ -495,12 +495,12 @@ internal static partial class SecurityNativeMethods
         fixed (global::Windows.Win32.Security.Authorization.TRUSTEE_W* local_pTrustee = &pTrustee)
         fixed (global::Windows.Win32.Security.ACL* local_pacl = &pacl)
         {
-            global::Windows.Win32.Foundation.WIN32_ERROR2 __result = GetAuditedPermissionsFromAcl(local_pacl, local_pTrustee, local_pSuccessfulAuditedRights, local_pFailedAuditRights);
+            global::Windows.Win32.Foundation.WIN32_ERROR __result = GetAuditedPermissionsFromAcl(local_pacl, local_pTrustee, local_pSuccessfulAuditedRights, local_pFailedAuditRights);
             return __result;
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.WIN32_ERROR2 GetNamedSecurityInfo(string pObjectName, global::Windows.Win32.Security.Authorization.SE_OBJECT_TYPE ObjectType, global::Windows.Win32.Security.OBJECT_SECURITY_INFORMATION SecurityInfo, out FreeSidSafeHandle ppsidOwner, out FreeSidSafeHandle ppsidGroup, global::Windows.Win32.Security.ACL** ppDacl, global::Windows.Win32.Security.ACL** ppSacl, out global::Windows.Win32.Security.PSECURITY_DESCRIPTOR ppSecurityDescriptor)
+    internal static unsafe global::Windows.Win32.Foundation.WIN32_ERROR GetNamedSecurityInfo(string pObjectName, global::Windows.Win32.Security.Authorization.SE_OBJECT_TYPE ObjectType, global::Windows.Win32.Security.OBJECT_SECURITY_INFORMATION SecurityInfo, out FreeSidSafeHandle ppsidOwner, out FreeSidSafeHandle ppsidGroup, global::Windows.Win32.Security.ACL** ppDacl, global::Windows.Win32.Security.ACL** ppSacl, out global::Windows.Win32.Security.PSECURITY_DESCRIPTOR ppSecurityDescriptor)
     {
         fixed (global::Windows.Win32.Security.PSECURITY_DESCRIPTOR* local_ppSecurityDescriptor = &ppSecurityDescriptor)
         fixed (char* local_pObjectName = pObjectName)
@@ -511,7 +511,7 @@ internal static partial class SecurityNativeMethods
             global::Windows.Win32.Security.PSID __ppsidGroup;
             // The DACL and SACL pointers are passed through raw, so the caller supplies the
             // storage or null for either one.
-            global::Windows.Win32.Foundation.WIN32_ERROR2 __result = GetNamedSecurityInfo(local_pObjectName, ObjectType, SecurityInfo, &__ppsidOwner, &__ppsidGroup, ppDacl, ppSacl, local_ppSecurityDescriptor);
+            global::Windows.Win32.Foundation.WIN32_ERROR __result = GetNamedSecurityInfo(local_pObjectName, ObjectType, SecurityInfo, &__ppsidOwner, &__ppsidGroup, ppDacl, ppSacl, local_ppSecurityDescriptor);
             // Both SIDs are wrapped with ownsHandle true whatever the returned code is. Releasing
             // them is left to FreeSidSafeHandle.
             ppsidOwner = new FreeSidSafeHandle((nint)__ppsidOwner, true);
@@ -520,12 +520,12 @@ internal static partial class SecurityNativeMethods
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.WIN32_ERROR2 GetSecurityInfo(global::System.Runtime.InteropServices.SafeHandle handle, global::Windows.Win32.Security.Authorization.SE_OBJECT_TYPE ObjectType, global::Windows.Win32.Security.OBJECT_SECURITY_INFORMATION SecurityInfo, out FreeSidSafeHandle ppsidOwner, out FreeSidSafeHandle ppsidGroup, global::Windows.Win32.Security.ACL** ppDacl, global::Windows.Win32.Security.ACL** ppSacl, global::Windows.Win32.Security.PSECURITY_DESCRIPTOR* ppSecurityDescriptor)
+    internal static unsafe global::Windows.Win32.Foundation.WIN32_ERROR GetSecurityInfo(global::System.Runtime.InteropServices.SafeHandle handle, global::Windows.Win32.Security.Authorization.SE_OBJECT_TYPE ObjectType, global::Windows.Win32.Security.OBJECT_SECURITY_INFORMATION SecurityInfo, out FreeSidSafeHandle ppsidOwner, out FreeSidSafeHandle ppsidGroup, global::Windows.Win32.Security.ACL** ppDacl, global::Windows.Win32.Security.ACL** ppSacl, global::Windows.Win32.Security.PSECURITY_DESCRIPTOR* ppSecurityDescriptor)
     {
         bool handle_gotRef = false;
         try
         {
-            global::Windows.Win32.Foundation.NativeHandle __handle;
+            global::Windows.Win32.Foundation.HANDLE __handle;
             // This null check comes before the AddRef, the reverse of the other wrappers, but the
             // effect is the same: null throws and a valid handle is referenced.
             if (handle is null)
@@ -535,14 +535,14 @@ internal static partial class SecurityNativeMethods
             else
             {
                 handle.DangerousAddRef(ref handle_gotRef);
-                __handle = (global::Windows.Win32.Foundation.NativeHandle)handle.DangerousGetHandle();
+                __handle = (global::Windows.Win32.Foundation.HANDLE)handle.DangerousGetHandle();
             }
 
             global::Windows.Win32.Security.PSID __ppsidOwner;
             global::Windows.Win32.Security.PSID __ppsidGroup;
             // ppSecurityDescriptor is passed through raw here, while GetNamedSecurityInfo exposes
             // it as an out parameter.
-            global::Windows.Win32.Foundation.WIN32_ERROR2 __result = GetSecurityInfo(__handle, ObjectType, SecurityInfo, &__ppsidOwner, &__ppsidGroup, ppDacl, ppSacl, ppSecurityDescriptor);
+            global::Windows.Win32.Foundation.WIN32_ERROR __result = GetSecurityInfo(__handle, ObjectType, SecurityInfo, &__ppsidOwner, &__ppsidGroup, ppDacl, ppSacl, ppSecurityDescriptor);
             // The owner and group are wrapped as owning handles even when the call fails. Check
             // __result before using either one.
             ppsidOwner = new FreeSidSafeHandle((nint)__ppsidOwner, true);
@@ -556,19 +556,19 @@ internal static partial class SecurityNativeMethods
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.WIN32_ERROR2 LookupSecurityDescriptorParts(global::Windows.Win32.Security.Authorization.TRUSTEE_W** ppOwner, global::Windows.Win32.Security.Authorization.TRUSTEE_W** ppGroup, uint* pcCountOfAccessEntries, out global::Windows.Win32.Security.Authorization.EXPLICIT_ACCESS_W* ppListOfAccessEntries, uint* pcCountOfAuditEntries, out global::Windows.Win32.Security.Authorization.EXPLICIT_ACCESS_W* ppListOfAuditEntries, global::Windows.Win32.Security.PSECURITY_DESCRIPTOR pSD)
+    internal static unsafe global::Windows.Win32.Foundation.WIN32_ERROR LookupSecurityDescriptorParts(global::Windows.Win32.Security.Authorization.TRUSTEE_W** ppOwner, global::Windows.Win32.Security.Authorization.TRUSTEE_W** ppGroup, uint* pcCountOfAccessEntries, out global::Windows.Win32.Security.Authorization.EXPLICIT_ACCESS_W* ppListOfAccessEntries, uint* pcCountOfAuditEntries, out global::Windows.Win32.Security.Authorization.EXPLICIT_ACCESS_W* ppListOfAuditEntries, global::Windows.Win32.Security.PSECURITY_DESCRIPTOR pSD)
     {
         // Only the two entry-list outputs are pinned. The owner, group and count pointers are
         // already raw and are forwarded unchanged.
         fixed (global::Windows.Win32.Security.Authorization.EXPLICIT_ACCESS_W** local_ppListOfAuditEntries = &ppListOfAuditEntries)
         fixed (global::Windows.Win32.Security.Authorization.EXPLICIT_ACCESS_W** local_ppListOfAccessEntries = &ppListOfAccessEntries)
         {
-            global::Windows.Win32.Foundation.WIN32_ERROR2 __result = LookupSecurityDescriptorParts(ppOwner, ppGroup, pcCountOfAccessEntries, local_ppListOfAccessEntries, pcCountOfAuditEntries, local_ppListOfAuditEntries, pSD);
+            global::Windows.Win32.Foundation.WIN32_ERROR __result = LookupSecurityDescriptorParts(ppOwner, ppGroup, pcCountOfAccessEntries, local_ppListOfAccessEntries, pcCountOfAuditEntries, local_ppListOfAuditEntries, pSD);
             return __result;
         }
     }
 
-    internal static unsafe void BuildExplicitAccessWithName(ref global::Windows.Win32.Security.Authorization.EXPLICIT_ACCESS_W pExplicitAccess, global::Windows.Win32.Foundation.PWSTR2 pTrusteeName, uint AccessPermissions, global::Windows.Win32.Security.Authorization.ACCESS_MODE AccessMode, global::Windows.Win32.Security.ACE_FLAGS Inheritance)
+    internal static unsafe void BuildExplicitAccessWithName(ref global::Windows.Win32.Security.Authorization.EXPLICIT_ACCESS_W pExplicitAccess, global::Windows.Win32.Foundation.PWSTR pTrusteeName, uint AccessPermissions, global::Windows.Win32.Security.Authorization.ACCESS_MODE AccessMode, global::Windows.Win32.Security.ACE_FLAGS Inheritance)
     {
         // The caller's struct is pinned and filled in place by the native call. Nothing is
         // returned, so no failure can be reported.
@@ -578,7 +578,7 @@ internal static partial class SecurityNativeMethods
         }
     }
 
-    internal static unsafe void BuildTrusteeWithName(ref global::Windows.Win32.Security.Authorization.TRUSTEE_W pTrustee, global::Windows.Win32.Foundation.PWSTR2 pName)
+    internal static unsafe void BuildTrusteeWithName(ref global::Windows.Win32.Security.Authorization.TRUSTEE_W pTrustee, global::Windows.Win32.Foundation.PWSTR pName)
     {
         fixed (global::Windows.Win32.Security.Authorization.TRUSTEE_W* local_pTrustee = &pTrustee)
         {
@@ -619,13 +619,13 @@ internal static partial class SecurityNativeMethods
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.PWSTR2 GetTrusteeName(in global::Windows.Win32.Security.Authorization.TRUSTEE_W pTrustee)
+    internal static unsafe global::Windows.Win32.Foundation.PWSTR GetTrusteeName(in global::Windows.Win32.Security.Authorization.TRUSTEE_W pTrustee)
     {
         fixed (global::Windows.Win32.Security.Authorization.TRUSTEE_W* local_pTrustee = &pTrustee)
         {
             // The returned name pointer points into data the trustee refers to. It is not a new
             // allocation.
-            global::Windows.Win32.Foundation.PWSTR2 __result = GetTrusteeName(local_pTrustee);
+            global::Windows.Win32.Foundation.PWSTR __result = GetTrusteeName(local_pTrustee);
             return __result;
         }
     }
@@ -639,14 +639,14 @@ internal static partial class SecurityNativeMethods
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.Win32Bool ConvertSidToStringSid(global::System.Runtime.InteropServices.SafeHandle Sid, out global::Windows.Win32.Foundation.PWSTR2 StringSid)
+    internal static unsafe global::Windows.Win32.Foundation.BOOL ConvertSidToStringSid(global::System.Runtime.InteropServices.SafeHandle Sid, out global::Windows.Win32.Foundation.PWSTR StringSid)
     {
         bool Sid_gotRef = false;
         try
         {
             // The string SID comes back as a native-allocated pointer. This wrapper does not free
             // it.
-            fixed (global::Windows.Win32.Foundation.PWSTR2* local_StringSid = &StringSid)
+            fixed (global::Windows.Win32.Foundation.PWSTR* local_StringSid = &StringSid)
             {
                 global::Windows.Win32.Security.PSID __Sid;
                 if (Sid is object)
@@ -660,7 +660,7 @@ internal static partial class SecurityNativeMethods
                     throw new global::System.ArgumentNullException(nameof(Sid));
                 }
 
-                global::Windows.Win32.Foundation.Win32Bool __result = ConvertSidToStringSid(__Sid, local_StringSid);
+                global::Windows.Win32.Foundation.BOOL __result = ConvertSidToStringSid(__Sid, local_StringSid);
                 return __result;
             }
         }
@@ -671,7 +671,7 @@ internal static partial class SecurityNativeMethods
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.Win32Bool ConvertStringSidToSid(string StringSid, out FreeSidSafeHandle Sid)
+    internal static unsafe global::Windows.Win32.Foundation.BOOL ConvertStringSidToSid(string StringSid, out FreeSidSafeHandle Sid)
     {
         // A null StringSid pins to a null pointer, and the native call receives it as is.
         fixed (char* local_StringSid = StringSid)
@@ -679,58 +679,58 @@ internal static partial class SecurityNativeMethods
             global::Windows.Win32.Security.PSID __Sid;
             // The SID is written to a local and then wrapped with ownsHandle true. This happens
             // even when the call fails, so check __result before using Sid.
-            global::Windows.Win32.Foundation.Win32Bool __result = ConvertStringSidToSid(local_StringSid, &__Sid);
+            global::Windows.Win32.Foundation.BOOL __result = ConvertStringSidToSid(local_StringSid, &__Sid);
             Sid = new FreeSidSafeHandle((nint)__Sid, true);
             return __result;
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.Win32Bool ConvertStringSecurityDescriptorToSecurityDescriptor(string StringSecurityDescriptor, uint StringSDRevision, out global::Windows.Win32.Security.PSECURITY_DESCRIPTOR SecurityDescriptor, uint* SecurityDescriptorSize)
+    internal static unsafe global::Windows.Win32.Foundation.BOOL ConvertStringSecurityDescriptorToSecurityDescriptor(string StringSecurityDescriptor, uint StringSDRevision, out global::Windows.Win32.Security.PSECURITY_DESCRIPTOR SecurityDescriptor, uint* SecurityDescriptorSize)
     {
         fixed (global::Windows.Win32.Security.PSECURITY_DESCRIPTOR* local_SecurityDescriptor = &SecurityDescriptor)
         fixed (char* local_StringSecurityDescriptor = StringSecurityDescriptor)
         {
             // SecurityDescriptorSize is optional and passed raw, so null means the size is not
             // reported.
-            global::Windows.Win32.Foundation.Win32Bool __result = ConvertStringSecurityDescriptorToSecurityDescriptor(local_StringSecurityDescriptor, StringSDRevision, local_SecurityDescriptor, SecurityDescriptorSize);
+            global::Windows.Win32.Foundation.BOOL __result = ConvertStringSecurityDescriptorToSecurityDescriptor(local_StringSecurityDescriptor, StringSDRevision, local_SecurityDescriptor, SecurityDescriptorSize);
             return __result;
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.Win32Bool ConvertSecurityDescriptorToStringSecurityDescriptor(global::Windows.Win32.Security.PSECURITY_DESCRIPTOR SecurityDescriptor, uint RequestedStringSDRevision, global::Windows.Win32.Security.OBJECT_SECURITY_INFORMATION SecurityInformation, out global::Windows.Win32.Foundation.PWSTR2 StringSecurityDescriptor, uint* StringSecurityDescriptorLen)
+    internal static unsafe global::Windows.Win32.Foundation.BOOL ConvertSecurityDescriptorToStringSecurityDescriptor(global::Windows.Win32.Security.PSECURITY_DESCRIPTOR SecurityDescriptor, uint RequestedStringSDRevision, global::Windows.Win32.Security.OBJECT_SECURITY_INFORMATION SecurityInformation, out global::Windows.Win32.Foundation.PWSTR StringSecurityDescriptor, uint* StringSecurityDescriptorLen)
     {
-        fixed (global::Windows.Win32.Foundation.PWSTR2* local_StringSecurityDescriptor = &StringSecurityDescriptor)
+        fixed (global::Windows.Win32.Foundation.PWSTR* local_StringSecurityDescriptor = &StringSecurityDescriptor)
         {
             // StringSecurityDescriptorLen is passed raw and may be null. The string itself is
             // allocated on the native side.
-            global::Windows.Win32.Foundation.Win32Bool __result = ConvertSecurityDescriptorToStringSecurityDescriptor(SecurityDescriptor, RequestedStringSDRevision, SecurityInformation, local_StringSecurityDescriptor, StringSecurityDescriptorLen);
+            global::Windows.Win32.Foundation.BOOL __result = ConvertSecurityDescriptorToStringSecurityDescriptor(SecurityDescriptor, RequestedStringSDRevision, SecurityInformation, local_StringSecurityDescriptor, StringSecurityDescriptorLen);
             return __result;
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.Win32Bool CredWrite(in global::Windows.Win32.Security.Credentials.CREDENTIALW Credential, uint Flags)
+    internal static unsafe global::Windows.Win32.Foundation.BOOL CredWrite(in global::Windows.Win32.Security.Credentials.CREDENTIALW Credential, uint Flags)
     {
         // The credential is pinned only for the call. Any pointers inside it must remain valid
         // until it returns.
         fixed (global::Windows.Win32.Security.Credentials.CREDENTIALW* local_Credential = &Credential)
         {
-            global::Windows.Win32.Foundation.Win32Bool __result = CredWrite(local_Credential, Flags);
+            global::Windows.Win32.Foundation.BOOL __result = CredWrite(local_Credential, Flags);
             return __result;
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.Win32Bool CredRead(string TargetName, global::Windows.Win32.Security.Credentials.CRED_TYPE Type, out global::Windows.Win32.Security.Credentials.CREDENTIALW* Credential)
+    internal static unsafe global::Windows.Win32.Foundation.BOOL CredRead(string TargetName, global::Windows.Win32.Security.Credentials.CRED_TYPE Type, out global::Windows.Win32.Security.Credentials.CREDENTIALW* Credential)
     {
         fixed (global::Windows.Win32.Security.Credentials.CREDENTIALW** local_Credential = &Credential)
         fixed (char* local_TargetName = TargetName)
         {
             // Flags are always 0 here, so callers cannot pass read flags.
-            global::Windows.Win32.Foundation.Win32Bool __result = CredRead(local_TargetName, Type, default(uint), local_Credential);
+            global::Windows.Win32.Foundation.BOOL __result = CredRead(local_TargetName, Type, default(uint), local_Credential);
             return __result;
         }
     }
 
-    internal static unsafe global::Windows.Win32.Foundation.Win32Bool CredEnumerate(string Filter, out uint Count, out global::Windows.Win32.Security.Credentials.CREDENTIALW** Credential)
+    internal static unsafe global::Windows.Win32.Foundation.BOOL CredEnumerate(string Filter, out uint Count, out global::Windows.Win32.Security.Credentials.CREDENTIALW** Credential)
     {
         // The outer array pointer, the count and the filter are all pinned. The native call fills
         // Count with the number of entries at Credential.
@@ -739,7 +739,7 @@ internal static partial class SecurityNativeMethods
         fixed (char* local_Filter = Filter)
         {
             // Enumeration flags are always the default. A null Filter pins to a null pointer.
-            global::Windows.Win32.Foundation.Win32Bool __result = CredEnumerate(local_Filter, default(global::Windows.Win32.Security.Credentials.CRED_ENUMERATE_FLAGS), local_Count, local_Credential);
+            global::Windows.Win32.Foundation.BOOL __result = CredEnumerate(local_Filter, default(global::Windows.Win32.Security.Credentials.CRED_ENUMERATE_FLAGS), local_Count, local_Credential);
             return __result;
         }
     }

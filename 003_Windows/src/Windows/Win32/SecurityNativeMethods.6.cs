@@ -11,27 +11,27 @@ namespace Windows.Win32
         /// </summary>
         [DllImportAttribute(@"CFGMGR32.dll", EntryPoint = @"CM_Get_Class_PropertyW", ExactSpelling = true)]
         [DefaultDllImportSearchPathsAttribute(DllImportSearchPath.System32)]
-        internal static extern unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Get_Class_Property(global::System.Guid* ClassGUID, Windows.Win32.Devices.Properties.DevicePropertyKey* PropertyKey, Windows.Win32.Devices.Properties.DevicePropertyType* PropertyType, [Optional] byte* PropertyBuffer, uint* PropertyBufferSize, uint ulFlags);
+        internal static extern unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Get_Class_Property(global::System.Guid* ClassGUID, Windows.Win32.Devices.Properties.DEVPROPKEY* PropertyKey, Windows.Win32.Devices.Properties.DEVPROPTYPE* PropertyType, [Optional] byte* PropertyBuffer, uint* PropertyBufferSize, uint ulFlags);
 
         [DllImportAttribute(@"CFGMGR32.dll", EntryPoint = @"CM_Get_Class_Property_ExW", ExactSpelling = true)]
         [DefaultDllImportSearchPathsAttribute(DllImportSearchPath.System32)]
-        internal static extern unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Get_Class_Property_Ex(global::System.Guid* ClassGUID, Windows.Win32.Devices.Properties.DevicePropertyKey* PropertyKey, Windows.Win32.Devices.Properties.DevicePropertyType* PropertyType, [Optional] byte* PropertyBuffer, uint* PropertyBufferSize, uint ulFlags, nint hMachine);
+        internal static extern unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Get_Class_Property_Ex(global::System.Guid* ClassGUID, Windows.Win32.Devices.Properties.DEVPROPKEY* PropertyKey, Windows.Win32.Devices.Properties.DEVPROPTYPE* PropertyType, [Optional] byte* PropertyBuffer, uint* PropertyBufferSize, uint ulFlags, nint hMachine);
 
         [DllImportAttribute(@"CFGMGR32.dll", EntryPoint = @"CM_Get_Class_Property_Keys", ExactSpelling = true)]
         [DefaultDllImportSearchPathsAttribute(DllImportSearchPath.System32)]
-        internal static extern unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Get_Class_Property_Keys(global::System.Guid* ClassGUID, [Optional] Windows.Win32.Devices.Properties.DevicePropertyKey* PropertyKeyArray, uint* PropertyKeyCount, uint ulFlags);
+        internal static extern unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Get_Class_Property_Keys(global::System.Guid* ClassGUID, [Optional] Windows.Win32.Devices.Properties.DEVPROPKEY* PropertyKeyArray, uint* PropertyKeyCount, uint ulFlags);
 
         [DllImportAttribute(@"CFGMGR32.dll", EntryPoint = @"CM_Get_Class_Property_Keys_Ex", ExactSpelling = true)]
         [DefaultDllImportSearchPathsAttribute(DllImportSearchPath.System32)]
-        internal static extern unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Get_Class_Property_Keys_Ex(global::System.Guid* ClassGUID, [Optional] Windows.Win32.Devices.Properties.DevicePropertyKey* PropertyKeyArray, uint* PropertyKeyCount, uint ulFlags, nint hMachine);
+        internal static extern unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Get_Class_Property_Keys_Ex(global::System.Guid* ClassGUID, [Optional] Windows.Win32.Devices.Properties.DEVPROPKEY* PropertyKeyArray, uint* PropertyKeyCount, uint ulFlags, nint hMachine);
 
         [DllImportAttribute(@"CFGMGR32.dll", EntryPoint = @"CM_Set_Class_PropertyW", ExactSpelling = true)]
         [DefaultDllImportSearchPathsAttribute(DllImportSearchPath.System32)]
-        internal static extern unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Set_Class_Property(global::System.Guid* ClassGUID, Windows.Win32.Devices.Properties.DevicePropertyKey* PropertyKey, Windows.Win32.Devices.Properties.DevicePropertyType PropertyType, [Optional] byte* PropertyBuffer, uint PropertyBufferSize, uint ulFlags);
+        internal static extern unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Set_Class_Property(global::System.Guid* ClassGUID, Windows.Win32.Devices.Properties.DEVPROPKEY* PropertyKey, Windows.Win32.Devices.Properties.DEVPROPTYPE PropertyType, [Optional] byte* PropertyBuffer, uint PropertyBufferSize, uint ulFlags);
 
         [DllImportAttribute(@"CFGMGR32.dll", EntryPoint = @"CM_Set_Class_Property_ExW", ExactSpelling = true)]
         [DefaultDllImportSearchPathsAttribute(DllImportSearchPath.System32)]
-        internal static extern unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Set_Class_Property_Ex(global::System.Guid* ClassGUID, Windows.Win32.Devices.Properties.DevicePropertyKey* PropertyKey, Windows.Win32.Devices.Properties.DevicePropertyType PropertyType, [Optional] byte* PropertyBuffer, uint PropertyBufferSize, uint ulFlags, nint hMachine);
+        internal static extern unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Set_Class_Property_Ex(global::System.Guid* ClassGUID, Windows.Win32.Devices.Properties.DEVPROPKEY* PropertyKey, Windows.Win32.Devices.Properties.DEVPROPTYPE PropertyType, [Optional] byte* PropertyBuffer, uint PropertyBufferSize, uint ulFlags, nint hMachine);
 
         [DllImportAttribute(@"CFGMGR32.dll", EntryPoint = @"CM_Get_Class_Registry_PropertyW", ExactSpelling = true)]
         [DefaultDllImportSearchPathsAttribute(DllImportSearchPath.System32)]
@@ -51,35 +51,35 @@ namespace Windows.Win32
 
         [DllImportAttribute(@"CFGMGR32.dll", EntryPoint = @"SwDeviceCreate", ExactSpelling = true)]
         [DefaultDllImportSearchPathsAttribute(DllImportSearchPath.System32)]
-        internal static extern unsafe Windows.Win32.Foundation.HResult SwDeviceCreate(Windows.Win32.Foundation.CharPointer pszEnumeratorName, Windows.Win32.Foundation.CharPointer pszParentDeviceInstance, Windows.Win32.Devices.Enumeration.Pnp.SW_DEVICE_CREATE_INFO* pCreateInfo, uint cPropertyCount, [Optional] Windows.Win32.Devices.Properties.DEVPROPERTY* pProperties, Windows.Win32.Devices.Enumeration.Pnp.SW_DEVICE_CREATE_CALLBACK pCallback, [Optional] void* pContext, Windows.Win32.Devices.Enumeration.Pnp.HSWDEVICE* phSwDevice);
+        internal static extern unsafe Windows.Win32.Foundation.HRESULT SwDeviceCreate(Windows.Win32.Foundation.PCWSTR pszEnumeratorName, Windows.Win32.Foundation.PCWSTR pszParentDeviceInstance, Windows.Win32.Devices.Enumeration.Pnp.SW_DEVICE_CREATE_INFO* pCreateInfo, uint cPropertyCount, [Optional] Windows.Win32.Devices.Properties.DEVPROPERTY* pProperties, Windows.Win32.Devices.Enumeration.Pnp.SW_DEVICE_CREATE_CALLBACK pCallback, [Optional] void* pContext, Windows.Win32.Devices.Enumeration.Pnp.HSWDEVICE* phSwDevice);
 
         [DllImportAttribute(@"CFGMGR32.dll", EntryPoint = @"SwDeviceSetLifetime", ExactSpelling = true)]
         [DefaultDllImportSearchPathsAttribute(DllImportSearchPath.System32)]
-        internal static extern Windows.Win32.Foundation.HResult SwDeviceSetLifetime(Windows.Win32.Devices.Enumeration.Pnp.HSWDEVICE hSwDevice, Windows.Win32.Devices.Enumeration.Pnp.SW_DEVICE_LIFETIME Lifetime);
+        internal static extern Windows.Win32.Foundation.HRESULT SwDeviceSetLifetime(Windows.Win32.Devices.Enumeration.Pnp.HSWDEVICE hSwDevice, Windows.Win32.Devices.Enumeration.Pnp.SW_DEVICE_LIFETIME Lifetime);
 
         [DllImportAttribute(@"CFGMGR32.dll", EntryPoint = @"SwDeviceGetLifetime", ExactSpelling = true)]
         [DefaultDllImportSearchPathsAttribute(DllImportSearchPath.System32)]
-        internal static extern unsafe Windows.Win32.Foundation.HResult SwDeviceGetLifetime(Windows.Win32.Devices.Enumeration.Pnp.HSWDEVICE hSwDevice, Windows.Win32.Devices.Enumeration.Pnp.SW_DEVICE_LIFETIME* pLifetime);
+        internal static extern unsafe Windows.Win32.Foundation.HRESULT SwDeviceGetLifetime(Windows.Win32.Devices.Enumeration.Pnp.HSWDEVICE hSwDevice, Windows.Win32.Devices.Enumeration.Pnp.SW_DEVICE_LIFETIME* pLifetime);
 
         [DllImportAttribute(@"CFGMGR32.dll", EntryPoint = @"SwDevicePropertySet", ExactSpelling = true)]
         [DefaultDllImportSearchPathsAttribute(DllImportSearchPath.System32)]
-        internal static extern unsafe Windows.Win32.Foundation.HResult SwDevicePropertySet(Windows.Win32.Devices.Enumeration.Pnp.HSWDEVICE hSwDevice, uint cPropertyCount, Windows.Win32.Devices.Properties.DEVPROPERTY* pProperties);
+        internal static extern unsafe Windows.Win32.Foundation.HRESULT SwDevicePropertySet(Windows.Win32.Devices.Enumeration.Pnp.HSWDEVICE hSwDevice, uint cPropertyCount, Windows.Win32.Devices.Properties.DEVPROPERTY* pProperties);
 
         [DllImportAttribute(@"CFGMGR32.dll", EntryPoint = @"SwDeviceInterfaceRegister", ExactSpelling = true)]
         [DefaultDllImportSearchPathsAttribute(DllImportSearchPath.System32)]
-        internal static extern unsafe Windows.Win32.Foundation.HResult SwDeviceInterfaceRegister(Windows.Win32.Devices.Enumeration.Pnp.HSWDEVICE hSwDevice, global::System.Guid* pInterfaceClassGuid, Windows.Win32.Foundation.CharPointer pszReferenceString, uint cPropertyCount, [Optional] Windows.Win32.Devices.Properties.DEVPROPERTY* pProperties, Windows.Win32.Foundation.Win32Bool fEnabled, Windows.Win32.Foundation.PWSTR2* ppszDeviceInterfaceId);
+        internal static extern unsafe Windows.Win32.Foundation.HRESULT SwDeviceInterfaceRegister(Windows.Win32.Devices.Enumeration.Pnp.HSWDEVICE hSwDevice, global::System.Guid* pInterfaceClassGuid, Windows.Win32.Foundation.PCWSTR pszReferenceString, uint cPropertyCount, [Optional] Windows.Win32.Devices.Properties.DEVPROPERTY* pProperties, Windows.Win32.Foundation.BOOL fEnabled, Windows.Win32.Foundation.PWSTR* ppszDeviceInterfaceId);
 
         [DllImportAttribute(@"CFGMGR32.dll", EntryPoint = @"SwDeviceInterfaceSetState", ExactSpelling = true)]
         [DefaultDllImportSearchPathsAttribute(DllImportSearchPath.System32)]
-        internal static extern Windows.Win32.Foundation.HResult SwDeviceInterfaceSetState(Windows.Win32.Devices.Enumeration.Pnp.HSWDEVICE hSwDevice, Windows.Win32.Foundation.CharPointer pszDeviceInterfaceId, Windows.Win32.Foundation.Win32Bool fEnabled);
+        internal static extern Windows.Win32.Foundation.HRESULT SwDeviceInterfaceSetState(Windows.Win32.Devices.Enumeration.Pnp.HSWDEVICE hSwDevice, Windows.Win32.Foundation.PCWSTR pszDeviceInterfaceId, Windows.Win32.Foundation.BOOL fEnabled);
 
         [DllImportAttribute(@"CFGMGR32.dll", EntryPoint = @"SwDeviceInterfacePropertySet", ExactSpelling = true)]
         [DefaultDllImportSearchPathsAttribute(DllImportSearchPath.System32)]
-        internal static extern unsafe Windows.Win32.Foundation.HResult SwDeviceInterfacePropertySet(Windows.Win32.Devices.Enumeration.Pnp.HSWDEVICE hSwDevice, Windows.Win32.Foundation.CharPointer pszDeviceInterfaceId, uint cPropertyCount, Windows.Win32.Devices.Properties.DEVPROPERTY* pProperties);
+        internal static extern unsafe Windows.Win32.Foundation.HRESULT SwDeviceInterfacePropertySet(Windows.Win32.Devices.Enumeration.Pnp.HSWDEVICE hSwDevice, Windows.Win32.Foundation.PCWSTR pszDeviceInterfaceId, uint cPropertyCount, Windows.Win32.Devices.Properties.DEVPROPERTY* pProperties);
 
         [DllImportAttribute(@"KERNEL32.dll", ExactSpelling = true, EntryPoint = @"GetProductInfo")]
         [DefaultDllImportSearchPathsAttribute(DllImportSearchPath.System32)]
-        internal static extern unsafe Windows.Win32.Foundation.Win32Bool GetProductInfo(uint dwOSMajorVersion, uint dwOSMinorVersion, uint dwSpMajorVersion, uint dwSpMinorVersion, Windows.Win32.System.SystemInformation.OS_PRODUCT_TYPE* pdwReturnedProductType);
+        internal static extern unsafe Windows.Win32.Foundation.BOOL GetProductInfo(uint dwOSMajorVersion, uint dwOSMinorVersion, uint dwSpMajorVersion, uint dwSpMinorVersion, Windows.Win32.System.SystemInformation.OS_PRODUCT_TYPE* pdwReturnedProductType);
 
         /// <summary>
         /// SetLastError is enabled here only, so Marshal.GetLastWin32Error is meaningful after this
@@ -87,18 +87,18 @@ namespace Windows.Win32
         /// </summary>
         [DllImportAttribute(@"KERNEL32.dll", ExactSpelling = true, EntryPoint = @"GetVersionExW", SetLastError = true)]
         [DefaultDllImportSearchPathsAttribute(DllImportSearchPath.System32)]
-        internal static extern unsafe Windows.Win32.Foundation.Win32Bool GetVersionEx(Windows.Win32.System.SystemInformation.OSVERSIONINFOW* lpVersionInformation);
+        internal static extern unsafe Windows.Win32.Foundation.BOOL GetVersionEx(Windows.Win32.System.SystemInformation.OSVERSIONINFOW* lpVersionInformation);
 
         /// <summary>
         /// Wraps the pointer overload by pinning the by-ref arguments. PropertyBuffer may be null
         /// with PropertyBufferSize set to 0 to query the required size; on return
         /// PropertyBufferSize holds the size the native call reports.
         /// </summary>
-        internal static unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Get_Class_Property(in global::System.Guid ClassGUID, in Windows.Win32.Devices.Properties.DevicePropertyKey PropertyKey, out Windows.Win32.Devices.Properties.DevicePropertyType PropertyType, byte* PropertyBuffer, ref uint PropertyBufferSize, uint ulFlags)
+        internal static unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Get_Class_Property(in global::System.Guid ClassGUID, in Windows.Win32.Devices.Properties.DEVPROPKEY PropertyKey, out Windows.Win32.Devices.Properties.DEVPROPTYPE PropertyType, byte* PropertyBuffer, ref uint PropertyBufferSize, uint ulFlags)
         {
             fixed (uint* pPropertyBufferSize = &PropertyBufferSize)
-            fixed (Windows.Win32.Devices.Properties.DevicePropertyType* pPropertyType = &PropertyType)
-            fixed (Windows.Win32.Devices.Properties.DevicePropertyKey* pPropertyKey = &PropertyKey)
+            fixed (Windows.Win32.Devices.Properties.DEVPROPTYPE* pPropertyType = &PropertyType)
+            fixed (Windows.Win32.Devices.Properties.DEVPROPKEY* pPropertyKey = &PropertyKey)
             fixed (global::System.Guid* pClassGUID = &ClassGUID)
             {
                 var __result = CM_Get_Class_Property(pClassGUID, pPropertyKey, pPropertyType, PropertyBuffer, pPropertyBufferSize, ulFlags);
@@ -111,11 +111,11 @@ namespace Windows.Win32
         /// Same as the local overload, with hMachine selecting the target machine; the size
         /// argument is read on entry and updated on return.
         /// </summary>
-        internal static unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Get_Class_Property_Ex(in global::System.Guid ClassGUID, in Windows.Win32.Devices.Properties.DevicePropertyKey PropertyKey, out Windows.Win32.Devices.Properties.DevicePropertyType PropertyType, byte* PropertyBuffer, ref uint PropertyBufferSize, uint ulFlags, nint hMachine)
+        internal static unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Get_Class_Property_Ex(in global::System.Guid ClassGUID, in Windows.Win32.Devices.Properties.DEVPROPKEY PropertyKey, out Windows.Win32.Devices.Properties.DEVPROPTYPE PropertyType, byte* PropertyBuffer, ref uint PropertyBufferSize, uint ulFlags, nint hMachine)
         {
             fixed (uint* pPropertyBufferSize = &PropertyBufferSize)
-            fixed (Windows.Win32.Devices.Properties.DevicePropertyType* pPropertyType = &PropertyType)
-            fixed (Windows.Win32.Devices.Properties.DevicePropertyKey* pPropertyKey = &PropertyKey)
+            fixed (Windows.Win32.Devices.Properties.DEVPROPTYPE* pPropertyType = &PropertyType)
+            fixed (Windows.Win32.Devices.Properties.DEVPROPKEY* pPropertyKey = &PropertyKey)
             fixed (global::System.Guid* pClassGUID = &ClassGUID)
             {
                 var __result = CM_Get_Class_Property_Ex(pClassGUID, pPropertyKey, pPropertyType, PropertyBuffer, pPropertyBufferSize, ulFlags, hMachine);
@@ -129,7 +129,7 @@ namespace Windows.Win32
         /// array capacity in elements, not bytes, and comes back as the count the native call
         /// reports.
         /// </summary>
-        internal static unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Get_Class_Property_Keys(in global::System.Guid ClassGUID, Windows.Win32.Devices.Properties.DevicePropertyKey* PropertyKeyArray, ref uint PropertyKeyCount, uint ulFlags)
+        internal static unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Get_Class_Property_Keys(in global::System.Guid ClassGUID, Windows.Win32.Devices.Properties.DEVPROPKEY* PropertyKeyArray, ref uint PropertyKeyCount, uint ulFlags)
         {
             fixed (uint* pPropertyKeyCount = &PropertyKeyCount)
             fixed (global::System.Guid* pClassGUID = &ClassGUID)
@@ -144,7 +144,7 @@ namespace Windows.Win32
         /// The machine-targeted form of the key listing; the count rules are the same as for the
         /// local overload.
         /// </summary>
-        internal static unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Get_Class_Property_Keys_Ex(in global::System.Guid ClassGUID, Windows.Win32.Devices.Properties.DevicePropertyKey* PropertyKeyArray, ref uint PropertyKeyCount, uint ulFlags, nint hMachine)
+        internal static unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Get_Class_Property_Keys_Ex(in global::System.Guid ClassGUID, Windows.Win32.Devices.Properties.DEVPROPKEY* PropertyKeyArray, ref uint PropertyKeyCount, uint ulFlags, nint hMachine)
         {
             fixed (uint* pPropertyKeyCount = &PropertyKeyCount)
             fixed (global::System.Guid* pClassGUID = &ClassGUID)
@@ -155,12 +155,12 @@ namespace Windows.Win32
 
         }
 
-        internal static unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Set_Class_Property(in global::System.Guid ClassGUID, in Windows.Win32.Devices.Properties.DevicePropertyKey PropertyKey, Windows.Win32.Devices.Properties.DevicePropertyType PropertyType, global::System.ReadOnlySpan<byte> PropertyBuffer, uint ulFlags)
+        internal static unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Set_Class_Property(in global::System.Guid ClassGUID, in Windows.Win32.Devices.Properties.DEVPROPKEY PropertyKey, Windows.Win32.Devices.Properties.DEVPROPTYPE PropertyType, global::System.ReadOnlySpan<byte> PropertyBuffer, uint ulFlags)
         {
             // An empty span pins as a null pointer with length zero, so a property can be written
             // with no data; the length passed is the span's byte count.
             fixed (byte* pPropertyBuffer = &PropertyBuffer.GetPinnableReference())
-            fixed (Windows.Win32.Devices.Properties.DevicePropertyKey* pPropertyKey = &PropertyKey)
+            fixed (Windows.Win32.Devices.Properties.DEVPROPKEY* pPropertyKey = &PropertyKey)
             fixed (global::System.Guid* pClassGUID = &ClassGUID)
             {
                 // The span length converts directly to the native size, so the byte count sent
@@ -171,10 +171,10 @@ namespace Windows.Win32
 
         }
 
-        internal static unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Set_Class_Property_Ex(in global::System.Guid ClassGUID, in Windows.Win32.Devices.Properties.DevicePropertyKey PropertyKey, Windows.Win32.Devices.Properties.DevicePropertyType PropertyType, global::System.ReadOnlySpan<byte> PropertyBuffer, uint ulFlags, nint hMachine)
+        internal static unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Set_Class_Property_Ex(in global::System.Guid ClassGUID, in Windows.Win32.Devices.Properties.DEVPROPKEY PropertyKey, Windows.Win32.Devices.Properties.DEVPROPTYPE PropertyType, global::System.ReadOnlySpan<byte> PropertyBuffer, uint ulFlags, nint hMachine)
         {
             fixed (byte* pPropertyBuffer = &PropertyBuffer.GetPinnableReference())
-            fixed (Windows.Win32.Devices.Properties.DevicePropertyKey* pPropertyKey = &PropertyKey)
+            fixed (Windows.Win32.Devices.Properties.DEVPROPKEY* pPropertyKey = &PropertyKey)
             fixed (global::System.Guid* pClassGUID = &ClassGUID)
             {
                 var __result = CM_Set_Class_Property_Ex(pClassGUID, pPropertyKey, PropertyType, pPropertyBuffer, (uint)PropertyBuffer.Length, ulFlags, hMachine);
@@ -236,7 +236,7 @@ namespace Windows.Win32
         /// pCallback is a delegate the native side calls after creation, so the caller must keep it
         /// alive until that callback has run; pContext is passed through unchanged.
         /// </summary>
-        internal static unsafe Windows.Win32.Foundation.HResult SwDeviceCreate(string pszEnumeratorName, string pszParentDeviceInstance, in Windows.Win32.Devices.Enumeration.Pnp.SW_DEVICE_CREATE_INFO pCreateInfo, global::System.ReadOnlySpan<Windows.Win32.Devices.Properties.DEVPROPERTY> pProperties, Windows.Win32.Devices.Enumeration.Pnp.SW_DEVICE_CREATE_CALLBACK pCallback, void* pContext, out SwDeviceCloseSafeHandle phSwDevice)
+        internal static unsafe Windows.Win32.Foundation.HRESULT SwDeviceCreate(string pszEnumeratorName, string pszParentDeviceInstance, in Windows.Win32.Devices.Enumeration.Pnp.SW_DEVICE_CREATE_INFO pCreateInfo, global::System.ReadOnlySpan<Windows.Win32.Devices.Properties.DEVPROPERTY> pProperties, Windows.Win32.Devices.Enumeration.Pnp.SW_DEVICE_CREATE_CALLBACK pCallback, void* pContext, out SwDeviceCloseSafeHandle phSwDevice)
         {
             // An empty span pins as a null pointer with a count of zero, which the Optional
             // property array allows; the strings are pinned in place and passed as null-terminated
@@ -257,7 +257,7 @@ namespace Windows.Win32
 
         }
 
-        internal static Windows.Win32.Foundation.HResult SwDeviceSetLifetime(global::System.Runtime.InteropServices.SafeHandle hSwDevice, Windows.Win32.Devices.Enumeration.Pnp.SW_DEVICE_LIFETIME Lifetime)
+        internal static Windows.Win32.Foundation.HRESULT SwDeviceSetLifetime(global::System.Runtime.InteropServices.SafeHandle hSwDevice, Windows.Win32.Devices.Enumeration.Pnp.SW_DEVICE_LIFETIME Lifetime)
         {
             // Starts false so that a null handle, or an exception before AddRef completes, skips
             // the release in the finally block.
@@ -294,7 +294,7 @@ namespace Windows.Win32
         /// The lifetime is written through the pinned out variable; it is meaningful only when the
         /// returned HRESULT reports success.
         /// </summary>
-        internal static unsafe Windows.Win32.Foundation.HResult SwDeviceGetLifetime(global::System.Runtime.InteropServices.SafeHandle hSwDevice, out Windows.Win32.Devices.Enumeration.Pnp.SW_DEVICE_LIFETIME pLifetime)
+        internal static unsafe Windows.Win32.Foundation.HRESULT SwDeviceGetLifetime(global::System.Runtime.InteropServices.SafeHandle hSwDevice, out Windows.Win32.Devices.Enumeration.Pnp.SW_DEVICE_LIFETIME pLifetime)
         {
             bool hSwDeviceAddRef = false;
 
@@ -327,7 +327,7 @@ namespace Windows.Win32
         /// An empty span sends a count of zero with a null pointer; the property count always
         /// equals the span length.
         /// </summary>
-        internal static unsafe Windows.Win32.Foundation.HResult SwDevicePropertySet(global::System.Runtime.InteropServices.SafeHandle hSwDevice, global::System.ReadOnlySpan<Windows.Win32.Devices.Properties.DEVPROPERTY> pProperties)
+        internal static unsafe Windows.Win32.Foundation.HRESULT SwDevicePropertySet(global::System.Runtime.InteropServices.SafeHandle hSwDevice, global::System.ReadOnlySpan<Windows.Win32.Devices.Properties.DEVPROPERTY> pProperties)
         {
             bool hSwDeviceAddRef = false;
 
@@ -358,7 +358,7 @@ namespace Windows.Win32
         /// The interface ID comes back as a native string pointer in ppszDeviceInterfaceId; its
         /// ownership and freeing follow the native API and are not handled here.
         /// </summary>
-        internal static unsafe Windows.Win32.Foundation.HResult SwDeviceInterfaceRegister(global::System.Runtime.InteropServices.SafeHandle hSwDevice, in global::System.Guid pInterfaceClassGuid, string pszReferenceString, global::System.ReadOnlySpan<Windows.Win32.Devices.Properties.DEVPROPERTY> pProperties, Windows.Win32.Foundation.Win32Bool fEnabled, out Windows.Win32.Foundation.PWSTR2 ppszDeviceInterfaceId)
+        internal static unsafe Windows.Win32.Foundation.HRESULT SwDeviceInterfaceRegister(global::System.Runtime.InteropServices.SafeHandle hSwDevice, in global::System.Guid pInterfaceClassGuid, string pszReferenceString, global::System.ReadOnlySpan<Windows.Win32.Devices.Properties.DEVPROPERTY> pProperties, Windows.Win32.Foundation.BOOL fEnabled, out Windows.Win32.Foundation.PWSTR ppszDeviceInterfaceId)
         {
             bool hSwDeviceAddRef = false;
 
@@ -366,7 +366,7 @@ namespace Windows.Win32
             {
                 // Pinning the out parameter lets the native call store the new interface ID
                 // pointer directly into the caller's variable.
-                fixed (Windows.Win32.Foundation.PWSTR2* ppszDeviceInterfaceIdLocal = &ppszDeviceInterfaceId)
+                fixed (Windows.Win32.Foundation.PWSTR* ppszDeviceInterfaceIdLocal = &ppszDeviceInterfaceId)
                 fixed (Windows.Win32.Devices.Properties.DEVPROPERTY* pPropertiesLocal = &pProperties.GetPinnableReference())
                 fixed (char* pszReferenceStringLocal = pszReferenceString)
                 fixed (global::System.Guid* pInterfaceClassGuidLocal = &pInterfaceClassGuid)
@@ -394,7 +394,7 @@ namespace Windows.Win32
         /// pszDeviceInterfaceId must be an ID produced by an earlier interface registration on this
         /// same device handle.
         /// </summary>
-        internal static unsafe Windows.Win32.Foundation.HResult SwDeviceInterfaceSetState(global::System.Runtime.InteropServices.SafeHandle hSwDevice, string pszDeviceInterfaceId, Windows.Win32.Foundation.Win32Bool fEnabled)
+        internal static unsafe Windows.Win32.Foundation.HRESULT SwDeviceInterfaceSetState(global::System.Runtime.InteropServices.SafeHandle hSwDevice, string pszDeviceInterfaceId, Windows.Win32.Foundation.BOOL fEnabled)
         {
             bool hSwDeviceAddRef = false;
 
@@ -425,7 +425,7 @@ namespace Windows.Win32
         /// Properties apply to the interface named by pszDeviceInterfaceId on this device; an empty
         /// span sends zero properties.
         /// </summary>
-        internal static unsafe Windows.Win32.Foundation.HResult SwDeviceInterfacePropertySet(global::System.Runtime.InteropServices.SafeHandle hSwDevice, string pszDeviceInterfaceId, global::System.ReadOnlySpan<Windows.Win32.Devices.Properties.DEVPROPERTY> pProperties)
+        internal static unsafe Windows.Win32.Foundation.HRESULT SwDeviceInterfacePropertySet(global::System.Runtime.InteropServices.SafeHandle hSwDevice, string pszDeviceInterfaceId, global::System.ReadOnlySpan<Windows.Win32.Devices.Properties.DEVPROPERTY> pProperties)
         {
             bool hSwDeviceAddRef = false;
 
@@ -457,7 +457,7 @@ namespace Windows.Win32
         /// The four version numbers describe the OS to query; the product type is written through
         /// the pinned out variable and is valid only when the call returns true.
         /// </summary>
-        internal static unsafe Windows.Win32.Foundation.Win32Bool GetProductInfo(uint dwOSMajorVersion, uint dwOSMinorVersion, uint dwSpMajorVersion, uint dwSpMinorVersion, out Windows.Win32.System.SystemInformation.OS_PRODUCT_TYPE pdwReturnedProductType)
+        internal static unsafe Windows.Win32.Foundation.BOOL GetProductInfo(uint dwOSMajorVersion, uint dwOSMinorVersion, uint dwSpMajorVersion, uint dwSpMinorVersion, out Windows.Win32.System.SystemInformation.OS_PRODUCT_TYPE pdwReturnedProductType)
         {
             fixed (Windows.Win32.System.SystemInformation.OS_PRODUCT_TYPE* pdwReturnedProductTypeLocal = &pdwReturnedProductType)
             {
@@ -471,7 +471,7 @@ namespace Windows.Win32
         /// structure's size field before the call; SetLastError on the import keeps the error code
         /// available when the call returns false.
         /// </summary>
-        internal static unsafe Windows.Win32.Foundation.Win32Bool GetVersionEx(ref Windows.Win32.System.SystemInformation.OSVERSIONINFOW lpVersionInformation)
+        internal static unsafe Windows.Win32.Foundation.BOOL GetVersionEx(ref Windows.Win32.System.SystemInformation.OSVERSIONINFOW lpVersionInformation)
         {
             fixed (Windows.Win32.System.SystemInformation.OSVERSIONINFOW* pLpVersionInformation = &lpVersionInformation)
             {

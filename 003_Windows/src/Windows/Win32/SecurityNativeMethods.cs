@@ -12,7 +12,7 @@ namespace Windows.Win32
         /// call. cbBufSize must describe the memory behind lpServices, because this wrapper cannot
         /// check it.
         /// </summary>
-        internal static unsafe Win32Bool EnumDependentServices(global::System.Runtime.InteropServices.SafeHandle hService, global::Windows.Win32.System.Services.ENUM_SERVICE_STATE dwServiceState, global::Windows.Win32.System.Services.ENUM_SERVICE_STATUSW* lpServices, uint cbBufSize, out uint pcbBytesNeeded, out uint lpServicesReturned)
+        internal static unsafe BOOL EnumDependentServices(global::System.Runtime.InteropServices.SafeHandle hService, global::Windows.Win32.System.Services.ENUM_SERVICE_STATE dwServiceState, global::Windows.Win32.System.Services.ENUM_SERVICE_STATUSW* lpServices, uint cbBufSize, out uint pcbBytesNeeded, out uint lpServicesReturned)
         {
             // This is set to true only by DangerousAddRef. The finally block releases the handle
             // only if the reference was actually taken, so a null handle or a failed AddRef never
@@ -42,7 +42,7 @@ namespace Windows.Win32
             // runs without releasing anything.
             throw new global::System.ArgumentNullException(nameof(hService));
             }
-            Win32Bool __result = EnumDependentServices(__local_hService, dwServiceState, lpServices, cbBufSize, pcbBytesNeeded3, pcbBytesNeeded2);
+            BOOL __result = EnumDependentServices(__local_hService, dwServiceState, lpServices, cbBufSize, pcbBytesNeeded3, pcbBytesNeeded2);
             return __result;
             }
             }
@@ -62,7 +62,7 @@ namespace Windows.Win32
         /// lpResumeHandle is passed as given. When it is not null, the caller keeps the enumeration
         /// position in it between repeated calls.
         /// </summary>
-        internal static unsafe Win32Bool EnumServicesStatus(global::System.Runtime.InteropServices.SafeHandle hSCManager, global::Windows.Win32.System.Services.ENUM_SERVICE_TYPE dwServiceType, global::Windows.Win32.System.Services.ENUM_SERVICE_STATE dwServiceState, global::Windows.Win32.System.Services.ENUM_SERVICE_STATUSW* lpServices, uint cbBufSize, out uint pcbBytesNeeded, out uint lpServicesReturned, uint* lpResumeHandle)
+        internal static unsafe BOOL EnumServicesStatus(global::System.Runtime.InteropServices.SafeHandle hSCManager, global::Windows.Win32.System.Services.ENUM_SERVICE_TYPE dwServiceType, global::Windows.Win32.System.Services.ENUM_SERVICE_STATE dwServiceState, global::Windows.Win32.System.Services.ENUM_SERVICE_STATUSW* lpServices, uint cbBufSize, out uint pcbBytesNeeded, out uint lpServicesReturned, uint* lpResumeHandle)
         {
             bool hSCManager_addref = false;
             try
@@ -83,7 +83,7 @@ namespace Windows.Win32
             {
             throw new global::System.ArgumentNullException(nameof(hSCManager));
             }
-            Win32Bool __result = EnumServicesStatus(__local_hSCManager, dwServiceType, dwServiceState, lpServices, cbBufSize, pcbBytesNeeded3, pcbBytesNeeded2, lpResumeHandle);
+            BOOL __result = EnumServicesStatus(__local_hSCManager, dwServiceType, dwServiceState, lpServices, cbBufSize, pcbBytesNeeded3, pcbBytesNeeded2, lpResumeHandle);
             return __result;
             }
             }
@@ -102,7 +102,7 @@ namespace Windows.Win32
         /// native side sees. An empty span pins to a null pointer with size 0, which is how the
         /// required size in pcbBytesNeeded is usually obtained.
         /// </summary>
-        internal static unsafe Win32Bool EnumServicesStatusEx(global::System.Runtime.InteropServices.SafeHandle hSCManager, global::Windows.Win32.System.Services.SC_ENUM_TYPE InfoLevel, global::Windows.Win32.System.Services.ENUM_SERVICE_TYPE dwServiceType, global::Windows.Win32.System.Services.ENUM_SERVICE_STATE dwServiceState, global::System.Span<byte> lpServices, out uint pcbBytesNeeded, out uint lpServicesReturned, uint* lpResumeHandle, string? pszGroupName)
+        internal static unsafe BOOL EnumServicesStatusEx(global::System.Runtime.InteropServices.SafeHandle hSCManager, global::Windows.Win32.System.Services.SC_ENUM_TYPE InfoLevel, global::Windows.Win32.System.Services.ENUM_SERVICE_TYPE dwServiceType, global::Windows.Win32.System.Services.ENUM_SERVICE_STATE dwServiceState, global::System.Span<byte> lpServices, out uint pcbBytesNeeded, out uint lpServicesReturned, uint* lpResumeHandle, string? pszGroupName)
         {
             bool hSCManager_addref = false;
             try
@@ -132,7 +132,7 @@ namespace Windows.Win32
             throw new global::System.ArgumentNullException(nameof(hSCManager));
             }
             // The cast to uint is lossless because a span length is never negative.
-            Win32Bool __result = EnumServicesStatusEx(__local_hSCManager, InfoLevel, dwServiceType, dwServiceState, lpServices2, (uint)lpServices.Length, pcbBytesNeeded3, pcbBytesNeeded2, lpResumeHandle, (CharPointer)pszGroupName2);
+            BOOL __result = EnumServicesStatusEx(__local_hSCManager, InfoLevel, dwServiceType, dwServiceState, lpServices2, (uint)lpServices.Length, pcbBytesNeeded3, pcbBytesNeeded2, lpResumeHandle, (PCWSTR)pszGroupName2);
             return __result;
             }
             }
@@ -153,7 +153,7 @@ namespace Windows.Win32
         /// characters on input and is updated by the native call, so the caller must size
         /// lpServiceName to match it.
         /// </summary>
-        internal static unsafe Win32Bool GetServiceKeyName(global::System.Runtime.InteropServices.SafeHandle hSCManager, string lpDisplayName, PWSTR2 lpServiceName, ref uint lpcchBuffer)
+        internal static unsafe BOOL GetServiceKeyName(global::System.Runtime.InteropServices.SafeHandle hSCManager, string lpDisplayName, PWSTR lpServiceName, ref uint lpcchBuffer)
         {
             bool hSCManager_addref = false;
             try
@@ -174,7 +174,7 @@ namespace Windows.Win32
             {
             throw new global::System.ArgumentNullException(nameof(hSCManager));
             }
-            Win32Bool __result = GetServiceKeyName(__local_hSCManager, (CharPointer)lpDisplayName2, lpServiceName, lpcchBuffer2);
+            BOOL __result = GetServiceKeyName(__local_hSCManager, (PCWSTR)lpDisplayName2, lpServiceName, lpcchBuffer2);
             return __result;
             }
             }
@@ -192,7 +192,7 @@ namespace Windows.Win32
         /// This mirrors GetServiceKeyName in the other direction. lpcchBuffer is both input
         /// capacity and output count, in characters.
         /// </summary>
-        internal static unsafe Win32Bool GetServiceDisplayName(global::System.Runtime.InteropServices.SafeHandle hSCManager, string lpServiceName, PWSTR2 lpDisplayName, ref uint lpcchBuffer)
+        internal static unsafe BOOL GetServiceDisplayName(global::System.Runtime.InteropServices.SafeHandle hSCManager, string lpServiceName, PWSTR lpDisplayName, ref uint lpcchBuffer)
         {
             bool hSCManager_addref = false;
             try
@@ -211,7 +211,7 @@ namespace Windows.Win32
             {
             throw new global::System.ArgumentNullException(nameof(hSCManager));
             }
-            Win32Bool __result = GetServiceDisplayName(__local_hSCManager, (CharPointer)lpServiceName2, lpDisplayName, lpcchBuffer2);
+            BOOL __result = GetServiceDisplayName(__local_hSCManager, (PCWSTR)lpServiceName2, lpDisplayName, lpcchBuffer2);
             return __result;
             }
             }
@@ -266,7 +266,7 @@ namespace Windows.Win32
             {
             fixed (char* lpMachineName2 = lpMachineName)
             {
-            global::Windows.Win32.System.Services.SC_HANDLE __result = OpenSCManager((CharPointer)lpMachineName2, (CharPointer)lpDatabaseName2, dwDesiredAccess);
+            global::Windows.Win32.System.Services.SC_HANDLE __result = OpenSCManager((PCWSTR)lpMachineName2, (PCWSTR)lpDatabaseName2, dwDesiredAccess);
             // The result is always wrapped with ownsHandle true, so disposing the wrapper closes
             // the handle. The caller has to check the wrapper itself for an invalid value.
             return new CloseServiceHandleSafeHandle((nint)__result, true);
@@ -295,7 +295,7 @@ namespace Windows.Win32
             {
             throw new global::System.ArgumentNullException(nameof(hSCManager));
             }
-            global::Windows.Win32.System.Services.SC_HANDLE __result = OpenService(__local_hSCManager, (CharPointer)lpServiceName2, dwDesiredAccess);
+            global::Windows.Win32.System.Services.SC_HANDLE __result = OpenService(__local_hSCManager, (PCWSTR)lpServiceName2, dwDesiredAccess);
             // The result is owned by the new wrapper, as with OpenSCManager, and the caller checks
             // it for an invalid value.
             return new CloseServiceHandleSafeHandle((nint)__result, true);
@@ -314,7 +314,7 @@ namespace Windows.Win32
         /// lpServiceConfig must point to at least cbBufSize bytes. When the buffer is too small,
         /// pcbBytesNeeded reports the size to retry with.
         /// </summary>
-        internal static unsafe Win32Bool QueryServiceConfig(global::System.Runtime.InteropServices.SafeHandle hService, global::Windows.Win32.System.Services.QUERY_SERVICE_CONFIGW* lpServiceConfig, uint cbBufSize, out uint pcbBytesNeeded)
+        internal static unsafe BOOL QueryServiceConfig(global::System.Runtime.InteropServices.SafeHandle hService, global::Windows.Win32.System.Services.QUERY_SERVICE_CONFIGW* lpServiceConfig, uint cbBufSize, out uint pcbBytesNeeded)
         {
             bool hService_addref = false;
             try
@@ -331,7 +331,7 @@ namespace Windows.Win32
             {
             throw new global::System.ArgumentNullException(nameof(hService));
             }
-            Win32Bool __result = QueryServiceConfig(__local_hService, lpServiceConfig, cbBufSize, pcbBytesNeeded2);
+            BOOL __result = QueryServiceConfig(__local_hService, lpServiceConfig, cbBufSize, pcbBytesNeeded2);
             return __result;
             }
             }
@@ -348,7 +348,7 @@ namespace Windows.Win32
         /// The buffer length is taken from the span. An empty span passes a null pointer with size
         /// 0 so that the required size can be queried.
         /// </summary>
-        internal static unsafe Win32Bool QueryServiceConfig2A(global::System.Runtime.InteropServices.SafeHandle hService, global::Windows.Win32.System.Services.SERVICE_CONFIG dwInfoLevel, global::System.Span<byte> lpBuffer, out uint pcbBytesNeeded)
+        internal static unsafe BOOL QueryServiceConfig2A(global::System.Runtime.InteropServices.SafeHandle hService, global::Windows.Win32.System.Services.SERVICE_CONFIG dwInfoLevel, global::System.Span<byte> lpBuffer, out uint pcbBytesNeeded)
         {
             bool hService_addref = false;
             try
@@ -367,7 +367,7 @@ namespace Windows.Win32
             {
             throw new global::System.ArgumentNullException(nameof(hService));
             }
-            Win32Bool __result = QueryServiceConfig2A(__local_hService, dwInfoLevel, lpBuffer2, (uint)lpBuffer.Length, pcbBytesNeeded2);
+            BOOL __result = QueryServiceConfig2A(__local_hService, dwInfoLevel, lpBuffer2, (uint)lpBuffer.Length, pcbBytesNeeded2);
             return __result;
             }
             }
@@ -385,7 +385,7 @@ namespace Windows.Win32
         /// This is the same pinning and size rule as QueryServiceConfig2A, using the wide-character
         /// entry point.
         /// </summary>
-        internal static unsafe Win32Bool QueryServiceConfig2W(global::System.Runtime.InteropServices.SafeHandle hService, global::Windows.Win32.System.Services.SERVICE_CONFIG dwInfoLevel, global::System.Span<byte> lpBuffer, out uint pcbBytesNeeded)
+        internal static unsafe BOOL QueryServiceConfig2W(global::System.Runtime.InteropServices.SafeHandle hService, global::Windows.Win32.System.Services.SERVICE_CONFIG dwInfoLevel, global::System.Span<byte> lpBuffer, out uint pcbBytesNeeded)
         {
             bool hService_addref = false;
             try
@@ -404,7 +404,7 @@ namespace Windows.Win32
             {
             throw new global::System.ArgumentNullException(nameof(hService));
             }
-            Win32Bool __result = QueryServiceConfig2W(__local_hService, dwInfoLevel, lpBuffer2, (uint)lpBuffer.Length, pcbBytesNeeded2);
+            BOOL __result = QueryServiceConfig2W(__local_hService, dwInfoLevel, lpBuffer2, (uint)lpBuffer.Length, pcbBytesNeeded2);
             return __result;
             }
             }
@@ -421,7 +421,7 @@ namespace Windows.Win32
         /// <summary>
         /// lpLockStatus must cover cbBufSize bytes, and pcbBytesNeeded receives the required size.
         /// </summary>
-        internal static unsafe Win32Bool QueryServiceLockStatus(global::System.Runtime.InteropServices.SafeHandle hSCManager, global::Windows.Win32.System.Services.QUERY_SERVICE_LOCK_STATUSW* lpLockStatus, uint cbBufSize, out uint pcbBytesNeeded)
+        internal static unsafe BOOL QueryServiceLockStatus(global::System.Runtime.InteropServices.SafeHandle hSCManager, global::Windows.Win32.System.Services.QUERY_SERVICE_LOCK_STATUSW* lpLockStatus, uint cbBufSize, out uint pcbBytesNeeded)
         {
             bool hSCManager_addref = false;
             try
@@ -438,7 +438,7 @@ namespace Windows.Win32
             {
             throw new global::System.ArgumentNullException(nameof(hSCManager));
             }
-            Win32Bool __result = QueryServiceLockStatus(__local_hSCManager, lpLockStatus, cbBufSize, pcbBytesNeeded2);
+            BOOL __result = QueryServiceLockStatus(__local_hSCManager, lpLockStatus, cbBufSize, pcbBytesNeeded2);
             return __result;
             }
             }
@@ -455,7 +455,7 @@ namespace Windows.Win32
         /// lpSecurityDescriptor is passed unpinned as given, so it must stay valid for cbBufSize
         /// bytes until the call returns.
         /// </summary>
-        internal static unsafe Win32Bool QueryServiceObjectSecurity(global::System.Runtime.InteropServices.SafeHandle hService, uint dwSecurityInformation, global::Windows.Win32.Security.PSECURITY_DESCRIPTOR lpSecurityDescriptor, uint cbBufSize, out uint pcbBytesNeeded)
+        internal static unsafe BOOL QueryServiceObjectSecurity(global::System.Runtime.InteropServices.SafeHandle hService, uint dwSecurityInformation, global::Windows.Win32.Security.PSECURITY_DESCRIPTOR lpSecurityDescriptor, uint cbBufSize, out uint pcbBytesNeeded)
         {
             bool hService_addref = false;
             try
@@ -472,7 +472,7 @@ namespace Windows.Win32
             {
             throw new global::System.ArgumentNullException(nameof(hService));
             }
-            Win32Bool __result = QueryServiceObjectSecurity(__local_hService, dwSecurityInformation, lpSecurityDescriptor, cbBufSize, pcbBytesNeeded2);
+            BOOL __result = QueryServiceObjectSecurity(__local_hService, dwSecurityInformation, lpSecurityDescriptor, cbBufSize, pcbBytesNeeded2);
             return __result;
             }
             }
@@ -489,7 +489,7 @@ namespace Windows.Win32
         /// The out struct is pinned so that the native call writes straight into the caller's
         /// variable.
         /// </summary>
-        internal static unsafe Win32Bool QueryServiceStatus(global::System.Runtime.InteropServices.SafeHandle hService, out global::Windows.Win32.System.Services.SERVICE_STATUS lpServiceStatus)
+        internal static unsafe BOOL QueryServiceStatus(global::System.Runtime.InteropServices.SafeHandle hService, out global::Windows.Win32.System.Services.SERVICE_STATUS lpServiceStatus)
         {
             bool hService_addref = false;
             try
@@ -506,7 +506,7 @@ namespace Windows.Win32
             {
             throw new global::System.ArgumentNullException(nameof(hService));
             }
-            Win32Bool __result = QueryServiceStatus(__local_hService, lpServiceStatus2);
+            BOOL __result = QueryServiceStatus(__local_hService, lpServiceStatus2);
             return __result;
             }
             }
@@ -523,7 +523,7 @@ namespace Windows.Win32
         /// The buffer size is lpBuffer.Length in bytes, and the layout depends on InfoLevel. An
         /// empty span passes a null pointer with size 0.
         /// </summary>
-        internal static unsafe Win32Bool QueryServiceStatusEx(global::System.Runtime.InteropServices.SafeHandle hService, global::Windows.Win32.System.Services.SC_STATUS_TYPE InfoLevel, global::System.Span<byte> lpBuffer, out uint pcbBytesNeeded)
+        internal static unsafe BOOL QueryServiceStatusEx(global::System.Runtime.InteropServices.SafeHandle hService, global::Windows.Win32.System.Services.SC_STATUS_TYPE InfoLevel, global::System.Span<byte> lpBuffer, out uint pcbBytesNeeded)
         {
             bool hService_addref = false;
             try
@@ -542,7 +542,7 @@ namespace Windows.Win32
             {
             throw new global::System.ArgumentNullException(nameof(hService));
             }
-            Win32Bool __result = QueryServiceStatusEx(__local_hService, InfoLevel, lpBuffer2, (uint)lpBuffer.Length, pcbBytesNeeded2);
+            BOOL __result = QueryServiceStatusEx(__local_hService, InfoLevel, lpBuffer2, (uint)lpBuffer.Length, pcbBytesNeeded2);
             return __result;
             }
             }
@@ -564,7 +564,7 @@ namespace Windows.Win32
         {
             fixed (char* lpServiceName2 = lpServiceName)
             {
-            global::Windows.Win32.System.Services.SERVICE_STATUS_HANDLE __result = RegisterServiceCtrlHandler((CharPointer)lpServiceName2, lpHandlerProc);
+            global::Windows.Win32.System.Services.SERVICE_STATUS_HANDLE __result = RegisterServiceCtrlHandler((PCWSTR)lpServiceName2, lpHandlerProc);
             return __result;
             }
         }
@@ -576,7 +576,7 @@ namespace Windows.Win32
         {
             fixed (char* lpServiceName2 = lpServiceName)
             {
-            global::Windows.Win32.System.Services.SERVICE_STATUS_HANDLE __result = RegisterServiceCtrlHandlerEx((CharPointer)lpServiceName2, lpHandlerProc, lpContext);
+            global::Windows.Win32.System.Services.SERVICE_STATUS_HANDLE __result = RegisterServiceCtrlHandlerEx((PCWSTR)lpServiceName2, lpHandlerProc, lpContext);
             return __result;
             }
         }
@@ -585,7 +585,7 @@ namespace Windows.Win32
         /// The security descriptor is passed through as given. Only hService gets a reference held
         /// for the call.
         /// </summary>
-        internal static Win32Bool SetServiceObjectSecurity(global::System.Runtime.InteropServices.SafeHandle hService, global::Windows.Win32.Security.OBJECT_SECURITY_INFORMATION dwSecurityInformation, global::Windows.Win32.Security.PSECURITY_DESCRIPTOR lpSecurityDescriptor)
+        internal static BOOL SetServiceObjectSecurity(global::System.Runtime.InteropServices.SafeHandle hService, global::Windows.Win32.Security.OBJECT_SECURITY_INFORMATION dwSecurityInformation, global::Windows.Win32.Security.PSECURITY_DESCRIPTOR lpSecurityDescriptor)
         {
             bool hService_addref = false;
             try
@@ -600,7 +600,7 @@ namespace Windows.Win32
             {
             throw new global::System.ArgumentNullException(nameof(hService));
             }
-            Win32Bool __result = SetServiceObjectSecurity(__local_hService, dwSecurityInformation, lpSecurityDescriptor);
+            BOOL __result = SetServiceObjectSecurity(__local_hService, dwSecurityInformation, lpSecurityDescriptor);
             return __result;
             }
             finally
@@ -616,11 +616,11 @@ namespace Windows.Win32
         /// The in argument is pinned and passed by address, so the native call reads the caller's
         /// struct without a copy being made here.
         /// </summary>
-        internal static unsafe Win32Bool SetServiceStatus(global::Windows.Win32.System.Services.SERVICE_STATUS_HANDLE hServiceStatus, in global::Windows.Win32.System.Services.SERVICE_STATUS lpServiceStatus)
+        internal static unsafe BOOL SetServiceStatus(global::Windows.Win32.System.Services.SERVICE_STATUS_HANDLE hServiceStatus, in global::Windows.Win32.System.Services.SERVICE_STATUS lpServiceStatus)
         {
             fixed (global::Windows.Win32.System.Services.SERVICE_STATUS* lpServiceStatus2 = &lpServiceStatus)
             {
-            Win32Bool __result = SetServiceStatus(hServiceStatus, lpServiceStatus2);
+            BOOL __result = SetServiceStatus(hServiceStatus, lpServiceStatus2);
             return __result;
             }
         }
@@ -629,12 +629,12 @@ namespace Windows.Win32
         /// The argument count comes from the span length. An empty span pins to a null pointer with
         /// a count of 0.
         /// </summary>
-        internal static unsafe Win32Bool StartService(global::System.Runtime.InteropServices.SafeHandle hService, global::System.ReadOnlySpan<CharPointer> lpServiceArgVectors)
+        internal static unsafe BOOL StartService(global::System.Runtime.InteropServices.SafeHandle hService, global::System.ReadOnlySpan<PCWSTR> lpServiceArgVectors)
         {
             bool hService_addref = false;
             try
             {
-            fixed (CharPointer* lpServiceArgVectors2 = &lpServiceArgVectors.GetPinnableReference())
+            fixed (PCWSTR* lpServiceArgVectors2 = &lpServiceArgVectors.GetPinnableReference())
             {
             global::Windows.Win32.System.Services.SC_HANDLE __local_hService;
             if (hService is not null)
@@ -646,7 +646,7 @@ namespace Windows.Win32
             {
             throw new global::System.ArgumentNullException(nameof(hService));
             }
-            Win32Bool __result = StartService(__local_hService, (uint)lpServiceArgVectors.Length, lpServiceArgVectors2);
+            BOOL __result = StartService(__local_hService, (uint)lpServiceArgVectors.Length, lpServiceArgVectors2);
             return __result;
             }
             }
@@ -694,7 +694,7 @@ namespace Windows.Win32
         /// pControlParams is forwarded unpinned, and its layout must match dwControl and
         /// dwInfoLevel.
         /// </summary>
-        internal static unsafe Win32Bool ControlServiceEx(global::System.Runtime.InteropServices.SafeHandle hService, uint dwControl, uint dwInfoLevel, void* pControlParams)
+        internal static unsafe BOOL ControlServiceEx(global::System.Runtime.InteropServices.SafeHandle hService, uint dwControl, uint dwInfoLevel, void* pControlParams)
         {
             bool hService_addref = false;
             try
@@ -709,7 +709,7 @@ namespace Windows.Win32
             {
             throw new global::System.ArgumentNullException(nameof(hService));
             }
-            Win32Bool __result = ControlServiceEx(__local_hService, dwControl, dwInfoLevel, pControlParams);
+            BOOL __result = ControlServiceEx(__local_hService, dwControl, dwInfoLevel, pControlParams);
             return __result;
             }
             finally
@@ -725,11 +725,11 @@ namespace Windows.Win32
         /// The address of the caller's out pointer is pinned so the native call can store the
         /// result pointer into it.
         /// </summary>
-        internal static unsafe Win32Bool QueryServiceDynamicInformation(global::Windows.Win32.System.Services.SERVICE_STATUS_HANDLE hServiceStatus, uint dwInfoLevel, out void* ppDynamicInfo)
+        internal static unsafe BOOL QueryServiceDynamicInformation(global::Windows.Win32.System.Services.SERVICE_STATUS_HANDLE hServiceStatus, uint dwInfoLevel, out void* ppDynamicInfo)
         {
             fixed (void** ppDynamicInfo2 = &ppDynamicInfo)
             {
-            Win32Bool __result = QueryServiceDynamicInformation(hServiceStatus, dwInfoLevel, ppDynamicInfo2);
+            BOOL __result = QueryServiceDynamicInformation(hServiceStatus, dwInfoLevel, ppDynamicInfo2);
             return __result;
             }
         }
@@ -754,17 +754,17 @@ namespace Windows.Win32
             {
             throw new global::System.ArgumentNullException(nameof(hService));
             }
-            NativeHandle __local_hCancelEvent;
+            HANDLE __local_hCancelEvent;
             if (hCancelEvent is not null)
             {
                 hCancelEvent.DangerousAddRef(ref hCancelEvent_addref);
-                __local_hCancelEvent = (NativeHandle)hCancelEvent.DangerousGetHandle();
+                __local_hCancelEvent = (HANDLE)hCancelEvent.DangerousGetHandle();
             }
             else
             {
             // A zero handle stands for "no cancel event". No reference is taken, so
             // hCancelEvent_addref stays false and the finally block skips it.
-            __local_hCancelEvent = (NativeHandle)new global::System.IntPtr(0);
+            __local_hCancelEvent = (HANDLE)new global::System.IntPtr(0);
             }
             uint __result = WaitServiceState(__local_hService, dwNotify, dwTimeout, __local_hCancelEvent);
             return __result;
@@ -786,24 +786,24 @@ namespace Windows.Win32
         /// The parameter is declared nullable, but a null handle still throws. A null
         /// lpBackupFileName pins to a null pointer.
         /// </summary>
-        internal static unsafe Win32Bool ClearEventLog(global::System.Runtime.InteropServices.SafeHandle? hEventLog, string? lpBackupFileName)
+        internal static unsafe BOOL ClearEventLog(global::System.Runtime.InteropServices.SafeHandle? hEventLog, string? lpBackupFileName)
         {
             bool hEventLog_addref = false;
             try
             {
             fixed (char* lpBackupFileName2 = lpBackupFileName)
             {
-            NativeHandle __local_hEventLog;
+            HANDLE __local_hEventLog;
             if (hEventLog is not null)
             {
                 hEventLog.DangerousAddRef(ref hEventLog_addref);
-                __local_hEventLog = (NativeHandle)hEventLog.DangerousGetHandle();
+                __local_hEventLog = (HANDLE)hEventLog.DangerousGetHandle();
             }
             else
             {
             throw new global::System.ArgumentNullException(nameof(hEventLog));
             }
-            Win32Bool __result = ClearEventLog(__local_hEventLog, (CharPointer)lpBackupFileName2);
+            BOOL __result = ClearEventLog(__local_hEventLog, (PCWSTR)lpBackupFileName2);
             return __result;
             }
             }
@@ -819,24 +819,24 @@ namespace Windows.Win32
         /// <summary>
         /// A null hEventLog throws, as it does in ClearEventLog.
         /// </summary>
-        internal static unsafe Win32Bool BackupEventLog(global::System.Runtime.InteropServices.SafeHandle? hEventLog, string lpBackupFileName)
+        internal static unsafe BOOL BackupEventLog(global::System.Runtime.InteropServices.SafeHandle? hEventLog, string lpBackupFileName)
         {
             bool hEventLog_addref = false;
             try
             {
             fixed (char* lpBackupFileName2 = lpBackupFileName)
             {
-            NativeHandle __local_hEventLog;
+            HANDLE __local_hEventLog;
             if (hEventLog is not null)
             {
                 hEventLog.DangerousAddRef(ref hEventLog_addref);
-                __local_hEventLog = (NativeHandle)hEventLog.DangerousGetHandle();
+                __local_hEventLog = (HANDLE)hEventLog.DangerousGetHandle();
             }
             else
             {
             throw new global::System.ArgumentNullException(nameof(hEventLog));
             }
-            Win32Bool __result = BackupEventLog(__local_hEventLog, (CharPointer)lpBackupFileName2);
+            BOOL __result = BackupEventLog(__local_hEventLog, (PCWSTR)lpBackupFileName2);
             return __result;
             }
             }
@@ -853,22 +853,22 @@ namespace Windows.Win32
         /// This passes the raw value to the close call while holding a reference. The SafeHandle
         /// itself is not marked closed by this method.
         /// </summary>
-        internal static Win32Bool CloseEventLog(global::System.Runtime.InteropServices.SafeHandle hEventLog)
+        internal static BOOL CloseEventLog(global::System.Runtime.InteropServices.SafeHandle hEventLog)
         {
             bool hEventLog_addref = false;
             try
             {
-            NativeHandle __local_hEventLog;
+            HANDLE __local_hEventLog;
             if (hEventLog is not null)
             {
                 hEventLog.DangerousAddRef(ref hEventLog_addref);
-                __local_hEventLog = (NativeHandle)hEventLog.DangerousGetHandle();
+                __local_hEventLog = (HANDLE)hEventLog.DangerousGetHandle();
             }
             else
             {
             throw new global::System.ArgumentNullException(nameof(hEventLog));
             }
-            Win32Bool __result = CloseEventLog(__local_hEventLog);
+            BOOL __result = CloseEventLog(__local_hEventLog);
             return __result;
             }
             finally
@@ -884,22 +884,22 @@ namespace Windows.Win32
         /// Like CloseEventLog, this takes a reference for the call only and leaves the SafeHandle's
         /// own state untouched.
         /// </summary>
-        internal static Win32Bool DeregisterEventSource(global::System.Runtime.InteropServices.SafeHandle hEventLog)
+        internal static BOOL DeregisterEventSource(global::System.Runtime.InteropServices.SafeHandle hEventLog)
         {
             bool hEventLog_addref = false;
             try
             {
-            NativeHandle __local_hEventLog;
+            HANDLE __local_hEventLog;
             if (hEventLog is not null)
             {
                 hEventLog.DangerousAddRef(ref hEventLog_addref);
-                __local_hEventLog = (NativeHandle)hEventLog.DangerousGetHandle();
+                __local_hEventLog = (HANDLE)hEventLog.DangerousGetHandle();
             }
             else
             {
             throw new global::System.ArgumentNullException(nameof(hEventLog));
             }
-            Win32Bool __result = DeregisterEventSource(__local_hEventLog);
+            BOOL __result = DeregisterEventSource(__local_hEventLog);
             return __result;
             }
             finally
@@ -915,33 +915,33 @@ namespace Windows.Win32
         /// Both handles are required, and each one's reference is tracked by its own flag. A throw
         /// on hEvent after hEventLog was added still releases hEventLog.
         /// </summary>
-        internal static Win32Bool NotifyChangeEventLog(global::System.Runtime.InteropServices.SafeHandle hEventLog, global::System.Runtime.InteropServices.SafeHandle hEvent)
+        internal static BOOL NotifyChangeEventLog(global::System.Runtime.InteropServices.SafeHandle hEventLog, global::System.Runtime.InteropServices.SafeHandle hEvent)
         {
             bool hEventLog_addref = false;
             bool hEvent_addref = false;
             try
             {
-            NativeHandle __local_hEventLog;
+            HANDLE __local_hEventLog;
             if (hEventLog is not null)
             {
                 hEventLog.DangerousAddRef(ref hEventLog_addref);
-                __local_hEventLog = (NativeHandle)hEventLog.DangerousGetHandle();
+                __local_hEventLog = (HANDLE)hEventLog.DangerousGetHandle();
             }
             else
             {
             throw new global::System.ArgumentNullException(nameof(hEventLog));
             }
-            NativeHandle __local_hEvent;
+            HANDLE __local_hEvent;
             if (hEvent is not null)
             {
                 hEvent.DangerousAddRef(ref hEvent_addref);
-                __local_hEvent = (NativeHandle)hEvent.DangerousGetHandle();
+                __local_hEvent = (HANDLE)hEvent.DangerousGetHandle();
             }
             else
             {
             throw new global::System.ArgumentNullException(nameof(hEvent));
             }
-            Win32Bool __result = NotifyChangeEventLog(__local_hEventLog, __local_hEvent);
+            BOOL __result = NotifyChangeEventLog(__local_hEventLog, __local_hEvent);
             return __result;
             }
             finally
@@ -961,24 +961,24 @@ namespace Windows.Win32
         /// The out value is pinned so the native call writes into it directly. It holds a
         /// meaningful value only when the result is true.
         /// </summary>
-        internal static unsafe Win32Bool GetNumberOfEventLogRecords(global::System.Runtime.InteropServices.SafeHandle hEventLog, out uint NumberOfRecords)
+        internal static unsafe BOOL GetNumberOfEventLogRecords(global::System.Runtime.InteropServices.SafeHandle hEventLog, out uint NumberOfRecords)
         {
             bool hEventLog_addref = false;
             try
             {
             fixed (uint* NumberOfRecords2 = &NumberOfRecords)
             {
-            NativeHandle __local_hEventLog;
+            HANDLE __local_hEventLog;
             if (hEventLog is not null)
             {
                 hEventLog.DangerousAddRef(ref hEventLog_addref);
-                __local_hEventLog = (NativeHandle)hEventLog.DangerousGetHandle();
+                __local_hEventLog = (HANDLE)hEventLog.DangerousGetHandle();
             }
             else
             {
             throw new global::System.ArgumentNullException(nameof(hEventLog));
             }
-            Win32Bool __result = GetNumberOfEventLogRecords(__local_hEventLog, NumberOfRecords2);
+            BOOL __result = GetNumberOfEventLogRecords(__local_hEventLog, NumberOfRecords2);
             return __result;
             }
             }
@@ -991,24 +991,24 @@ namespace Windows.Win32
             }
         }
 
-        internal static unsafe Win32Bool GetOldestEventLogRecord(global::System.Runtime.InteropServices.SafeHandle hEventLog, out uint OldestRecord)
+        internal static unsafe BOOL GetOldestEventLogRecord(global::System.Runtime.InteropServices.SafeHandle hEventLog, out uint OldestRecord)
         {
             bool hEventLog_addref = false;
             try
             {
             fixed (uint* OldestRecord2 = &OldestRecord)
             {
-            NativeHandle __local_hEventLog;
+            HANDLE __local_hEventLog;
             if (hEventLog is not null)
             {
                 hEventLog.DangerousAddRef(ref hEventLog_addref);
-                __local_hEventLog = (NativeHandle)hEventLog.DangerousGetHandle();
+                __local_hEventLog = (HANDLE)hEventLog.DangerousGetHandle();
             }
             else
             {
             throw new global::System.ArgumentNullException(nameof(hEventLog));
             }
-            Win32Bool __result = GetOldestEventLogRecord(__local_hEventLog, OldestRecord2);
+            BOOL __result = GetOldestEventLogRecord(__local_hEventLog, OldestRecord2);
             return __result;
             }
             }
@@ -1031,7 +1031,7 @@ namespace Windows.Win32
             {
             fixed (char* lpUNCServerName2 = lpUNCServerName)
             {
-            NativeHandle __result = OpenEventLog((CharPointer)lpUNCServerName2, (CharPointer)lpSourceName2);
+            HANDLE __result = OpenEventLog((PCWSTR)lpUNCServerName2, (PCWSTR)lpSourceName2);
             return new CloseEventLogSafeHandle((nint)__result, true);
             }
             }
@@ -1047,7 +1047,7 @@ namespace Windows.Win32
             {
             fixed (char* lpUNCServerName2 = lpUNCServerName)
             {
-            NativeHandle __result = RegisterEventSource((CharPointer)lpUNCServerName2, (CharPointer)lpSourceName2);
+            HANDLE __result = RegisterEventSource((PCWSTR)lpUNCServerName2, (PCWSTR)lpSourceName2);
             return new DeregisterEventSourceSafeHandle((nint)__result, true);
             }
             }
@@ -1062,7 +1062,7 @@ namespace Windows.Win32
             {
             fixed (char* lpUNCServerName2 = lpUNCServerName)
             {
-            NativeHandle __result = OpenBackupEventLog((CharPointer)lpUNCServerName2, (CharPointer)lpFileName2);
+            HANDLE __result = OpenBackupEventLog((PCWSTR)lpUNCServerName2, (PCWSTR)lpFileName2);
             return new CloseEventLogSafeHandle((nint)__result, true);
             }
             }
@@ -1072,7 +1072,7 @@ namespace Windows.Win32
         /// lpBuffer is passed unpinned and must cover nNumberOfBytesToRead bytes.
         /// pnMinNumberOfBytesNeeded gives the size to retry with after a short buffer.
         /// </summary>
-        internal static unsafe Win32Bool ReadEventLog(global::System.Runtime.InteropServices.SafeHandle hEventLog, global::Windows.Win32.System.EventLog.READ_EVENT_LOG_READ_FLAGS dwReadFlags, uint dwRecordOffset, void* lpBuffer, uint nNumberOfBytesToRead, out uint pnBytesRead, out uint pnMinNumberOfBytesNeeded)
+        internal static unsafe BOOL ReadEventLog(global::System.Runtime.InteropServices.SafeHandle hEventLog, global::Windows.Win32.System.EventLog.READ_EVENT_LOG_READ_FLAGS dwReadFlags, uint dwRecordOffset, void* lpBuffer, uint nNumberOfBytesToRead, out uint pnBytesRead, out uint pnMinNumberOfBytesNeeded)
         {
             bool hEventLog_addref = false;
             try
@@ -1081,17 +1081,17 @@ namespace Windows.Win32
             {
             fixed (uint* pnBytesRead2 = &pnBytesRead)
             {
-            NativeHandle __local_hEventLog;
+            HANDLE __local_hEventLog;
             if (hEventLog is not null)
             {
                 hEventLog.DangerousAddRef(ref hEventLog_addref);
-                __local_hEventLog = (NativeHandle)hEventLog.DangerousGetHandle();
+                __local_hEventLog = (HANDLE)hEventLog.DangerousGetHandle();
             }
             else
             {
             throw new global::System.ArgumentNullException(nameof(hEventLog));
             }
-            Win32Bool __result = ReadEventLog(__local_hEventLog, dwReadFlags, dwRecordOffset, lpBuffer, nNumberOfBytesToRead, pnBytesRead2, pnMinNumberOfBytesNeeded2);
+            BOOL __result = ReadEventLog(__local_hEventLog, dwReadFlags, dwRecordOffset, lpBuffer, nNumberOfBytesToRead, pnBytesRead2, pnMinNumberOfBytesNeeded2);
             return __result;
             }
             }
@@ -1109,19 +1109,19 @@ namespace Windows.Win32
         /// The count of strings goes to the native call as a ushort, so lpStrings must hold at most
         /// 65535 entries; a span of 65536 would be passed as 0 and 65537 as 1.
         /// </summary>
-        internal static unsafe Win32Bool ReportEvent(global::System.Runtime.InteropServices.SafeHandle hEventLog, global::Windows.Win32.System.EventLog.REPORT_EVENT_TYPE wType, ushort wCategory, uint dwEventID, global::System.Runtime.InteropServices.SafeHandle lpUserSid, uint dwDataSize, global::System.ReadOnlySpan<CharPointer> lpStrings, void* lpRawData)
+        internal static unsafe BOOL ReportEvent(global::System.Runtime.InteropServices.SafeHandle hEventLog, global::Windows.Win32.System.EventLog.REPORT_EVENT_TYPE wType, ushort wCategory, uint dwEventID, global::System.Runtime.InteropServices.SafeHandle lpUserSid, uint dwDataSize, global::System.ReadOnlySpan<PCWSTR> lpStrings, void* lpRawData)
         {
             bool hEventLog_addref = false;
             bool lpUserSid_addref = false;
             try
             {
-            fixed (CharPointer* lpStrings2 = &lpStrings.GetPinnableReference())
+            fixed (PCWSTR* lpStrings2 = &lpStrings.GetPinnableReference())
             {
-            NativeHandle __local_hEventLog;
+            HANDLE __local_hEventLog;
             if (hEventLog is not null)
             {
                 hEventLog.DangerousAddRef(ref hEventLog_addref);
-                __local_hEventLog = (NativeHandle)hEventLog.DangerousGetHandle();
+                __local_hEventLog = (HANDLE)hEventLog.DangerousGetHandle();
             }
             else
             {
@@ -1143,7 +1143,7 @@ namespace Windows.Win32
             }
             // lpStrings.Length is narrowed to ushort here, while dwDataSize is passed through
             // unchanged as the byte count of lpRawData.
-            Win32Bool __result = ReportEvent(__local_hEventLog, wType, wCategory, dwEventID, __local_lpUserSid, (ushort)lpStrings.Length, dwDataSize, lpStrings2, lpRawData);
+            BOOL __result = ReportEvent(__local_hEventLog, wType, wCategory, dwEventID, __local_lpUserSid, (ushort)lpStrings.Length, dwDataSize, lpStrings2, lpRawData);
             return __result;
             }
             }
@@ -1164,24 +1164,24 @@ namespace Windows.Win32
         /// lpBuffer must cover cbBufSize bytes. pcbBytesNeeded receives the size the native side
         /// needs for dwInfoLevel.
         /// </summary>
-        internal static unsafe Win32Bool GetEventLogInformation(global::System.Runtime.InteropServices.SafeHandle hEventLog, uint dwInfoLevel, void* lpBuffer, uint cbBufSize, out uint pcbBytesNeeded)
+        internal static unsafe BOOL GetEventLogInformation(global::System.Runtime.InteropServices.SafeHandle hEventLog, uint dwInfoLevel, void* lpBuffer, uint cbBufSize, out uint pcbBytesNeeded)
         {
             bool hEventLog_addref = false;
             try
             {
             fixed (uint* pcbBytesNeeded2 = &pcbBytesNeeded)
             {
-            NativeHandle __local_hEventLog;
+            HANDLE __local_hEventLog;
             if (hEventLog is not null)
             {
                 hEventLog.DangerousAddRef(ref hEventLog_addref);
-                __local_hEventLog = (NativeHandle)hEventLog.DangerousGetHandle();
+                __local_hEventLog = (HANDLE)hEventLog.DangerousGetHandle();
             }
             else
             {
             throw new global::System.ArgumentNullException(nameof(hEventLog));
             }
-            Win32Bool __result = GetEventLogInformation(__local_hEventLog, dwInfoLevel, lpBuffer, cbBufSize, pcbBytesNeeded2);
+            BOOL __result = GetEventLogInformation(__local_hEventLog, dwInfoLevel, lpBuffer, cbBufSize, pcbBytesNeeded2);
             return __result;
             }
             }
@@ -1210,7 +1210,7 @@ namespace Windows.Win32
         /// CommandLineLength is both the capacity of CommandLine on input and the value updated by
         /// the native call.
         /// </summary>
-        internal static unsafe uint CommandLineFromMsiDescriptor(PWSTR2 Descriptor, PWSTR2 CommandLine, ref uint CommandLineLength)
+        internal static unsafe uint CommandLineFromMsiDescriptor(PWSTR Descriptor, PWSTR CommandLine, ref uint CommandLineLength)
         {
             fixed (uint* CommandLineLength2 = &CommandLineLength)
             {
