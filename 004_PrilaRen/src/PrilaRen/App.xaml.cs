@@ -138,8 +138,7 @@ namespace PrilaRen
             {
                 SafeLog($"Exit code: {exitCode}");
                 string logDir = Path.GetDirectoryName(LogPathApp);
-                string colorConfigPath = Path.Combine(InstallerTempDir, "LogColorConfig.json");
-                Directory.CreateDirectory(InstallerTempDir);
+                string colorConfigPath = Path.Combine(logDir, "LogColorConfig.json");
                 using (Stream colors = Assembly.GetExecutingAssembly().GetManifestResourceStream("PrilaRen.LogColorConfig.json"))
                 using (FileStream file = File.Create(colorConfigPath))
                 {
