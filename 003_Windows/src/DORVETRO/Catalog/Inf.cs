@@ -287,15 +287,15 @@ namespace DORVETRO.Catalog
         public class TargetOSVersion : IComparable<TargetOSVersion>, IComparable
         {
             /// <summary>
-            /// Sorts descending and skips every decoration that compares above the given version,
-            /// so the first one left is the highest not above it. Example: with NTamd64.10.0 and
-            /// NTamd64.6.3 and a host of amd64 10.0 build 19045, the result is NTamd64.10.0. If
-            /// every decoration is above the host, an exception is thrown.
+            /// Sorts descending and skips every decoration that compares above the given version on
+            /// the fields the decoration sets, so the first one left is the highest not above it.
+            /// Example: with NTamd64.10.0 and NTamd64.6.3 and a host of amd64 10.0 build 19045, the
+            /// result is NTamd64.10.0. If every decoration is above the host, an exception is thrown.
             /// </summary>
             public static TargetOSVersion GetAsWindowsWouldChoose(IEnumerable<TargetOSVersion> targetOSVersions, TargetOSVersion givenVersion)
             {
                 var sortedTargetOSVersions = targetOSVersions.OrderByDescending(x => x)
-                    .SkipWhile(x => x.CompareTo(givenVersion) > 0);
+                    .SkipWhile(x => x.CompareTo(givenVersion.LimitedTo(x)) > 0);
                 if (!sortedTargetOSVersions.Any())
                 {
                     throw new Exception("No suitable target OS version found.");
@@ -305,6 +305,20 @@ namespace DORVETRO.Catalog
                     return sortedTargetOSVersions.First();
                 }
             }
+
+            /// <summary>
+            /// This version with only the fields that decoration sets, so a field the decoration
+            /// leaves out, such as the host's product type, does not rank it below the host.
+            /// </summary>
+            private TargetOSVersion LimitedTo(TargetOSVersion decoration) => new()
+            {
+                _architecture = decoration.Architecture == null ? null : Architecture,
+                OSMajorVersion = decoration.OSMajorVersion == null ? null : OSMajorVersion,
+                OSMinorVersion = decoration.OSMinorVersion == null ? null : OSMinorVersion,
+                ProductType = decoration.ProductType == null ? null : ProductType,
+                SuiteMask = decoration.SuiteMask == null ? null : SuiteMask,
+                BuildNumber = decoration.BuildNumber == null ? null : BuildNumber,
+            };
 
             private string? _architecture;
             /// <summary>

@@ -11,7 +11,6 @@ using static DORVETRO.Inf.Inf;
 
 namespace DORVETRO.Catalog
 {
-    using Inf = DORVETRO.Inf.Inf;
 
     /// <summary>
     /// One instance per audio-processing device node, pooled by device instance ID; it collects the
