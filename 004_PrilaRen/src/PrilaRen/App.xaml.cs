@@ -61,12 +61,6 @@ namespace PrilaRen
             MainWindow.Show();
         }
 
-        protected override void OnExit(ExitEventArgs e)
-        {
-            SafeLog($"Setup finished with exit code {e.ApplicationExitCode}");
-            base.OnExit(e);
-        }
-
         /// <summary>
         /// True when args hold /name (or -name), in any case.
         /// </summary>

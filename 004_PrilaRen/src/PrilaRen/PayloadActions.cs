@@ -20,7 +20,7 @@ namespace PrilaRen
         /// <summary>
         /// Resources embedded under this prefix are the payload's files.
         /// </summary>
-        public const string ResourcePrefix = "Payload/";
+        private const string ResourcePrefix = "Payload/";
 
         public string type { get; set; }
         public PayloadActionItem[] actions { get; set; }
