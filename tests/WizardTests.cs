@@ -134,6 +134,29 @@ namespace Installer.Tests
 		}
 
 		[Fact]
+		public void AuthenticodeSignatures_ReadTheSignerDigestAndNestedSignature()
+		{
+			string dir = TestSupport.NewTempDir();
+			File.Copy(typeof(WixToolset.Dtf.WindowsInstaller.Session).Assembly.Location, Path.Combine(dir, "plain.dll"));
+			TestSupport.WriteScript(Path.Combine(dir, "sign.sh"), "set -e; cd \"$(dirname \"$0\")\"\n" +
+				"openssl req -x509 -newkey rsa:2048 -nodes -days 1 -keyout outer.key -out outer.pem -subj '/CN=Outer Signer' 2>/dev/null\n" +
+				"openssl req -x509 -newkey rsa:2048 -nodes -days 1 -keyout nested.key -out nested.pem -subj '/CN=Nested Signer' 2>/dev/null\n" +
+				"osslsigncode sign -certs outer.pem -key outer.key -h sha1 -in plain.dll -out signed.dll\n" +
+				"osslsigncode sign -nest -certs nested.pem -key nested.key -h sha256 -in signed.dll -out nested.dll");
+			var sign = System.Diagnostics.Process.Start(Path.Combine(dir, "sign.sh"));
+			sign.WaitForExit();
+			Assert.Equal(0, sign.ExitCode);
+
+			WinUtils.AuthenticodeSignatureInfo signature = Assert.Single(WinUtils.AuthenticodeSignatureEx.GetAuthenticodeSignatures(Path.Combine(dir, "nested.dll")));
+			Assert.Equal("CN=Outer Signer", signature.SignerCertificate.Subject);
+			Assert.Equal("sha1", signature.DigestAlgorithm);
+			Assert.Empty(signature.TimeStamps);
+			Assert.Equal("CN=Nested Signer", signature.NestedSignature.SignerCertificate.Subject);
+			Assert.Equal("sha256", signature.NestedSignature.DigestAlgorithm);
+			Assert.Null(WinUtils.AuthenticodeSignatureEx.GetAuthenticodeSignatures(Path.Combine(dir, "plain.dll")));
+		}
+
+		[Fact]
 		public void UIConfig_LoadsTheEmbeddedSettings()
 		{
 			UIConfig config = UIConfig.Load();
