@@ -112,7 +112,7 @@ int32_t CryptQueryObject(int32_t objectType, const uint16_t *object, int32_t exp
 int32_t CryptMsgGetParam(void *msg, int32_t paramType, int32_t index, uint8_t *data, int32_t *dataSize)
 {
 	Message *message = msg;
-	if (!message || paramType != CMSG_ENCODED_MESSAGE || index != 0 || !dataSize) return 0;
+	if (!message || paramType != CMSG_ENCODED_MESSAGE || !dataSize) return 0;
 	if (data && (uint32_t)*dataSize < message->size) {
 		*dataSize = message->size;
 		return 0;
