@@ -19,8 +19,9 @@ namespace Installer.Tests
 			Assert.Equal("PKEY_Test_Short", PInvokeDictionary.GetName(PropertyKey.Parse("{6d1f0a10-3c5e-4b8e-9c1a-000000000001},2")));
 			Assert.Equal(key, PropertyKey.GetKey("PKEY_Test_Short"));
 			Assert.Equal(longName.Length, PInvokeDictionary.MaxNameLength);
-			// A key made after registration takes the registered name, which "N" puts in front.
+			// A key made before or after registration takes the registered name, which "N" puts in front.
 			Assert.Equal("PKEY_Test_Short{6d1f0a10-3c5e-4b8e-9c1a-000000000001},2", PropertyKey.Parse("{6d1f0a10-3c5e-4b8e-9c1a-000000000001},2").ToString("N"));
+			Assert.Equal("PKEY_Test_Short{6d1f0a10-3c5e-4b8e-9c1a-000000000001},2", key.ToString("N"));
 
 			// Unknown keys fall back to their "{guid},pid" text, unknown names to Empty.
 			Assert.Equal("{6d1f0a10-3c5e-4b8e-9c1a-000000000001},9", PInvokeDictionary.GetName(PropertyKey.Parse("{6d1f0a10-3c5e-4b8e-9c1a-000000000001},9")));

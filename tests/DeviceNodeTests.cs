@@ -34,6 +34,7 @@ namespace Installer.Tests
 			"%Prov% = Models, NTamd64.10.0...19000",
 			"[Models.NTamd64.10.0...19000]",
 			"%Apo% = ApoInstall, SWC\\VEN_1234&AID_0001, SWC\\VEN_1234",
+			"%Apo% = OtherInstall, SWC\\VEN_5678&AID_0002",
 			"[ApoInstall.NT]",
 			"AddReg = ApoAddReg, ApoModeAddReg",
 			"[ApoAddReg]",
@@ -42,6 +43,10 @@ namespace Installer.Tests
 			"[ApoModeAddReg]",
 			"HKCR,AudioEngine\\AudioProcessingObjects\\%FX_MODE_CLSID%,\"FriendlyName\",,%ModeName%",
 			"HKCR,AudioEngine\\AudioProcessingObjects\\%FX_UNREGISTERED_CLSID%,\"FriendlyName\",,%ModeName%",
+			"[OtherInstall.NT]",
+			"AddReg = OtherAddReg",
+			"[OtherAddReg]",
+			"HKCR,AudioEngine\\AudioProcessingObjects\\%FX_OTHER_CLSID%,\"FriendlyName\",,%ModeName%",
 			"[Strings]",
 			"Prov = Contoso",
 			"Apo = \"Contoso Effects\"",
@@ -49,6 +54,7 @@ namespace Installer.Tests
 			"FX_STREAM_CLSID = \"{D1C4C1E2-0B1A-4C3D-9E8F-7A6B5C4D3E21}\"",
 			"FX_MODE_CLSID = \"{D1C4C1E2-0B1A-4C3D-9E8F-7A6B5C4D3E22}\"",
 			"FX_UNREGISTERED_CLSID = \"{D1C4C1E2-0B1A-4C3D-9E8F-7A6B5C4D3E23}\"",
+			"FX_OTHER_CLSID = \"{D1C4C1E2-0B1A-4C3D-9E8F-7A6B5C4D3E24}\"",
 			"StreamName = \"Contoso Stream Effect\"",
 			"ModeName = \"Contoso Mode Effect\"",
 		};
@@ -80,6 +86,8 @@ namespace Installer.Tests
 			}
 			RegisterClsid(@"SOFTWARE\Classes\CLSID\" + StreamClsid.ToString("B"), "Contoso Stream Effect");
 			RegisterClsid(@"SYSTEM\CurrentControlSet\Control\Class\" + ApoClass + @"\0000\Classes\CLSID\" + ModeClsid.ToString("B"), "Contoso Mode Effect");
+			// Registered by the INF's model for another device only.
+			RegisterClsid(@"SOFTWARE\Classes\CLSID\{d1c4c1e2-0b1a-4c3d-9e8f-7a6b5c4d3e24}", "Contoso Other Effect");
 
 			// A device of another class, whose driver is installed from the same INF.
 			using (RegistryKey key = hklm.CreateSubKey(@"SYSTEM\CurrentControlSet\Enum\" + MediaInstance))
@@ -119,11 +127,11 @@ namespace Installer.Tests
 				+ @"Software key           : SYSTEM\CurrentControlSet\Control\Class\" + ApoClass + @"\0000" + nl
 				+ "Driver                 : oem9.inf, Contoso, 1.2.3.4" + nl
 				+ "oem9.inf <- myapo.inf" + nl
-				+ "Section                : (7)" + nl
+				+ "Section                : (9)" + nl
 				+ "\tVersion" + nl + "\tManufacturer" + nl + "\tModels.NTamd64.10.0...19000" + nl + "\tApoInstall.NT" + nl
-				+ "\tApoAddReg" + nl + "\tApoModeAddReg" + nl + "\tStrings" + nl
-				+ "Referenced hardware IDs: (2)" + nl
-				+ "\tSWC\\VEN_1234&AID_0001" + nl + "\tSWC\\VEN_1234" + nl
+				+ "\tApoAddReg" + nl + "\tApoModeAddReg" + nl + "\tOtherInstall.NT" + nl + "\tOtherAddReg" + nl + "\tStrings" + nl
+				+ "Referenced hardware IDs: (3)" + nl
+				+ "\tSWC\\VEN_1234&AID_0001" + nl + "\tSWC\\VEN_1234" + nl + "\tSWC\\VEN_5678&AID_0002" + nl
 				+ "AudioProcessingObjects: 2" + nl
 				+ "\tCLSID                  : {d1c4c1e2-0b1a-4c3d-9e8f-7a6b5c4d3e21}" + nl
 				+ "\tName                   : Contoso Stream Effect" + nl
@@ -152,6 +160,7 @@ namespace Installer.Tests
 			{
 				"[Manufacturer]",
 				"Contoso = Models, NTamd64.6.3, NTamd64.10.0...17763, NTamd64.10.0...22000, NTarm64.10.0...17763",
+				"Plain = PlainModels",
 				"[Models.NTamd64.6.3]",
 				"Device = Install, HW\\AMD64_6_3",
 				"[Models.NTamd64.10.0...17763]",
@@ -160,13 +169,17 @@ namespace Installer.Tests
 				"Device = Install, HW\\AMD64_10_0_22000",
 				"[Models.NTarm64.10.0...17763]",
 				"Device = Install, HW\\ARM64_10_0_17763",
+				"[PlainModels]",
+				"Device = PlainInstall, HW\\PLAIN",
 				"[Install.NT]",
+				"[PlainInstall]",
 			});
 
 			// The host is this 64-bit process on the stand-in's Windows 10.0 build 19045.
 			var inf = new Inf("host.inf", dir, Inf.OSVersionProcessingOptions.CurrentHostOnly);
 
-			Assert.Equal(new[] { "HW\\AMD64_10_0_17763" }, inf.CompatibleIds);
+			// An undecorated manufacturer's models apply to every host.
+			Assert.Equal(new[] { "HW\\AMD64_10_0_17763", "HW\\PLAIN" }, inf.CompatibleIds);
 		}
 	}
 }

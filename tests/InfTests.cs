@@ -38,8 +38,9 @@ namespace Installer.Tests
 			"[Models.NTbogus]",
 			"%Dev% = Install, HW\\C",
 			"[PlainModels]",
-			"%Dev% = Install, HW\\D",
+			"%Dev% = PlainInstall, HW\\D",
 			"[Install.NT]",
+			"[PlainInstall]",
 			"[Strings]",
 			"Prov = \"Contoso, Inc.\"",
 			"Mfg = Contoso",
@@ -51,11 +52,12 @@ namespace Installer.Tests
 		{
 			var inf = new Inf("device.inf", WriteInf(NewTempDir(), "device.inf", DeviceInf), Inf.OSVersionProcessingOptions.All);
 
-			// One entry per decoration: the one-value line, the undecorated manufacturer and the
-			// section with an unknown decoration yield nothing.
+			// One entry per decoration, and the undecorated manufacturer's models with their bare
+			// install section: the one-value line and the section with an unknown decoration yield
+			// nothing.
 			var entries = inf.ToList();
-			Assert.Equal(2, entries.Count);
-			Assert.All(entries, entry =>
+			Assert.Equal(3, entries.Count);
+			Assert.All(entries.Take(2), entry =>
 			{
 				Assert.Equal("Contoso", entry.ManufacturerId);
 				Assert.Equal("Models", entry.ModelsSection);
@@ -64,7 +66,10 @@ namespace Installer.Tests
 			});
 			Assert.Equal(new[] { "HW\\A", "COMPAT\\A" }, entries[0].CompatibleHwIds);
 			Assert.Equal(new[] { "HW\\B" }, entries[1].CompatibleHwIds);
-			Assert.Equal(new[] { "HW\\A", "COMPAT\\A", "HW\\B" }, inf.CompatibleIds);
+			Assert.Equal(("Plain", "PlainModels"), (entries[2].ManufacturerId, entries[2].ModelsSection));
+			Assert.Same(inf["PlainInstall"], entries[2].Section);
+			Assert.Equal(new[] { "HW\\D" }, entries[2].CompatibleHwIds);
+			Assert.Equal(new[] { "HW\\A", "COMPAT\\A", "HW\\B", "HW\\D" }, inf.CompatibleIds);
 
 			Assert.Equal("device.cat", inf.CatalogFile);
 			Assert.Equal("Contoso, Inc.", inf.Provider);
@@ -72,11 +77,11 @@ namespace Installer.Tests
 			var nl = Environment.NewLine;
 			Assert.Equal(
 				"device.inf <- device.inf" + nl
-				+ "Section                : (8)" + nl
+				+ "Section                : (9)" + nl
 				+ "\tVersion" + nl + "\tManufacturer" + nl + "\tModels.NTamd64.10.0" + nl + "\tModels.NTx86" + nl
-				+ "\tModels.NTbogus" + nl + "\tPlainModels" + nl + "\tInstall.NT" + nl + "\tStrings" + nl
-				+ "Referenced hardware IDs: (3)" + nl
-				+ "\tHW\\A" + nl + "\tCOMPAT\\A" + nl + "\tHW\\B" + nl,
+				+ "\tModels.NTbogus" + nl + "\tPlainModels" + nl + "\tInstall.NT" + nl + "\tPlainInstall" + nl + "\tStrings" + nl
+				+ "Referenced hardware IDs: (4)" + nl
+				+ "\tHW\\A" + nl + "\tCOMPAT\\A" + nl + "\tHW\\B" + nl + "\tHW\\D" + nl,
 				inf.ToString("F"));
 		}
 
@@ -110,6 +115,9 @@ namespace Installer.Tests
 			var host = TargetOSVersion.Parse("NTamd64.10.0...19045");
 			Assert.Equal("NTamd64.10.0", TargetOSVersion.GetAsWindowsWouldChoose(decorations, host).ToString());
 			Assert.Throws<Exception>(() => TargetOSVersion.GetAsWindowsWouldChoose(decorations, TargetOSVersion.Parse("NTamd64.6.1")));
+			// A decoration for another architecture never fits, whatever its version.
+			var foreign = new[] { "NTx86.10.0", "NTamd64.6.3" }.Select(TargetOSVersion.Parse).ToList();
+			Assert.Throws<Exception>(() => TargetOSVersion.GetAsWindowsWouldChoose(foreign, TargetOSVersion.Parse("NTarm64.10.0...19045")));
 
 			Assert.Throws<ArgumentException>(() => TargetOSVersion.Parse("NTmips.10.0"));
 			Assert.Throws<FormatException>(() => TargetOSVersion.Parse("NTamd64.ten"));

@@ -1,7 +1,7 @@
-/* Stand-in for the two Windows system calls through which DORVETRO.Catalog's Inf learns the host OS
- * version for CurrentHostOnly: RtlGetVersion (ntdll.dll) and GetProductInfo (KERNEL32.dll). Windows
- * is not here, so the host they report is fixed: Windows 10 Pro, version 10.0 build 19045.
- * Mono's <dllmap> in stubs/DORVETRO.Catalog.dll.config points both DLL names at this library. */
+/* Stand-in for the Windows system call through which DORVETRO.Catalog's Inf learns the host OS
+ * version for CurrentHostOnly: RtlGetVersion (ntdll.dll). Windows is not here, so the host it
+ * reports is fixed: a Windows 10 workstation, version 10.0 build 19045.
+ * Mono's <dllmap> in stubs/DORVETRO.Catalog.dll.config points the DLL name at this library. */
 #include <stdint.h>
 #include <string.h>
 
@@ -24,7 +24,6 @@ typedef struct {
 #define VER_PLATFORM_WIN32_NT 2
 #define VER_SUITE_SINGLEUSERTS 0x0100
 #define VER_NT_WORKSTATION 1
-#define PRODUCT_PROFESSIONAL 0x30
 
 /* Like Windows, fills the extended members only when the caller's size says the structure has them. */
 int32_t RtlGetVersion(OSVERSIONINFOEXW *versionInfo)
@@ -42,11 +41,4 @@ int32_t RtlGetVersion(OSVERSIONINFOEXW *versionInfo)
 		versionInfo->wReserved = 0;
 	}
 	return STATUS_SUCCESS;
-}
-
-int32_t GetProductInfo(uint32_t dwOSMajorVersion, uint32_t dwOSMinorVersion, uint32_t dwSpMajorVersion,
-	uint32_t dwSpMinorVersion, uint32_t *pdwReturnedProductType)
-{
-	*pdwReturnedProductType = PRODUCT_PROFESSIONAL;
-	return 1;
 }

@@ -122,17 +122,17 @@ namespace DORVETRO.Catalog
             foreach (var entry in manufacturerEntries)
             {
                 var models_section_name = (string)entry.Values[0];
-                // With no decorations the list stays empty, so in All mode such a manufacturer
-                // yields nothing.
-                IEnumerable<TargetOSVersion> target_os_versions = new TargetOSVersion[] { };
+                // With no decorations the list holds only null: the undecorated models section is
+                // read in either mode, and its install sections are looked up by their bare names.
+                IEnumerable<TargetOSVersion?> target_os_versions = new TargetOSVersion?[] { null };
                 if (entry.Values.Count > 1)
                 {
                     target_os_versions = entry.Values.Skip(1).Select(s => TargetOSVersion.Parse((string)s));
                 }
-                if (TargetOSVersionOption == OSVersionProcessingOptions.CurrentHostOnly)
+                if (TargetOSVersionOption == OSVersionProcessingOptions.CurrentHostOnly && entry.Values.Count > 1)
                 {
                     var hostTargetOSVersion = Inf.GetHostOSVersionAsTargetOSVersion();
-                    target_os_versions = new[] { TargetOSVersion.GetAsWindowsWouldChoose(target_os_versions, hostTargetOSVersion) };
+                    target_os_versions = new[] { TargetOSVersion.GetAsWindowsWouldChoose(target_os_versions!, hostTargetOSVersion) };
                     hostTargetOSVersion = null;
                 }
                 foreach (var target_os_version in target_os_versions)
@@ -287,15 +287,17 @@ namespace DORVETRO.Catalog
         public class TargetOSVersion : IComparable<TargetOSVersion>, IComparable
         {
             /// <summary>
-            /// Sorts descending and skips every decoration that compares above the given version on
-            /// the fields the decoration sets, so the first one left is the highest not above it.
-            /// Example: with NTamd64.10.0 and NTamd64.6.3 and a host of amd64 10.0 build 19045, the
-            /// result is NTamd64.10.0. If every decoration is above the host, an exception is thrown.
+            /// Sorts descending and skips every decoration for another architecture or that compares
+            /// above the given version on the fields the decoration sets, so the first one left is
+            /// the highest not above it. Example: with NTamd64.10.0 and NTamd64.6.3 and a host of
+            /// amd64 10.0 build 19045, the result is NTamd64.10.0. If every decoration is skipped,
+            /// an exception is thrown.
             /// </summary>
             public static TargetOSVersion GetAsWindowsWouldChoose(IEnumerable<TargetOSVersion> targetOSVersions, TargetOSVersion givenVersion)
             {
                 var sortedTargetOSVersions = targetOSVersions.OrderByDescending(x => x)
-                    .SkipWhile(x => x.CompareTo(givenVersion.LimitedTo(x)) > 0);
+                    .SkipWhile(x => (x.Architecture != null && !string.Equals(x.Architecture, givenVersion.Architecture, StringComparison.OrdinalIgnoreCase))
+                        || x.CompareTo(givenVersion.LimitedTo(x)) > 0);
                 if (!sortedTargetOSVersions.Any())
                 {
                     throw new Exception("No suitable target OS version found.");
@@ -553,7 +555,7 @@ namespace DORVETRO.Catalog
                 return CompareTo(other) == 0;
             }
 
-            public override int GetHashCode() => HashCode.Combine(Architecture, OSMajorVersion, OSMinorVersion, ProductType, SuiteMask, BuildNumber);
+            public override int GetHashCode() => HashCode.Combine(Architecture?.ToLowerInvariant(), OSMajorVersion, OSMinorVersion, ProductType, SuiteMask, BuildNumber);
 
             /// <summary>
             /// Compares field by field in AsArray order. The architecture is compared
@@ -646,10 +648,9 @@ namespace DORVETRO.Catalog
 
             var versionInfo = GetOSVersionInfo();
             var suiteMask = versionInfo.wSuiteMask;
-            var productType = new OS_PRODUCT_TYPE();
-            // The product type is looked up from the major and minor version with service pack
-            // 0.0.
-            SecurityNativeMethods.GetProductInfo(versionInfo.dwMajorVersion, versionInfo.dwMinorVersion, 0, 0, out productType);
+            // A decoration's product type is the workstation, domain controller or server type
+            // that RtlGetVersion reports, not the edition that GetProductInfo gives.
+            var productType = (OS_PRODUCT_TYPE)versionInfo.wProductType;
 
             return new TargetOSVersion()
                 .SetArchitecture(architecture)

@@ -177,7 +177,7 @@ namespace DORVETRO.Catalog
         public string DriverVer           => DeviceNode.Version;
         public string CatalogFile         => _audioProcessingObjectInf.CatalogFile;
         public Guid ContainerId           => DeviceNode.ContainerId;
-        public ISet<string> CompatibleIds => _audioProcessingObjectInf.CompatibleIds;
+        public ISet<string> CompatibleIds => new HashSet<string>(DeviceNode.HardwareIds, StringComparer.OrdinalIgnoreCase);
 
         #endregion
 

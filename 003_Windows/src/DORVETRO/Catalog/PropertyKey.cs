@@ -25,8 +25,7 @@ namespace DORVETRO.Catalog
 
         /// <summary>
         /// Field initializers run before this body, so both dictionaries exist when Empty is built.
-        /// Empty is created before any registration, so its Name is the formatted text "," rather
-        /// than a registered name.
+        /// Empty is never registered, so its Name is the formatted text ",".
         /// </summary>
         static PropertyKey()
         {
@@ -103,10 +102,11 @@ namespace DORVETRO.Catalog
         public uint? PropertyId { get; private set; }
 
         /// <summary>
-        /// Gets the name.
+        /// Gets the name: the registered name, looked up on each call so that keys created before
+        /// their registration have it too.
         /// </summary>
         /// <value>The name.</value>
-        public string Name { get; }
+        public string Name => GetName(this);
 
         /// <summary>
         /// Add Key.
@@ -164,9 +164,6 @@ namespace DORVETRO.Catalog
         {
             this.fmtid = fmtid;
             this.PropertyId = pid;
-            // Name is resolved once, after fmtid and PropertyId are set, because GetName hashes
-            // them. Later Add calls do not update it.
-            this.Name = GetName(this);
         }
 
         /// <summary>
@@ -250,10 +247,13 @@ namespace DORVETRO.Catalog
         {
             // Tries field, then property, then method, then a "get"-prefixed method; the first
             // non-null converted result wins.
-            var res = GetField(t, name, f);
+            // A member of another kind than the one tried throws MissingMemberException, which
+            // moves on to the next step.
+            DstT? res = default;
+            try { res = GetField(t, name, f); } catch (MissingMemberException) { }
             if (res != null) { return res; }
-            if ((res = GetProperty(t, name, f)) != null) { return res; }
-            if ((res = GetMethod(t, name, f)) != null) { return res; }
+            try { if ((res = GetProperty(t, name, f)) != null) { return res; } } catch (MissingMemberException) { }
+            try { if ((res = GetMethod(t, name, f)) != null) { return res; } } catch (MissingMemberException) { }
             if ((res = GetMethod(t, "get" + name, f)) != null) { return res; }
             return res;
         }
@@ -354,10 +354,11 @@ namespace DORVETRO.Catalog
         public int CompareTo(PropertyKey? other)
         {
             if (other == null) return 1;
-            // Keys order by fmtid, then PropertyId; a null fmtid sorts before any set one.
+            // Keys order by fmtid, then PropertyId; a null value sorts before any set one, and two
+            // null values are equal.
             if (this.fmtid != other.fmtid)
                 return this.fmtid?.CompareTo(other.fmtid) ?? -1;
-            return this.PropertyId?.CompareTo(other.PropertyId) ?? -1;
+            return this.PropertyId?.CompareTo(other.PropertyId) ?? (other.PropertyId == null ? 0 : -1);
         }
 
         /// <summary>
