@@ -44,6 +44,10 @@ namespace PrilaRen
         /// Starts as the temp-access result and is overwritten by OnProgressCompleted.
         /// </summary>
         private int exitCode = 0;
+        /// <summary>
+        /// Set by OnProgressCompleted: from then on closing the window ends with exitCode.
+        /// </summary>
+        private bool progressCompleted;
 
         /// <summary>
         /// Set in the constructor so pages can own their message boxes by this window. The last
@@ -216,12 +220,17 @@ namespace PrilaRen
         }
 
         /// <summary>
-        /// Silent mode closes without asking. Answering No cancels the close; Yes shuts down with
-        /// INSTALLER_USER_CANCEL.
+        /// Once the progress has completed, closing shuts down with its exit code without asking.
+        /// Before that, silent mode closes without asking. Answering No cancels the close; Yes
+        /// shuts down with INSTALLER_USER_CANCEL.
         /// </summary>
         private void MainWindow_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            if (!App.Silent)
+            if (progressCompleted)
+            {
+                App.Current.Shutdown(exitCode);
+            }
+            else if (!App.Silent)
             {
                 bool cancel = CustomMessageBox.Show(
                     LocalizationManager.Get("CancelConfirmMessage"),
@@ -248,6 +257,7 @@ namespace PrilaRen
         private void OnProgressCompleted(int exitCode, string productVersionInstalled, bool upgradeAvailable)
         {
             this.exitCode = exitCode;
+            progressCompleted = true;
             Dispatcher.Invoke(() =>
             {
                 if (Debugger.IsAttached) Debugger.Break();

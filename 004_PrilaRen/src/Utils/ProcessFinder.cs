@@ -27,6 +27,8 @@ namespace Utils
                         result.Add(p);
                 }
                 catch { /* 無權限或已退出，略過 */ }
+                // Only the matches are handed to the caller; the rest are released here.
+                finally { if (!result.Contains(p)) p.Dispose(); }
             }
             // The caller owns the returned Process objects.
             return result;
@@ -42,8 +44,10 @@ namespace Utils
             {
                 using (var searcher = new ManagementObjectSearcher(
                     "SELECT ProcessId, ExecutablePath FROM Win32_Process"))
+                using (var coll = searcher.Get())
                 {
-                    foreach (ManagementObject mo in searcher.Get())
+                    foreach (ManagementObject mo in coll)
+                    using (mo)
                     {
                         var path = mo["ExecutablePath"] as string;
                         if (string.IsNullOrEmpty(path)) continue;

@@ -63,7 +63,8 @@ namespace PrilaRen.Localization
             }
             Dictionary<string, string> loadedStrings = null;
 
-            if (uiConfig.languages.Contains(cultureName) && ResourceExists(assembly, formattedResourceName))
+            // Without settings no language is listed, so the fallback is loaded.
+            if (uiConfig != null && uiConfig.languages.Contains(cultureName) && ResourceExists(assembly, formattedResourceName))
             {
                 using (Stream stream = assembly.GetManifestResourceStream(formattedResourceName))
                 using (StreamReader reader = new StreamReader(stream))
@@ -75,7 +76,7 @@ namespace PrilaRen.Localization
                 App.Logger.WriteLine("Loaded specific localization for " + CultureName);
             }
             // Step 2: Try language-only (e.g. "en")
-            else if (uiConfig.languages.Contains(langPart) && ResourceExists(assembly, formattedResourceNameNeutral))
+            else if (uiConfig != null && uiConfig.languages.Contains(langPart) && ResourceExists(assembly, formattedResourceNameNeutral))
             {
                 using (Stream stream = assembly.GetManifestResourceStream(formattedResourceNameNeutral))
                 using (StreamReader reader = new StreamReader(stream))

@@ -106,7 +106,8 @@ namespace PrilaRen.Pages
                 // Create a TextRange to fill the RichTextBox document
                 TextRange range = new TextRange(RichTextBox.Document.ContentStart, RichTextBox.Document.ContentEnd);
                 // Replaces the whole document range with the parsed RTF.
-                range.Load(resourceInfo.Stream, DataFormats.Rtf);
+                using (resourceInfo.Stream)
+                    range.Load(resourceInfo.Stream, DataFormats.Rtf);
             }
             else
             {
@@ -120,7 +121,8 @@ namespace PrilaRen.Pages
 
                     // Create a TextRange to fill the RichTextBox document
                     TextRange range = new TextRange(RichTextBox.Document.ContentStart, RichTextBox.Document.ContentEnd);
-                    range.Load(resourceInfo.Stream, DataFormats.Rtf);
+                    using (resourceInfo.Stream)
+                        range.Load(resourceInfo.Stream, DataFormats.Rtf);
                 }
                 else
                     App.Logger.WriteLine("EULA file not found: " + eulaRtfLocaleFileName + " or " + "Content/eula-en.rtf");
