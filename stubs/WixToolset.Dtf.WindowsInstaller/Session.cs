@@ -16,9 +16,16 @@ namespace WixToolset.Dtf.WindowsInstaller
 		OK = 1,
 	}
 
-	public class Record
+	/// <summary>
+	/// Holds no installer handle here, so Dispose has nothing to release.
+	/// </summary>
+	public class Record : System.IDisposable
 	{
 		public string? FormatString { get; set; }
+
+		public void Dispose()
+		{
+		}
 	}
 
 	public class Session

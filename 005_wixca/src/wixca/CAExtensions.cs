@@ -9,7 +9,7 @@ namespace wixca
     {
         public static void SendMessage(this Session session, string message)
         {
-            Record record = new Record()
+            using Record record = new Record()
             {
                 FormatString = message
             };
@@ -29,7 +29,7 @@ namespace wixca
         public static void RegDebugBreak(this Session session, string action)
         {
             // Open the key read-write
-            RegistryKey key = Registry.LocalMachine.OpenSubKey(@"Software\DORVETRO\DORVETROSpatialAudio", true);
+            using RegistryKey key = Registry.LocalMachine.OpenSubKey(@"Software\DORVETRO\DORVETROSpatialAudio", true);
             if (key != null)
             {
                 // A missing value gives null, and null > 0 is false, so no break happens.

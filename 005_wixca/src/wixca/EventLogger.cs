@@ -49,7 +49,7 @@ namespace wixca
                     el.MaximumKilobytes = maxKilobyte;
                     // Entries may be overwritten once they are at least minDays old and the log
                     // reaches 20480 KB.
-                    el.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, minDays);
+                    el.ModifyOverflowPolicy(OverflowAction.OverwriteOlder, minDays);
                     el.WriteEntry(message, type, 1);
                 }
             }
