@@ -10,7 +10,7 @@ namespace Utils
         /// <summary>
         /// Matches the InternalName version field of each main module, ignoring case.
         /// </summary>
-        public static IList<Process> FindByProductName(string internalName)
+        public static IList<Process> FindByInternalName(string internalName)
         {
             var result = new List<Process>();
             foreach (var p in Process.GetProcesses())

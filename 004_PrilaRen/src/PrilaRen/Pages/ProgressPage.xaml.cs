@@ -30,7 +30,7 @@ namespace PrilaRen.Pages
         /// Set through callbacks from the background work as each process starts, and read on the
         /// UI thread by Cancel. Only the most recently reported process is known.
         /// </summary>
-        private int exeProccessId = 0;
+        private int exeProcessId = 0;
 
         // Smoothing progress bar
         private const int _progressBarMax = 1000;
@@ -114,16 +114,16 @@ namespace PrilaRen.Pages
             {
                 // Kills only that process, not processes it started. A failure, for example
                 // because it already exited, is logged and shutdown still goes ahead.
-                if (exeProccessId > 0)
+                if (exeProcessId > 0)
                 {
                     try
                     {
-                        var proc = System.Diagnostics.Process.GetProcessById(exeProccessId);
+                        var proc = System.Diagnostics.Process.GetProcessById(exeProcessId);
                         proc.Kill();
                     }
                     catch (Exception ex) 
                     {
-                        App.Logger.WriteLine(string.Format("Error killing process {0}: {1}", exeProccessId, ex.Message));
+                        App.Logger.WriteLine(string.Format("Error killing process {0}: {1}", exeProcessId, ex.Message));
                     }
                 }
                 ExitCode = App.INSTALLER_USER_CANCEL;
@@ -229,11 +229,8 @@ namespace PrilaRen.Pages
             // the first tick and snaps the bar down.
             var tcs = new TaskCompletionSource<bool>();
 
-            int startPercent = currentPercent;
-            int targetPercent = percent;
-
-            int startValue = (int)(_progressBarMax * startPercent / 100.0);
-            int targetValue = (int)(_progressBarMax * targetPercent / 100.0);
+            int startValue = (int)(_progressBarMax * currentPercent / 100.0);
+            int targetValue = (int)(_progressBarMax * percent / 100.0);
             _progressValue = startValue;
 
             progressBar.Maximum = _progressBarMax;
@@ -341,7 +338,7 @@ namespace PrilaRen.Pages
                     actionsBaseDir,
                     logPath,
                     App.SafeLog,
-                    id => exeProccessId = id,
+                    id => exeProcessId = id,
                     optionValues
                 ).ConfigureAwait(false);
             }
@@ -383,7 +380,7 @@ namespace PrilaRen.Pages
                 // post-action options. Each runs only while exitCode is exactly INSTALLER_SUCCESS;
                 // the first other code skips the remaining stages and is returned.
                 App.Logger?.WriteLine($"Executing {preActionsOptions.Length} preActions option(s)...");
-                exitCode = await App.ExecuteOptionsAsync(preActionsOptions, actionsBaseDir, logPath, optionValues, id => exeProccessId = id);
+                exitCode = await App.ExecuteOptionsAsync(preActionsOptions, actionsBaseDir, logPath, optionValues, id => exeProcessId = id);
             }
 
             // 2. Install / Uninstall / Upgrade phase using payload actions
@@ -395,7 +392,7 @@ namespace PrilaRen.Pages
                     actionsBaseDir,
                     logPath,
                     App.SafeLog,
-                    id => exeProccessId = id,
+                    id => exeProcessId = id,
                     null,
                     optionValues
                 ).ConfigureAwait(false);
@@ -405,7 +402,7 @@ namespace PrilaRen.Pages
             if (exitCode == App.INSTALLER_SUCCESS && postActionsOptions != null && postActionsOptions.Length > 0)
             {
                 App.Logger?.WriteLine($"Executing {postActionsOptions.Length} postActions option(s)...");
-                exitCode = await App.ExecuteOptionsAsync(postActionsOptions, actionsBaseDir, logPath, optionValues, id => exeProccessId = id);
+                exitCode = await App.ExecuteOptionsAsync(postActionsOptions, actionsBaseDir, logPath, optionValues, id => exeProcessId = id);
             }
 
             return exitCode;

@@ -11,8 +11,7 @@ using PrilaRen.Pages;
 namespace PrilaRen
 {
     /// <summary>
-    /// Carries an installed product's id and version; the property names are lower-case as they
-    /// stand.
+    /// Carries an installed product's id and version.
     /// </summary>
     public class InstalledVersionJson
     {
@@ -95,7 +94,7 @@ namespace PrilaRen
             // A nonzero code means the temp folder check failed. The wizard shrinks to licence
             // page then failure page, and registry detection is skipped. The return keeps
             // ConfigurePages from rebuilding this list.
-            if (exitCode != 0)
+            if (exitCode != App.INSTALLER_SUCCESS)
             {
                 _failurePage = new FailurePage(exitCode, null);
                 _installPage = new InstallPage();
@@ -133,15 +132,12 @@ namespace PrilaRen
         {
             if ((productVersionInstalled == null || upgradeAvailable) && !uninstallParam)
             {
-                bool badInstall = false;
-                badInstall = Product.SameMajMinRevVersion;
-                if (badInstall)
+                if (Product.SameMajMinRevVersion)
                 {
                     SetupInstallWithFailure(productVersionInstalled, App.INSTALLER_FAILURE_SAMEVERSION);
                     return;
                 }
-                badInstall = Product.DowngradeMajMinRevVersion;
-                if (badInstall)
+                if (Product.DowngradeMajMinRevVersion)
                 {
                     SetupInstallWithFailure(productVersionInstalled, App.INSTALLER_FAILURE_DOWNGRADE);
                     return;

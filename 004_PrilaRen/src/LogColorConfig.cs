@@ -1,2 +1,0 @@
-using System.Web.Script.Serialization;
-using static System.Net.Mime.MediaTypeNames;
