@@ -12,7 +12,7 @@ public static class ResourceExtractor
     {
         Assembly assembly = Assembly.GetExecutingAssembly();
 
-        // Remove wixca. prefix if present
+        // Determine the file name from the resource name
         string fileName = resourceName.Split('.').Length > 1
             ? resourceName.Substring(resourceName.LastIndexOf('.') + 1)
             : resourceName;
@@ -38,8 +38,6 @@ public static class ResourceExtractor
         // resource.
         if (!File.Exists(destinationPath))
         {
-            string[] resources = Assembly.GetExecutingAssembly().GetManifestResourceNames();
-
             using (Stream resourceStream = assembly.GetManifestResourceStream(resourceName))
             {
                 if (resourceStream == null)

@@ -37,7 +37,7 @@ namespace VelveTo
 			{
 				logOK = CreateEventLog(source, log);
 			}
-			else if (EventLog.LogNameFromSourceName(source, ".") != "DORVETRO")
+			else if (EventLog.LogNameFromSourceName(source, ".") != log)
 			{
 				// when Event Source exists, but points to another log, we need to delete the Event Source first
 				EventLog.DeleteEventSource(source);
@@ -51,18 +51,18 @@ namespace VelveTo
 			if (logOK)
 			{
 				// These settings are reapplied on every write, not only when the log is created.
-				using (EventLog log1 = new EventLog(log))
+				using (EventLog eventLog = new EventLog(log))
 				{
-					log1.Source = source;
+					eventLog.Source = source;
 
 					// Max event log size
-					log1.MaximumKilobytes = maxSizeKB;
+					eventLog.MaximumKilobytes = maxSizeKB;
 
 					// Overwrite events as needed (oldest events are overwritten first)
-					log1.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, maxDaysRetention);
+					eventLog.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, maxDaysRetention);
 
 					// Log the event.
-					log1.WriteEntry(message, type, 1);
+					eventLog.WriteEntry(message, type, 1);
 				}
 			}
 		}

@@ -63,14 +63,14 @@ namespace MMDeviceInterop
                     // int.Parse throws FormatException on non-numeric fields, aborting the whole
                     // listing.
                     int state = int.Parse(fields[2]);
-                    int dataFlows = int.Parse(fields[3]);
+                    int flow = int.Parse(fields[3]);
 
                     devices.Add(new AudioDeviceInfo
                     {
                         Id = id,
                         Name = name,
                         State = (AudioDeviceState)state,
-                        DataFlow = (AudioDeviceDataFlow)dataFlows
+                        DataFlow = (AudioDeviceDataFlow)flow
                     });
                 }
             }

@@ -27,7 +27,7 @@ namespace wixca
 
             if (!EventLog.SourceExists(source))
             {
-                created = createEventLog(source, logName);
+                created = CreateEventLog(source, logName);
             }
 			else
 			{
@@ -37,7 +37,7 @@ namespace wixca
                 if (eventLogName != logName)
 				{
                     EventLog.DeleteEventSource(source);
-                    created = createEventLog(source, logName);
+                    created = CreateEventLog(source, logName);
                 }
 			}
 
@@ -55,10 +55,10 @@ namespace wixca
             }
         }
 
-        private static Boolean createEventLog(string source, string logName)
+        private static Boolean CreateEventLog(string source, string logName)
 		{
             Boolean created = true;
-            // Create the rusource only if it does not exist
+            // Create the source only if it does not exist
             EventLog.CreateEventSource(source, logName);
 
             // wait 5 seconds for creation.

@@ -31,7 +31,7 @@ namespace wixca
 			}
 			else
 			{
-				JObject t = new();
+				JObject json = new();
 				foreach (PropertyInfo p in value.GetType().GetProperties())
 				{
 					object? v = p.GetValue(value);
@@ -42,15 +42,15 @@ namespace wixca
 						else if (v is long b) n = (int)b;
 						else if (v is short s) n = s;
 						else if (v is byte bb) n = bb;
-						else if (v is string s2)
+						else if (v is string text)
 						{
 							// Hex is tried first, so digit-only text such as "10" becomes 16;
 							// decimal only takes text hex rejects, such as "-5".
-							string s3 = s2;
-							if (s3.StartsWith("0x", StringComparison.OrdinalIgnoreCase)) s3 = s3.Substring(2);
-							if (!int.TryParse(s3, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out n))
+							string digits = text;
+							if (digits.StartsWith("0x", StringComparison.OrdinalIgnoreCase)) digits = digits.Substring(2);
+							if (!int.TryParse(digits, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out n))
 							{
-								int.TryParse(s3, NumberStyles.Integer, CultureInfo.InvariantCulture, out n);
+								int.TryParse(digits, NumberStyles.Integer, CultureInfo.InvariantCulture, out n);
 							}
 						}
 						else if (v is not null)
@@ -63,14 +63,14 @@ namespace wixca
 						}
 						// Negative codes come out as two's complement: -1 writes "0xFFFFFFFF", and
 						// the reader parses that back to -1.
-						t.Add("ErrorCode", $"0x{n:X}");
+						json.Add("ErrorCode", $"0x{n:X}");
 					}
 					else
 					{
-						t.Add(p.Name, v is not null ? JToken.FromObject(v, serializer) : JValue.CreateNull());
+						json.Add(p.Name, v is not null ? JToken.FromObject(v, serializer) : JValue.CreateNull());
 					}
 				}
-				t.WriteTo(writer);
+				json.WriteTo(writer);
 			}
 		}
 
@@ -106,8 +106,8 @@ namespace wixca
 						// reads as 22.
 						if (token.Type == JTokenType.Integer)
 						{
-							int idInt = token.ToObject<int>(serializer);
-							p.SetValue(t, p.PropertyType == typeof(int?) ? (int?)idInt : idInt);
+							int code = token.ToObject<int>(serializer);
+							p.SetValue(t, code);
 							continue;
 						}
 						string s = token.ToString();
@@ -119,7 +119,7 @@ namespace wixca
 							// error.
 							if (!int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out v)) v = 0;
 						}
-						p.SetValue(t, p.PropertyType == typeof(int?) ? (int?)v : v);
+						p.SetValue(t, v);
 					}
 					else p.SetValue(t, token.ToObject(p.PropertyType, serializer));
 					continue;
@@ -141,8 +141,7 @@ namespace wixca
 					}
 					continue;
 				}
-				object? val = token.ToObject(p.PropertyType, serializer);
-				p.SetValue(t, val);
+				p.SetValue(t, token.ToObject(p.PropertyType, serializer));
 			}
 			return t;
 		}
