@@ -14,7 +14,7 @@ namespace Windows.Win32
 
         public override bool IsInvalid => this.handle.ToInt64() == -1L || this.handle.ToInt64() == 0L;
 
-        protected override unsafe bool ReleaseHandle() => global::Windows.Win32.SecurityNativeMethods.FreeSid((global::Windows.Win32.Security.PSID)this.handle) == null;
+        protected override unsafe bool ReleaseHandle() => global::Windows.Win32.PInvoke.FreeSid((global::Windows.Win32.Security.PSID)this.handle) == null;
     }
 
     /// <summary>
@@ -31,7 +31,7 @@ namespace Windows.Win32
 
         public override bool IsInvalid => this.handle.ToInt64() == -1L || this.handle.ToInt64() == 0L;
 
-        protected override bool ReleaseHandle() => global::Windows.Win32.SecurityNativeMethods.CloseServiceHandle((global::Windows.Win32.System.Services.SC_HANDLE)this.handle);
+        protected override bool ReleaseHandle() => global::Windows.Win32.PInvoke.CloseServiceHandle((global::Windows.Win32.System.Services.SC_HANDLE)this.handle);
     }
 
     /// <summary>
@@ -48,7 +48,7 @@ namespace Windows.Win32
 
         public override bool IsInvalid => this.handle.ToInt64() == -1L || this.handle.ToInt64() == 0L;
 
-        protected override bool ReleaseHandle() => global::Windows.Win32.SecurityNativeMethods.CloseEventLog((global::Windows.Win32.Foundation.HANDLE)this.handle);
+        protected override bool ReleaseHandle() => global::Windows.Win32.PInvoke.CloseEventLog((global::Windows.Win32.Foundation.HANDLE)this.handle);
     }
 
     /// <summary>
@@ -65,7 +65,7 @@ namespace Windows.Win32
 
         public override bool IsInvalid => this.handle.ToInt64() == -1L || this.handle.ToInt64() == 0L;
 
-        protected override bool ReleaseHandle() => global::Windows.Win32.SecurityNativeMethods.DeregisterEventSource((global::Windows.Win32.Foundation.HANDLE)this.handle);
+        protected override bool ReleaseHandle() => global::Windows.Win32.PInvoke.DeregisterEventSource((global::Windows.Win32.Foundation.HANDLE)this.handle);
     }
 
     /// <summary>
@@ -82,7 +82,7 @@ namespace Windows.Win32
 
         public override bool IsInvalid => this.handle.ToInt64() == -1L || this.handle.ToInt64() == 0L;
 
-        protected override bool ReleaseHandle() => global::Windows.Win32.SecurityNativeMethods.PerfCloseQueryHandle((global::Windows.Win32.Foundation.HANDLE)this.handle) == 0u;
+        protected override bool ReleaseHandle() => global::Windows.Win32.PInvoke.PerfCloseQueryHandle((global::Windows.Win32.Foundation.HANDLE)this.handle) == 0u;
     }
 
     /// <summary>
@@ -99,7 +99,7 @@ namespace Windows.Win32
 
         public override bool IsInvalid => this.handle.ToInt64() == -1L || this.handle.ToInt64() == 0L;
 
-        protected override bool ReleaseHandle() => global::Windows.Win32.SecurityNativeMethods.CM_Unregister_Notification((global::Windows.Win32.Devices.DeviceAndDriverInstallation.HCMNOTIFICATION)this.handle) == 0;
+        protected override bool ReleaseHandle() => global::Windows.Win32.PInvoke.CM_Unregister_Notification((global::Windows.Win32.Devices.DeviceAndDriverInstallation.HCMNOTIFICATION)this.handle) == 0;
     }
 
     /// <summary>
@@ -118,7 +118,7 @@ namespace Windows.Win32
 
         protected override bool ReleaseHandle()
         {
-            global::Windows.Win32.SecurityNativeMethods.SwDeviceClose((global::Windows.Win32.Devices.Enumeration.Pnp.HSWDEVICE)this.handle);
+            global::Windows.Win32.PInvoke.SwDeviceClose((global::Windows.Win32.Devices.Enumeration.Pnp.HSWDEVICE)this.handle);
             return true;
         }
     }

@@ -35,18 +35,18 @@ namespace DORVETRO.Catalog
             Type[] types =
             [
                 typeof(DEVPROPKEY),
-                typeof(Windows.Win32.UI.Shell.PropertiesSystem.PROPERTYKEY),
+                typeof(PROPERTYKEY),
             ];
 
-            // Every field of SecurityNativeMethods whose type is DEVPROPKEY or PROPERTYKEY
+            // Every field of PInvoke whose type is DEVPROPKEY or PROPERTYKEY
             // is registered under its own field name.
-            foreach (var item in typeof(SecurityNativeMethods).GetFields(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => types.Contains(f.FieldType)))
+            foreach (var item in typeof(PInvoke).GetFields(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => types.Contains(f.FieldType)))
             {
                 // A failure while reading one field is swallowed so the remaining fields are still
                 // registered.
                 try
                 {
-                    string m_Name = item.Name;
+                    string fieldName = item.Name;
                     switch (item.FieldType)
                     {
                         case var _ when item.FieldType == typeof(DEVPROPKEY):
@@ -55,16 +55,16 @@ namespace DORVETRO.Catalog
                                 var key = From(val, "fmtid", "pid");
                                 // Duplicate values overwrite: the key keeps the last field name
                                 // seen, while every field name still maps to the key.
-                                _keyToName[key] = m_Name;
-                                _nameToKey[m_Name] = key;
+                                _keyToName[key] = fieldName;
+                                _nameToKey[fieldName] = key;
                             }
                             break;
-                        case var _ when item.FieldType == typeof(Windows.Win32.UI.Shell.PropertiesSystem.PROPERTYKEY):
+                        case var _ when item.FieldType == typeof(PROPERTYKEY):
                             {
-                                var val = (Windows.Win32.UI.Shell.PropertiesSystem.PROPERTYKEY)item.GetValue(null);
+                                var val = (PROPERTYKEY)item.GetValue(null);
                                 var key = From(val, "fmtid", "pid");
-                                _keyToName[key] = m_Name;
-                                _nameToKey[m_Name] = key;
+                                _keyToName[key] = fieldName;
+                                _nameToKey[fieldName] = key;
                             }
                             break;
                         default:
@@ -206,8 +206,8 @@ namespace DORVETRO.Catalog
         /// <param name="f">Convert Function.</param>
         private static DstT? GetMethod<SrcT, DstT>(SrcT src, string methodName, Func<object?, DstT?> f)
         {
-            var mth = typeof(SrcT).InvokeMember(methodName, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.IgnoreCase | BindingFlags.InvokeMethod, null, src, null);
-            return f(mth);
+            var v = typeof(SrcT).InvokeMember(methodName, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.IgnoreCase | BindingFlags.InvokeMethod, null, src, null);
+            return f(v);
         }
 
         /// <summary>
@@ -332,16 +332,16 @@ namespace DORVETRO.Catalog
                 // not match.
                 return s.Equals(this.ToString());
             }
-            else if (obj is PROPERTYKEY pk1)
+            else if (obj is PROPERTYKEY propertyKey)
             {
                 // PROPERTYKEY and DEVPROPKEY compare by value on fmtid and pid.
-                return this.fmtid == pk1.fmtid
-                    && this.PropertyId == pk1.pid;
+                return this.fmtid == propertyKey.fmtid
+                    && this.PropertyId == propertyKey.pid;
             }
-            else if (obj is DEVPROPKEY pk2)
+            else if (obj is DEVPROPKEY devPropKey)
             {
-                return this.fmtid == pk2.fmtid
-                    && this.PropertyId == pk2.pid;
+                return this.fmtid == devPropKey.fmtid
+                    && this.PropertyId == devPropKey.pid;
             }
             // Any other type falls back to reference equality.
             return base.Equals(obj);

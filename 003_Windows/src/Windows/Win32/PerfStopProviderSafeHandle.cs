@@ -23,6 +23,6 @@ namespace Windows.Win32
         /// success only when PerfStopProvider returns zero, so any nonzero status is reported as a
         /// failed release.
         /// </summary>
-        protected override bool ReleaseHandle() => global::Windows.Win32.SecurityNativeMethods.PerfStopProvider((global::Windows.Win32.Foundation.HANDLE)this.handle) == 0u;
+        protected override bool ReleaseHandle() => global::Windows.Win32.PInvoke.PerfStopProvider((global::Windows.Win32.Foundation.HANDLE)this.handle) == 0u;
     }
 }

@@ -5,8 +5,7 @@ namespace Windows.Win32
     using global::Windows.Win32.Security;
     using global::Windows.Win32.Security.Cryptography;
 
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.Windows.CsWin32", "0.3.106+a37a0b4b70")]
-    internal static partial class SecurityNativeMethods
+    internal static partial class PInvoke
     {
         /// <summary>
         /// lpdwBufferLength is in/out. With too small a buffer the call fails and reports the
@@ -569,7 +568,7 @@ namespace Windows.Win32
                 // The token is wrapped whatever the result, with ownsHandle true. Callers should
                 // check the returned BOOL and the handle's IsInvalid before use, and should
                 // dispose the wrapper in every case.
-                phToken = new Microsoft.Win32.SafeHandles.SafeFileHandle((nint)__phToken_native, true);
+                phToken = new Microsoft.Win32.SafeHandles.SafeFileHandle(__phToken_native, true);
                 return __result;
             }
         }
@@ -588,8 +587,8 @@ namespace Windows.Win32
                 // Both outputs are wrapped even when the call fails. The SafeFileHandle owns the
                 // token, and FreeSidSafeHandle owns the logon SID that the native call allocated,
                 // so both must be disposed.
-                phToken = new Microsoft.Win32.SafeHandles.SafeFileHandle((nint)__phToken_native, true);
-                ppLogonSid = new FreeSidSafeHandle((nint)__ppLogonSid_native, true);
+                phToken = new Microsoft.Win32.SafeHandles.SafeFileHandle(__phToken_native, true);
+                ppLogonSid = new FreeSidSafeHandle(__ppLogonSid_native, true);
                 return __result;
             }
         }

@@ -8,7 +8,7 @@ using Windows.Win32.System.PasswordManagement;
 
 namespace Windows.Win32
 {
-    internal static partial class SecurityNativeMethods
+    internal static partial class PInvoke
     {
         /// <summary>
         /// The by-reference arguments are pinned so the native call receives stable addresses.
@@ -143,7 +143,7 @@ namespace Windows.Win32
             {
                 // DecryptFile takes a reserved parameter that must be zero, so it is fixed at 0
                 // here.
-                var __result = DecryptFile((PCWSTR)lpFileNameLocal, (uint)0);
+                var __result = DecryptFile((PCWSTR)lpFileNameLocal, 0);
                 return __result;
             }
         }

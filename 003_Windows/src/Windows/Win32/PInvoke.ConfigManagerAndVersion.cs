@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace Windows.Win32
 {
-    internal static partial class SecurityNativeMethods
+    internal static partial class PInvoke
     {
         /// <summary>
         /// The W entry point is bound explicitly and ExactSpelling stops the runtime probing for
@@ -219,10 +219,10 @@ namespace Windows.Win32
         /// </summary>
         internal static unsafe Windows.Win32.Devices.DeviceAndDriverInstallation.CONFIGRET CM_Register_Notification(in Windows.Win32.Devices.DeviceAndDriverInstallation.CM_NOTIFY_FILTER pFilter, void* pContext, Windows.Win32.Devices.DeviceAndDriverInstallation.PCM_NOTIFY_CALLBACK pCallback, out CM_Unregister_NotificationSafeHandle pNotifyContext)
         {
-            fixed (Windows.Win32.Devices.DeviceAndDriverInstallation.CM_NOTIFY_FILTER* px_pFilter = &pFilter)
+            fixed (Windows.Win32.Devices.DeviceAndDriverInstallation.CM_NOTIFY_FILTER* pFilterLocal = &pFilter)
             {
                 Windows.Win32.Devices.DeviceAndDriverInstallation.HCMNOTIFICATION pNotifyContextLocal;
-                var __result = CM_Register_Notification(px_pFilter, pContext, pCallback, &pNotifyContextLocal);
+                var __result = CM_Register_Notification(pFilterLocal, pContext, pCallback, &pNotifyContextLocal);
                 // The handle is wrapped even when the call fails, so the caller always receives a
                 // SafeHandle and must check the returned CONFIGRET before using it; the second
                 // argument makes the wrapper own and close the notification handle.

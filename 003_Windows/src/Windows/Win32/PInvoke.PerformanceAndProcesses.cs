@@ -1,6 +1,6 @@
 namespace Windows.Win32
 {
-    internal static partial class SecurityNativeMethods
+    internal static partial class PInvoke
     {
         /// <summary>
         /// The out pointer receives an array allocated on the native side, with pdwApps elements;
@@ -8,13 +8,13 @@ namespace Windows.Win32
         /// </summary>
         internal static unsafe uint GetManagedApplications(in global::System.Guid pCategory, uint dwQueryFlags, uint dwInfoLevel, out uint pdwApps, out Windows.Win32.System.GroupPolicy.MANAGEDAPPLICATION* prgManagedApps)
         {
-            fixed (Windows.Win32.System.GroupPolicy.MANAGEDAPPLICATION** p6 = &prgManagedApps)
+            fixed (Windows.Win32.System.GroupPolicy.MANAGEDAPPLICATION** prgManagedAppsLocal = &prgManagedApps)
             {
-                fixed (uint* p5 = &pdwApps)
+                fixed (uint* pdwAppsLocal = &pdwApps)
                 {
-                    fixed (global::System.Guid* p4 = &pCategory)
+                    fixed (global::System.Guid* pCategoryLocal = &pCategory)
                     {
-                        uint ret = GetManagedApplications(p4, dwQueryFlags, dwInfoLevel, p5, p6);
+                        uint ret = GetManagedApplications(pCategoryLocal, dwQueryFlags, dwInfoLevel, pdwAppsLocal, prgManagedAppsLocal);
                         return ret;
                     }
                 }
@@ -27,11 +27,11 @@ namespace Windows.Win32
         /// </summary>
         internal static unsafe uint GetLocalManagedApplications(Windows.Win32.Foundation.BOOL bUserApps, out uint pdwApps, out Windows.Win32.System.GroupPolicy.LOCALMANAGEDAPPLICATION* prgLocalApps)
         {
-            fixed (Windows.Win32.System.GroupPolicy.LOCALMANAGEDAPPLICATION** p4 = &prgLocalApps)
+            fixed (Windows.Win32.System.GroupPolicy.LOCALMANAGEDAPPLICATION** prgLocalAppsLocal = &prgLocalApps)
             {
-                fixed (uint* p3 = &pdwApps)
+                fixed (uint* pdwAppsLocal = &pdwApps)
                 {
-                    uint ret = GetLocalManagedApplications(bUserApps, p3, p4);
+                    uint ret = GetLocalManagedApplications(bUserApps, pdwAppsLocal, prgLocalAppsLocal);
                     return ret;
                 }
             }
@@ -43,11 +43,11 @@ namespace Windows.Win32
         /// </summary>
         internal static unsafe void GetLocalManagedApplicationData(Windows.Win32.Foundation.PWSTR ProductCode, out Windows.Win32.Foundation.PWSTR DisplayName, out Windows.Win32.Foundation.PWSTR SupportUrl)
         {
-            fixed (Windows.Win32.Foundation.PWSTR* p4 = &SupportUrl)
+            fixed (Windows.Win32.Foundation.PWSTR* SupportUrlLocal = &SupportUrl)
             {
-                fixed (Windows.Win32.Foundation.PWSTR* p3 = &DisplayName)
+                fixed (Windows.Win32.Foundation.PWSTR* DisplayNameLocal = &DisplayName)
                 {
-                    GetLocalManagedApplicationData(ProductCode, p3, p4);
+                    GetLocalManagedApplicationData(ProductCode, DisplayNameLocal, SupportUrlLocal);
                     return;
                 }
             }
@@ -55,25 +55,25 @@ namespace Windows.Win32
 
         internal static unsafe uint GetManagedApplicationCategories(out Windows.Win32.UI.Shell.APPCATEGORYINFOLIST pAppCategory)
         {
-            fixed (Windows.Win32.UI.Shell.APPCATEGORYINFOLIST* p3 = &pAppCategory)
+            fixed (Windows.Win32.UI.Shell.APPCATEGORYINFOLIST* pAppCategoryLocal = &pAppCategory)
             {
                 // The reserved argument is always passed as 0.
-                uint ret = GetManagedApplicationCategories(dwReserved: 0, p3);
+                uint ret = GetManagedApplicationCategories(dwReserved: 0, pAppCategoryLocal);
                 return ret;
             }
         }
 
         internal static unsafe uint PerfStartProvider(in global::System.Guid ProviderGuid, Windows.Win32.System.Performance.PERFLIBREQUEST ControlCallback, out PerfStopProviderSafeHandle phProvider)
         {
-            fixed (global::System.Guid* p3 = &ProviderGuid)
+            fixed (global::System.Guid* ProviderGuidLocal = &ProviderGuid)
             {
-              Windows.Win32.Foundation.HANDLE __phProvider_native;
-                        uint ret = PerfStartProvider(p3, ControlCallback, &__phProvider_native);
-              // The returned handle is wrapped with ownsHandle true even when the call fails, so
-              // the safe handle may hold an invalid or zero value; check the returned status
-              // before using phProvider.
-              phProvider = new PerfStopProviderSafeHandle((nint)__phProvider_native, true);
-                        return ret;
+                Windows.Win32.Foundation.HANDLE __phProvider_native;
+                uint ret = PerfStartProvider(ProviderGuidLocal, ControlCallback, &__phProvider_native);
+                // The returned handle is wrapped with ownsHandle true even when the call fails, so
+                // the safe handle may hold an invalid or zero value; check the returned status
+                // before using phProvider.
+                phProvider = new PerfStopProviderSafeHandle(__phProvider_native, true);
+                return ret;
             }
         }
 
@@ -112,17 +112,16 @@ namespace Windows.Win32
         {
             fixed (global::System.Guid* pProviderGuid = &ProviderGuid)
             {
-              // GetValueOrDefault gives a stack copy that can be addressed; the pointer to it is
-              // passed only when the caller supplied a context, otherwise null is passed so the
-              // native side applies its own defaults.
-              Windows.Win32.System.Performance.PERF_PROVIDER_CONTEXT __p2 = ProviderContext.GetValueOrDefault();
-                            global::System.Guid* providerGuidPtr = pProviderGuid;
-              Windows.Win32.Foundation.HANDLE __Provider_native;
-              uint ret = PerfStartProviderEx(providerGuidPtr, ProviderContext.HasValue ? &__p2 : (Windows.Win32.System.Performance.PERF_PROVIDER_CONTEXT*)null, &__Provider_native);
-              // The safe handle is built whatever the status code was. Disposing it later stops
-              // the provider, so only a successful return should be treated as a live provider.
-              Provider = new PerfStopProviderSafeHandle((nint)__Provider_native, true);
-                        return ret;
+                // GetValueOrDefault gives a stack copy that can be addressed; the pointer to it is
+                // passed only when the caller supplied a context, otherwise null is passed so the
+                // native side applies its own defaults.
+                Windows.Win32.System.Performance.PERF_PROVIDER_CONTEXT ProviderContextLocal = ProviderContext.GetValueOrDefault();
+                Windows.Win32.Foundation.HANDLE __Provider_native;
+                uint ret = PerfStartProviderEx(pProviderGuid, ProviderContext.HasValue ? &ProviderContextLocal : null, &__Provider_native);
+                // The safe handle is built whatever the status code was. Disposing it later stops
+                // the provider, so only a successful return should be treated as a live provider.
+                Provider = new PerfStopProviderSafeHandle(__Provider_native, true);
+                return ret;
             }
         }
 
@@ -135,8 +134,8 @@ namespace Windows.Win32
                 {
                   Windows.Win32.Foundation.HANDLE __ProviderHandle_local;
                   if (ProviderHandle is null)
-                                throw new global::System.ArgumentNullException(paramName: nameof(ProviderHandle));
-                            else
+                      throw new global::System.ArgumentNullException(paramName: nameof(ProviderHandle));
+                  else
                       ProviderHandle.DangerousAddRef(ref providerHandleAddRefd);
                   __ProviderHandle_local = (Windows.Win32.Foundation.HANDLE)ProviderHandle.DangerousGetHandle();
                   uint ret = PerfSetCounterSetInfo(__ProviderHandle_local, TemplatePtr, TemplateSize);
@@ -163,8 +162,8 @@ namespace Windows.Win32
                     {
                     Windows.Win32.Foundation.HANDLE __ProviderHandle_local;
                     if (ProviderHandle is null)
-                                  throw new global::System.ArgumentNullException(paramName: nameof(ProviderHandle));
-                              else
+                        throw new global::System.ArgumentNullException(paramName: nameof(ProviderHandle));
+                    else
                         ProviderHandle.DangerousAddRef(ref providerHandleAddRefd);
                     __ProviderHandle_local = (Windows.Win32.Foundation.HANDLE)ProviderHandle.DangerousGetHandle();
                     // The returned instance pointer refers to native memory owned by the provider;
@@ -191,8 +190,8 @@ namespace Windows.Win32
                 {
                   Windows.Win32.Foundation.HANDLE __Provider_local;
                   if (Provider is null)
-                                throw new global::System.ArgumentNullException(paramName: nameof(Provider));
-                            else
+                      throw new global::System.ArgumentNullException(paramName: nameof(Provider));
+                  else
                       Provider.DangerousAddRef(ref providerAddRefd);
                   __Provider_local = (Windows.Win32.Foundation.HANDLE)Provider.DangerousGetHandle();
                   uint ret = PerfDeleteInstance(__Provider_local, pInstanceBlock);
@@ -217,8 +216,8 @@ namespace Windows.Win32
                     {
                     Windows.Win32.Foundation.HANDLE __ProviderHandle_local;
                     if (ProviderHandle is null)
-                                  throw new global::System.ArgumentNullException(paramName: nameof(ProviderHandle));
-                              else
+                        throw new global::System.ArgumentNullException(paramName: nameof(ProviderHandle));
+                    else
                         ProviderHandle.DangerousAddRef(ref providerHandleAddRefd);
                     __ProviderHandle_local = (Windows.Win32.Foundation.HANDLE)ProviderHandle.DangerousGetHandle();
                     Windows.Win32.System.Performance.PERF_COUNTERSET_INSTANCE* ret = PerfQueryInstance(__ProviderHandle_local, pCounterSetGuid, (Windows.Win32.Foundation.PCWSTR)pName, Id);
@@ -247,8 +246,8 @@ namespace Windows.Win32
                 {
                   Windows.Win32.Foundation.HANDLE __Provider_local;
                   if (Provider is null)
-                                throw new global::System.ArgumentNullException(paramName: nameof(Provider));
-                            else
+                      throw new global::System.ArgumentNullException(paramName: nameof(Provider));
+                  else
                       Provider.DangerousAddRef(ref providerAddRefd);
                   __Provider_local = (Windows.Win32.Foundation.HANDLE)Provider.DangerousGetHandle();
                   uint ret = PerfSetCounterRefValue(__Provider_local, pInstance, CounterId, Address);
@@ -271,8 +270,8 @@ namespace Windows.Win32
                 {
                   Windows.Win32.Foundation.HANDLE __Provider_local;
                   if (Provider is null)
-                                throw new global::System.ArgumentNullException(paramName: nameof(Provider));
-                            else
+                      throw new global::System.ArgumentNullException(paramName: nameof(Provider));
+                  else
                       Provider.DangerousAddRef(ref providerAddRefd);
                   __Provider_local = (Windows.Win32.Foundation.HANDLE)Provider.DangerousGetHandle();
                   uint ret = PerfSetULongCounterValue(__Provider_local, pInstance, CounterId, Value);
@@ -295,8 +294,8 @@ namespace Windows.Win32
                 {
                   Windows.Win32.Foundation.HANDLE __Provider_local;
                   if (Provider is null)
-                                throw new global::System.ArgumentNullException(paramName: nameof(Provider));
-                            else
+                      throw new global::System.ArgumentNullException(paramName: nameof(Provider));
+                  else
                       Provider.DangerousAddRef(ref providerAddRefd);
                   __Provider_local = (Windows.Win32.Foundation.HANDLE)Provider.DangerousGetHandle();
                   uint ret = PerfSetULongLongCounterValue(__Provider_local, pInstance, CounterId, Value);
@@ -319,8 +318,8 @@ namespace Windows.Win32
                 {
                   Windows.Win32.Foundation.HANDLE __Provider_local;
                   if (Provider is null)
-                                throw new global::System.ArgumentNullException(paramName: nameof(Provider));
-                            else
+                      throw new global::System.ArgumentNullException(paramName: nameof(Provider));
+                  else
                       Provider.DangerousAddRef(ref providerAddRefd);
                   __Provider_local = (Windows.Win32.Foundation.HANDLE)Provider.DangerousGetHandle();
                   uint ret = PerfIncrementULongCounterValue(__Provider_local, pInstance, CounterId, Value);
@@ -343,8 +342,8 @@ namespace Windows.Win32
                 {
                   Windows.Win32.Foundation.HANDLE __Provider_local;
                   if (Provider is null)
-                                throw new global::System.ArgumentNullException(paramName: nameof(Provider));
-                            else
+                      throw new global::System.ArgumentNullException(paramName: nameof(Provider));
+                  else
                       Provider.DangerousAddRef(ref providerAddRefd);
                   __Provider_local = (Windows.Win32.Foundation.HANDLE)Provider.DangerousGetHandle();
                   uint ret = PerfIncrementULongLongCounterValue(__Provider_local, pInstance, CounterId, Value);
@@ -367,8 +366,8 @@ namespace Windows.Win32
                 {
                   Windows.Win32.Foundation.HANDLE __Provider_local;
                   if (Provider is null)
-                                throw new global::System.ArgumentNullException(paramName: nameof(Provider));
-                            else
+                      throw new global::System.ArgumentNullException(paramName: nameof(Provider));
+                  else
                       Provider.DangerousAddRef(ref providerAddRefd);
                   __Provider_local = (Windows.Win32.Foundation.HANDLE)Provider.DangerousGetHandle();
                   uint ret = PerfDecrementULongCounterValue(__Provider_local, pInstance, CounterId, Value);
@@ -391,8 +390,8 @@ namespace Windows.Win32
                 {
                   Windows.Win32.Foundation.HANDLE __Provider_local;
                   if (Provider is null)
-                                throw new global::System.ArgumentNullException(paramName: nameof(Provider));
-                            else
+                      throw new global::System.ArgumentNullException(paramName: nameof(Provider));
+                  else
                       Provider.DangerousAddRef(ref providerAddRefd);
                   __Provider_local = (Windows.Win32.Foundation.HANDLE)Provider.DangerousGetHandle();
                   uint ret = PerfDecrementULongLongCounterValue(__Provider_local, pInstance, CounterId, Value);
@@ -408,7 +407,7 @@ namespace Windows.Win32
 
         internal static unsafe uint PerfEnumerateCounterSet(string szMachine, global::System.Span<global::System.Guid> pCounterSetIds, out uint pcCounterSetIdsActual)
         {
-            fixed (uint* p9 = &pcCounterSetIdsActual)
+            fixed (uint* pcCounterSetIdsActualLocal = &pcCounterSetIdsActual)
             {
                 // GetPinnableReference on an empty span gives a null reference, so an empty span
                 // passes a null buffer and a count of 0. This is the way to ask only for the
@@ -419,7 +418,7 @@ namespace Windows.Win32
                     {
                         // The capacity passed is the number of Guid elements in the span, not a
                         // byte count.
-                        uint ret = PerfEnumerateCounterSet((Windows.Win32.Foundation.PCWSTR)pszMachine, _pCounterSetIds, (uint)pCounterSetIds.Length, p9);
+                        uint ret = PerfEnumerateCounterSet((Windows.Win32.Foundation.PCWSTR)pszMachine, _pCounterSetIds, (uint)pCounterSetIds.Length, pcCounterSetIdsActualLocal);
                         return ret;
                     }
                 }
@@ -432,13 +431,13 @@ namespace Windows.Win32
         /// </summary>
         internal static unsafe uint PerfEnumerateCounterSetInstances(string szMachine, in global::System.Guid pCounterSetId, Windows.Win32.System.Performance.PERF_INSTANCE_HEADER* pInstances, uint cbInstances, out uint pcbInstancesActual)
         {
-            fixed (uint* p12 = &pcbInstancesActual)
+            fixed (uint* pcbInstancesActualLocal = &pcbInstancesActual)
             {
                 fixed (global::System.Guid* pCounterSetIdPtr = &pCounterSetId)
                 {
                     fixed (char* pszMachine = szMachine)
                     {
-                        uint ret = PerfEnumerateCounterSetInstances((Windows.Win32.Foundation.PCWSTR)pszMachine, pCounterSetIdPtr, pInstances, cbInstances, p12);
+                        uint ret = PerfEnumerateCounterSetInstances((Windows.Win32.Foundation.PCWSTR)pszMachine, pCounterSetIdPtr, pInstances, cbInstances, pcbInstancesActualLocal);
                         return ret;
                     }
                 }
@@ -447,7 +446,7 @@ namespace Windows.Win32
 
         internal static unsafe uint PerfQueryCounterSetRegistrationInfo(string szMachine, in global::System.Guid pCounterSetId, Windows.Win32.System.Performance.PerfRegInfoType requestCode, uint requestLangId, global::System.Span<byte> pbRegInfo, out uint pcbRegInfoActual)
         {
-            fixed (uint* p16 = &pcbRegInfoActual)
+            fixed (uint* pcbRegInfoActualLocal = &pcbRegInfoActual)
             {
                 // An empty span pins to null with a length of 0, which lets callers query the
                 // required size in pcbRegInfoActual before allocating.
@@ -457,7 +456,7 @@ namespace Windows.Win32
                     {
                         fixed (char* pszMachine = szMachine)
                         {
-                            uint ret = PerfQueryCounterSetRegistrationInfo((Windows.Win32.Foundation.PCWSTR)pszMachine, pCounterSetIdPtr, requestCode, requestLangId, _pbRegInfo, (uint)pbRegInfo.Length, p16);
+                            uint ret = PerfQueryCounterSetRegistrationInfo((Windows.Win32.Foundation.PCWSTR)pszMachine, pCounterSetIdPtr, requestCode, requestLangId, _pbRegInfo, (uint)pbRegInfo.Length, pcbRegInfoActualLocal);
                             return ret;
                         }
                     }
@@ -473,7 +472,7 @@ namespace Windows.Win32
               uint ret = PerfOpenQueryHandle((Windows.Win32.Foundation.PCWSTR)pszMachine, &__phQuery_native);
               // Wrapped with ownsHandle true regardless of the status; on failure the handle value
               // should not be relied on, and disposing it closes the query.
-              phQuery = new PerfCloseQueryHandleSafeHandle((nint)__phQuery_native, true);
+              phQuery = new PerfCloseQueryHandleSafeHandle(__phQuery_native, true);
               return ret;
             }
         }
@@ -485,9 +484,9 @@ namespace Windows.Win32
             {
               Windows.Win32.Foundation.HANDLE __hQuery_local;
               if (hQuery is null)
-                        throw new global::System.ArgumentNullException(paramName: nameof(hQuery));
-                    else
-                hQuery.DangerousAddRef(ref hQueryAddRefd);
+                  throw new global::System.ArgumentNullException(paramName: nameof(hQuery));
+              else
+                  hQuery.DangerousAddRef(ref hQueryAddRefd);
               __hQuery_local = (Windows.Win32.Foundation.HANDLE)hQuery.DangerousGetHandle();
               uint ret = PerfCloseQueryHandle(__hQuery_local);
               return ret;
@@ -508,15 +507,15 @@ namespace Windows.Win32
             bool hQueryAddRefd = false;
             try
             {
-                fixed (uint* p34 = &pcbCountersActual)
+                fixed (uint* pcbCountersActualLocal = &pcbCountersActual)
                 {
                   Windows.Win32.Foundation.HANDLE __hQuery_local;
                   if (hQuery is null)
-                                throw new global::System.ArgumentNullException(paramName: nameof(hQuery));
-                            else
+                      throw new global::System.ArgumentNullException(paramName: nameof(hQuery));
+                  else
                       hQuery.DangerousAddRef(ref hQueryAddRefd);
                   __hQuery_local = (Windows.Win32.Foundation.HANDLE)hQuery.DangerousGetHandle();
-                  uint ret = PerfQueryCounterInfo(__hQuery_local, pCounters, cbCounters, p34);
+                  uint ret = PerfQueryCounterInfo(__hQuery_local, pCounters, cbCounters, pcbCountersActualLocal);
                   return ret;
                 }
             }
@@ -532,15 +531,15 @@ namespace Windows.Win32
             bool hQueryAddRefd = false;
             try
             {
-                fixed (uint* p36 = &pcbCounterBlockActual)
+                fixed (uint* pcbCounterBlockActualLocal = &pcbCounterBlockActual)
                 {
                   Windows.Win32.Foundation.HANDLE __hQuery_local;
                   if (hQuery is null)
-                                throw new global::System.ArgumentNullException(paramName: nameof(hQuery));
-                            else
+                      throw new global::System.ArgumentNullException(paramName: nameof(hQuery));
+                  else
                       hQuery.DangerousAddRef(ref hQueryAddRefd);
                   __hQuery_local = (Windows.Win32.Foundation.HANDLE)hQuery.DangerousGetHandle();
-                  uint ret = PerfQueryCounterData(__hQuery_local, pCounterBlock, cbCounterBlock, p36);
+                  uint ret = PerfQueryCounterData(__hQuery_local, pCounterBlock, cbCounterBlock, pcbCounterBlockActualLocal);
                   return ret;
                 }
             }
@@ -565,8 +564,8 @@ namespace Windows.Win32
                 {
                   Windows.Win32.Foundation.HANDLE __hQuery_local;
                   if (hQuery is null)
-                                throw new global::System.ArgumentNullException(paramName: nameof(hQuery));
-                            else
+                      throw new global::System.ArgumentNullException(paramName: nameof(hQuery));
+                  else
                       hQuery.DangerousAddRef(ref hQueryAddRefd);
                   __hQuery_local = (Windows.Win32.Foundation.HANDLE)hQuery.DangerousGetHandle();
                   uint ret = PerfAddCounters(__hQuery_local, pCounters_1, cbCounters);
@@ -658,7 +657,7 @@ namespace Windows.Win32
               // The token is wrapped in a SafeFileHandle that owns it, so disposing that handle
               // closes the token. This happens even when the call reports failure, so check the
               // BOOL first.
-              TokenHandle = new Microsoft.Win32.SafeHandles.SafeFileHandle((nint)__TokenHandle_native, true);
+              TokenHandle = new Microsoft.Win32.SafeHandles.SafeFileHandle(__TokenHandle_native, true);
               return ret;
             }
             finally
@@ -683,7 +682,7 @@ namespace Windows.Win32
               Windows.Win32.Foundation.BOOL ret = OpenThreadToken(__ThreadHandle_local, DesiredAccess, OpenAsSelf, &__TokenHandle_native);
               // Same ownership rule as in OpenProcessToken: the caller must dispose TokenHandle,
               // and must consult the return value before trusting it.
-              TokenHandle = new Microsoft.Win32.SafeHandles.SafeFileHandle((nint)__TokenHandle_native, true);
+              TokenHandle = new Microsoft.Win32.SafeHandles.SafeFileHandle(__TokenHandle_native, true);
               return ret;
             }
             finally

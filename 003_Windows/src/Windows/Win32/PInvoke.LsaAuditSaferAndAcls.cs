@@ -1,6 +1,6 @@
 namespace Windows.Win32;
 
-internal static partial class SecurityNativeMethods
+internal static partial class PInvoke
 {
     internal static unsafe global::Windows.Win32.Foundation.NTSTATUS LsaRetrievePrivateData(global::System.Runtime.InteropServices.SafeHandle PolicyHandle, in global::Windows.Win32.Security.Authentication.Identity.LSA_UNICODE_STRING KeyName, out global::Windows.Win32.Security.Authentication.Identity.LSA_UNICODE_STRING* PrivateData)
     {
@@ -417,7 +417,7 @@ internal static partial class SecurityNativeMethods
             // The result is wrapped with ownsHandle true whatever __result says, so disposing
             // OutAccessToken closes the value the native call left. Check __result before using
             // the token.
-            OutAccessToken = new global::Microsoft.Win32.SafeHandles.SafeFileHandle((nint)__OutAccessToken, true);
+            OutAccessToken = new global::Microsoft.Win32.SafeHandles.SafeFileHandle(__OutAccessToken, true);
             return __result;
         }
         finally
@@ -514,8 +514,8 @@ internal static partial class SecurityNativeMethods
             global::Windows.Win32.Foundation.WIN32_ERROR __result = GetNamedSecurityInfo(local_pObjectName, ObjectType, SecurityInfo, &__ppsidOwner, &__ppsidGroup, ppDacl, ppSacl, local_ppSecurityDescriptor);
             // Both SIDs are wrapped with ownsHandle true whatever the returned code is. Releasing
             // them is left to FreeSidSafeHandle.
-            ppsidOwner = new FreeSidSafeHandle((nint)__ppsidOwner, true);
-            ppsidGroup = new FreeSidSafeHandle((nint)__ppsidGroup, true);
+            ppsidOwner = new FreeSidSafeHandle(__ppsidOwner, true);
+            ppsidGroup = new FreeSidSafeHandle(__ppsidGroup, true);
             return __result;
         }
     }
@@ -545,8 +545,8 @@ internal static partial class SecurityNativeMethods
             global::Windows.Win32.Foundation.WIN32_ERROR __result = GetSecurityInfo(__handle, ObjectType, SecurityInfo, &__ppsidOwner, &__ppsidGroup, ppDacl, ppSacl, ppSecurityDescriptor);
             // The owner and group are wrapped as owning handles even when the call fails. Check
             // __result before using either one.
-            ppsidOwner = new FreeSidSafeHandle((nint)__ppsidOwner, true);
-            ppsidGroup = new FreeSidSafeHandle((nint)__ppsidGroup, true);
+            ppsidOwner = new FreeSidSafeHandle(__ppsidOwner, true);
+            ppsidGroup = new FreeSidSafeHandle(__ppsidGroup, true);
             return __result;
         }
         finally
@@ -680,7 +680,7 @@ internal static partial class SecurityNativeMethods
             // The SID is written to a local and then wrapped with ownsHandle true. This happens
             // even when the call fails, so check __result before using Sid.
             global::Windows.Win32.Foundation.BOOL __result = ConvertStringSidToSid(local_StringSid, &__Sid);
-            Sid = new FreeSidSafeHandle((nint)__Sid, true);
+            Sid = new FreeSidSafeHandle(__Sid, true);
             return __result;
         }
     }

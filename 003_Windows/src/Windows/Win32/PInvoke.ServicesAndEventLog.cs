@@ -5,7 +5,7 @@ using Windows.Win32.Security;
 
 namespace Windows.Win32
 {
-    internal static partial class SecurityNativeMethods
+    internal static partial class PInvoke
     {
         /// <summary>
         /// Pins the two out counters and holds a reference on hService for the length of the native
@@ -20,12 +20,9 @@ namespace Windows.Win32
             bool hService_addref = false;
             try
             {
-            // The local names are crossed: pcbBytesNeeded2 points at lpServicesReturned and
-            // pcbBytesNeeded3 at pcbBytesNeeded. The call below passes them in the native order,
-            // so rename or reorder both places together.
-            fixed (uint* pcbBytesNeeded2 = &lpServicesReturned)
+            fixed (uint* lpServicesReturned2 = &lpServicesReturned)
             {
-            fixed (uint* pcbBytesNeeded3 = &pcbBytesNeeded)
+            fixed (uint* pcbBytesNeeded2 = &pcbBytesNeeded)
             {
             global::Windows.Win32.System.Services.SC_HANDLE __local_hService;
             if (hService is not null)
@@ -42,7 +39,7 @@ namespace Windows.Win32
             // runs without releasing anything.
             throw new global::System.ArgumentNullException(nameof(hService));
             }
-            BOOL __result = EnumDependentServices(__local_hService, dwServiceState, lpServices, cbBufSize, pcbBytesNeeded3, pcbBytesNeeded2);
+            BOOL __result = EnumDependentServices(__local_hService, dwServiceState, lpServices, cbBufSize, pcbBytesNeeded2, lpServicesReturned2);
             return __result;
             }
             }
@@ -67,11 +64,9 @@ namespace Windows.Win32
             bool hSCManager_addref = false;
             try
             {
-            // Same crossed naming as in EnumDependentServices: pcbBytesNeeded2 is
-            // lpServicesReturned, pcbBytesNeeded3 is pcbBytesNeeded.
-            fixed (uint* pcbBytesNeeded2 = &lpServicesReturned)
+            fixed (uint* lpServicesReturned2 = &lpServicesReturned)
             {
-            fixed (uint* pcbBytesNeeded3 = &pcbBytesNeeded)
+            fixed (uint* pcbBytesNeeded2 = &pcbBytesNeeded)
             {
             global::Windows.Win32.System.Services.SC_HANDLE __local_hSCManager;
             if (hSCManager is not null)
@@ -83,7 +78,7 @@ namespace Windows.Win32
             {
             throw new global::System.ArgumentNullException(nameof(hSCManager));
             }
-            BOOL __result = EnumServicesStatus(__local_hSCManager, dwServiceType, dwServiceState, lpServices, cbBufSize, pcbBytesNeeded3, pcbBytesNeeded2, lpResumeHandle);
+            BOOL __result = EnumServicesStatus(__local_hSCManager, dwServiceType, dwServiceState, lpServices, cbBufSize, pcbBytesNeeded2, lpServicesReturned2, lpResumeHandle);
             return __result;
             }
             }
@@ -111,11 +106,9 @@ namespace Windows.Win32
             // group name. An empty string instead yields a pointer to a terminating zero.
             fixed (char* pszGroupName2 = pszGroupName)
             {
-            // pcbBytesNeeded2 holds lpServicesReturned and pcbBytesNeeded3 holds pcbBytesNeeded.
-            // The argument order at the call depends on this pairing.
-            fixed (uint* pcbBytesNeeded2 = &lpServicesReturned)
+            fixed (uint* lpServicesReturned2 = &lpServicesReturned)
             {
-            fixed (uint* pcbBytesNeeded3 = &pcbBytesNeeded)
+            fixed (uint* pcbBytesNeeded2 = &pcbBytesNeeded)
             {
             // The span is pinned through GetPinnableReference. For an empty span this gives a null
             // pointer rather than throwing.
@@ -132,7 +125,7 @@ namespace Windows.Win32
             throw new global::System.ArgumentNullException(nameof(hSCManager));
             }
             // The cast to uint is lossless because a span length is never negative.
-            BOOL __result = EnumServicesStatusEx(__local_hSCManager, InfoLevel, dwServiceType, dwServiceState, lpServices2, (uint)lpServices.Length, pcbBytesNeeded3, pcbBytesNeeded2, lpResumeHandle, (PCWSTR)pszGroupName2);
+            BOOL __result = EnumServicesStatusEx(__local_hSCManager, InfoLevel, dwServiceType, dwServiceState, lpServices2, (uint)lpServices.Length, pcbBytesNeeded2, lpServicesReturned2, lpResumeHandle, (PCWSTR)pszGroupName2);
             return __result;
             }
             }
@@ -269,7 +262,7 @@ namespace Windows.Win32
             global::Windows.Win32.System.Services.SC_HANDLE __result = OpenSCManager((PCWSTR)lpMachineName2, (PCWSTR)lpDatabaseName2, dwDesiredAccess);
             // The result is always wrapped with ownsHandle true, so disposing the wrapper closes
             // the handle. The caller has to check the wrapper itself for an invalid value.
-            return new CloseServiceHandleSafeHandle((nint)__result, true);
+            return new CloseServiceHandleSafeHandle(__result, true);
             }
             }
         }
@@ -298,7 +291,7 @@ namespace Windows.Win32
             global::Windows.Win32.System.Services.SC_HANDLE __result = OpenService(__local_hSCManager, (PCWSTR)lpServiceName2, dwDesiredAccess);
             // The result is owned by the new wrapper, as with OpenSCManager, and the caller checks
             // it for an invalid value.
-            return new CloseServiceHandleSafeHandle((nint)__result, true);
+            return new CloseServiceHandleSafeHandle(__result, true);
             }
             }
             finally
@@ -1032,7 +1025,7 @@ namespace Windows.Win32
             fixed (char* lpUNCServerName2 = lpUNCServerName)
             {
             HANDLE __result = OpenEventLog((PCWSTR)lpUNCServerName2, (PCWSTR)lpSourceName2);
-            return new CloseEventLogSafeHandle((nint)__result, true);
+            return new CloseEventLogSafeHandle(__result, true);
             }
             }
         }
@@ -1048,7 +1041,7 @@ namespace Windows.Win32
             fixed (char* lpUNCServerName2 = lpUNCServerName)
             {
             HANDLE __result = RegisterEventSource((PCWSTR)lpUNCServerName2, (PCWSTR)lpSourceName2);
-            return new DeregisterEventSourceSafeHandle((nint)__result, true);
+            return new DeregisterEventSourceSafeHandle(__result, true);
             }
             }
         }
@@ -1063,7 +1056,7 @@ namespace Windows.Win32
             fixed (char* lpUNCServerName2 = lpUNCServerName)
             {
             HANDLE __result = OpenBackupEventLog((PCWSTR)lpUNCServerName2, (PCWSTR)lpFileName2);
-            return new CloseEventLogSafeHandle((nint)__result, true);
+            return new CloseEventLogSafeHandle(__result, true);
             }
             }
         }

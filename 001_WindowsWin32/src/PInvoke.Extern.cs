@@ -24,10 +24,10 @@ using Windows.Win32.UI.Shell;
 namespace Windows.Win32
 {
     /// <content>
-    /// The native entry points that the overloads in SecurityNativeMethods call, and the release
+    /// The native entry points that the overloads in PInvoke call, and the release
     /// functions of its safe handles.
     /// </content>
-    internal static partial class SecurityNativeMethods
+    internal static partial class PInvoke
     {
         [DllImport("ADVAPI32.dll", EntryPoint = "GetManagedApplications", ExactSpelling = true)]
         [DefaultDllImportSearchPaths(DllImportSearchPath.System32)]

@@ -33,13 +33,13 @@ namespace Windows.Win32.UI.Controls
             // Zeroing is skipped because the copy and the clear below together write all 20 slots.
             Unsafe.SkipInit(out @this);
             
-            Span<HPROPSHEETPAGE> destination = new Span<HPROPSHEETPAGE>(&@this._0, 20);
+            Span<HPROPSHEETPAGE> destination = new Span<HPROPSHEETPAGE>(&@this._0, SpanLength);
             // Throws if value holds more than 20 handles.
             value.CopyTo(destination);
             int written = value.Length;
             // Slots past the input would stay uninitialized after SkipInit, so they are zeroed;
             // e.g. 5 handles leave slots 5 to 19 cleared.
-            destination.Slice(written, 20 - written).Clear();
+            destination.Slice(written, SpanLength - written).Clear();
             return @this;
         }
 
@@ -48,7 +48,7 @@ namespace Windows.Win32.UI.Controls
         /// <summary>
         /// A length above 20 throws from Slice, and target must hold at least length items.
         /// </summary>
-        internal readonly void CopyTo(Span<HPROPSHEETPAGE> target, int length = 20)
+        internal readonly void CopyTo(Span<HPROPSHEETPAGE> target, int length = SpanLength)
         {
             fixed (HPROPSHEETPAGE* first = &_0)
             {
@@ -56,7 +56,7 @@ namespace Windows.Win32.UI.Controls
             }
         }
 
-        internal readonly HPROPSHEETPAGE[] ToArray(int length = 20)
+        internal readonly HPROPSHEETPAGE[] ToArray(int length = SpanLength)
         {
             fixed (HPROPSHEETPAGE* first = &_0)
             {
