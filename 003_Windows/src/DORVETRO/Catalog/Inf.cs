@@ -131,9 +131,7 @@ namespace DORVETRO.Catalog
                 }
                 if (TargetOSVersionOption == OSVersionProcessingOptions.CurrentHostOnly && entry.Values.Count > 1)
                 {
-                    var hostTargetOSVersion = Inf.GetHostOSVersionAsTargetOSVersion();
-                    target_os_versions = new[] { TargetOSVersion.GetAsWindowsWouldChoose(target_os_versions!, hostTargetOSVersion) };
-                    hostTargetOSVersion = null;
+                    target_os_versions = new[] { TargetOSVersion.GetAsWindowsWouldChoose(target_os_versions!, GetHostOSVersionAsTargetOSVersion()) };
                 }
                 foreach (var target_os_version in target_os_versions)
                 {
@@ -643,7 +641,7 @@ namespace DORVETRO.Catalog
                 Architecture.X64 => "amd64",
                 Architecture.Arm => "arm",
                 Architecture.Arm64 => "arm64",
-                _ => throw new NotSupportedException($"The host architecture {System.Runtime.InteropServices.RuntimeInformation.ProcessArchitecture} is not supported."),
+                _ => throw new NotSupportedException($"The host architecture {RuntimeInformation.ProcessArchitecture} is not supported."),
             };
 
             var versionInfo = GetOSVersionInfo();

@@ -85,7 +85,7 @@ namespace DORVETRO.Catalog
 
                 try
                 {
-                    var apoComRegistry = new AudioProcessingObjectCOM(clsid, this, deviceNode.SoftwareKey, $"Classes\\CLSID");
+                    var apoComRegistry = new AudioProcessingObjectCOM(clsid, this, deviceNode.SoftwareKey, "Classes\\CLSID");
                     AudioProcessingObjects.Add(apoComRegistry);
                 }
                 catch (KeyNotFoundException)
